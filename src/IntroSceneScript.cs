@@ -1,0 +1,63 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class IntroSceneScript : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		StartCoroutine(FillText());
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	/// <summary>
+	/// Runs each line's typing coroutine to completion before starting the next, so the eleven
+	/// lines appear strictly one after another and the tutorial loads only after the last line is
+	/// fully shown.
+	/// </summary>
+	IEnumerator FillText() {
+		yield return StartCoroutine(Fill(this.gameObject.transform.FindChild("text1").GetComponent<TextMesh>(), "Earth has been saved by mighty" ));
+		yield return StartCoroutine(Fill(this.gameObject.transform.FindChild("text2").GetComponent<TextMesh>(), "resistance of alien entities. Thanks" ));
+		yield return StartCoroutine(Fill(this.gameObject.transform.FindChild("text3").GetComponent<TextMesh>(),"to you for your valiant efforts."));
+		yield return StartCoroutine(Fill(this.gameObject.transform.FindChild("text4").GetComponent<TextMesh>(), "Our research team analyzed the" ));
+		yield return StartCoroutine(Fill(this.gameObject.transform.FindChild("text5").GetComponent<TextMesh>(), "alien rubbles and found an infrared" ));
+		yield return StartCoroutine(Fill(this.gameObject.transform.FindChild("text6").GetComponent<TextMesh>(), "trajectory leading to Alien Planet Illium."));
+		yield return StartCoroutine(Fill(this.gameObject.transform.FindChild("text7").GetComponent<TextMesh>(), "You must venture into space and " ));
+		yield return StartCoroutine(Fill(this.gameObject.transform.FindChild("text8").GetComponent<TextMesh>(), "find and eradicate their life form."));
+		yield return StartCoroutine(Fill(this.gameObject.transform.FindChild("text9").GetComponent<TextMesh>(), "Your new upgrades should protect you" ));
+		yield return StartCoroutine(Fill(this.gameObject.transform.FindChild("text10").GetComponent<TextMesh>(),"well. Good luck Soldier! We need to" ));
+		yield return StartCoroutine(Fill(this.gameObject.transform.FindChild("text11").GetComponent<TextMesh>(), "finish this once and for all!" ));
+
+
+		moveToLevel();
+	}
+	
+	/// <summary>
+	/// Reveals the string one character per 0.05 s; a 30-character line takes about 1.55 s.
+	/// </summary>
+	IEnumerator Fill(TextMesh textField, string Text) {
+	
+	    // Uses <= so the last step shows the whole string; the first step, i = 0, sets the field
+	    // to an empty string.
+	    for(int i=0; i<= Text.Length; i++) {
+	        textField.text = Text.Substring(0,i);
+	
+	        yield return new WaitForSeconds(0.05f);
+	    }
+	
+	}
+
+	/// <summary>
+	/// Loads the tutorial scene directly, with no wait after the final line.
+	/// </summary>
+	public void moveToLevel()
+	{
+		Application.LoadLevel ("TutorialScene");
+	}
+
+}

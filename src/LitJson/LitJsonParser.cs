@@ -1,0 +1,10 @@
+namespace LitJson
+{
+    /// <summary>
+    /// Empty type with no members.
+    /// </summary>
+    public class LitJsonParser
+    {
+	    
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Extension wrappers so callers can write go.DestroyAPS() instead of PoolingSystem.DestroyAPS(go).
+/// </summary>
+public static class PoolingSystemExtensions {
+
+	public static void DestroyAPS(this GameObject myobject){
+		PoolingSystem.DestroyAPS(myobject);
+	}
+
+	public static void PlayEffect(this GameObject particleEffect, int particlesAmount){
+		PoolingSystem.PlayEffect(particleEffect, particlesAmount);
+	}
+
+	public static void PlaySound(this GameObject soundSource){
+		PoolingSystem.PlaySound(soundSource);
+	}
+
+}
