@@ -1,0 +1,88 @@
+// The start: carries out one input line of the player's (tap, touch, drag, key, wait, show, load)
+// on the engine stand-in, as the device and the engine would.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+public class Player
+{
+	public const float Frame = 1f / 30f;
+	readonly TextWriter output;
+
+	public Player(TextWriter output) { this.output = output; }
+
+	public void Load(string scene)
+	{
+		Application.LoadLevel(scene);
+		Engine.Step(Frame);
+	}
+
+	public void Do(string line)
+	{
+		string[] p = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+		if (p.Length == 0 || p[0].StartsWith("#")) return;
+		string arg = p.Length > 1 ? p[1].Trim() : "";
+		switch (p[0])
+		{
+			case "tap": Tap(arg); break;
+			case "touch": Touch(Point(arg), true); break;
+			case "drag": Touch(Point(arg), false); break;
+			case "key": Engine.KeysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); Engine.Step(Frame); break;
+			case "wait": Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture), Frame); break;
+			case "show": output.Write(Show()); break;
+			case "load": Load(arg); break;
+			default: output.WriteLine("unknown command: " + p[0]); break;
+		}
+	}
+
+	/// <summary>Presses the button on the active object of that name.</summary>
+	public void Tap(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		if (go == null) { output.WriteLine("no active object named " + name); return; }
+		go.SendMessage("SimulateClick");
+		Engine.Step(Frame);
+	}
+
+	static Vector3 Point(string arg)
+	{
+		string[] xy = arg.Split(' ');
+		return new Vector3(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture), 0);
+	}
+
+	// touch: a finger goes down at the point and lifts; drag: it goes down where it is, moves to the point in steps and lifts.
+	void Touch(Vector3 to, bool tap)
+	{
+		Vector3 from = tap ? to : Engine.MousePosition;
+		Finger(from, TouchPhase.Began);
+		for (int i = 1; !tap && i <= 10; i++) Finger(Vector3.Lerp(from, to, i / 10f), TouchPhase.Moved);
+		Finger(to, TouchPhase.Ended);
+		Engine.Touches.Clear();
+	}
+
+	static void Finger(Vector3 at, TouchPhase phase)
+	{
+		Vector3 delta = at - Engine.MousePosition;
+		Engine.MousePosition = at;
+		Engine.MouseDown = phase == TouchPhase.Began;
+		Engine.MouseHeld = phase != TouchPhase.Ended;
+		Engine.MouseUp = phase == TouchPhase.Ended;
+		Engine.Touches.Clear();
+		Engine.Touches.Add(new UnityEngine.Touch { fingerId = 0, position = at, deltaPosition = delta, phase = phase });
+		Engine.Step(Frame);
+	}
+
+	/// <summary>The loaded scene and the texts of the active objects.</summary>
+	public static string Show()
+	{
+		StringWriter w = new StringWriter();
+		w.WriteLine("scene: " + Application.loadedLevelName);
+		foreach (TextMesh t in UnityEngine.Object.FindObjectsOfType<TextMesh>().Where(t => t.text != ""))
+			w.WriteLine("  " + t.name + ": " + t.text.Replace("\n", " "));
+		foreach (string e in Engine.Errors) w.WriteLine("  logged: " + e.Split('\n')[0]);
+		Engine.Errors.Clear();
+		return w.ToString();
+	}
+}

@@ -1,0 +1,63 @@
+// Stand-in for 2D Toolkit (tk2d): sprites over the sprite names their collection holds; nothing is drawn.
+using UnityEngine;
+using System.Collections.Generic;
+
+public class tk2dSpriteDefinition
+{
+	public string name;
+}
+
+public class tk2dBaseSprite : MonoBehaviour
+{
+	// The sprite collection: a sprite id is an index into these names (set by whoever builds the scene).
+	public List<string> spriteNames = new List<string>();
+
+	[SerializeField]
+	private int _spriteId;
+	[SerializeField]
+	private Color _color = Color.white;
+
+	public Color color
+	{
+		get { return _color; }
+		set { _color = value; }
+	}
+
+	public int spriteId
+	{
+		get { return _spriteId; }
+		set { _spriteId = value; }
+	}
+
+	// Name of the current sprite; "" when the id is outside the collection.
+	public tk2dSpriteDefinition CurrentSprite
+	{
+		get
+		{
+			tk2dSpriteDefinition def = new tk2dSpriteDefinition();
+			def.name = (_spriteId >= 0 && _spriteId < spriteNames.Count) ? spriteNames[_spriteId] : "";
+			return def;
+		}
+	}
+
+	// A name the collection lacks is added, so missing art stays blank but the id is valid.
+	public int GetSpriteIdByName(string name)
+	{
+		int id = spriteNames.IndexOf(name);
+		if (id < 0)
+		{
+			spriteNames.Add(name);
+			id = spriteNames.Count - 1;
+		}
+		return id;
+	}
+
+	public void SetSprite(string spriteName)
+	{
+		spriteId = GetSpriteIdByName(spriteName);
+	}
+}
+
+public class tk2dSprite : tk2dBaseSprite
+{
+}
