@@ -6,7 +6,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 
-public class Player
+public partial class Player
 {
 	public const float Frame = 1f / 30f;
 	readonly TextWriter output;
@@ -74,6 +74,10 @@ public class Player
 		Engine.Step(Frame);
 	}
 
+	// each in its own file: the top bar's values; the player's health, the enemies alive and the score
+	static partial void ShowMenus(StringWriter w);
+	static partial void ShowMission(StringWriter w);
+
 	/// <summary>The loaded scene and the texts of the active objects.</summary>
 	public static string Show()
 	{
@@ -81,6 +85,8 @@ public class Player
 		w.WriteLine("scene: " + Application.loadedLevelName);
 		foreach (TextMesh t in UnityEngine.Object.FindObjectsOfType<TextMesh>().Where(t => t.text != ""))
 			w.WriteLine("  " + t.name + ": " + t.text.Replace("\n", " "));
+		ShowMenus(w);
+		ShowMission(w);
 		foreach (string e in Engine.Errors) w.WriteLine("  logged: " + e.Split('\n')[0]);
 		Engine.Errors.Clear();
 		return w.ToString();

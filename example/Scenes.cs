@@ -2,14 +2,22 @@
 // the scenes would wire them, and registers them with the engine stand-in.
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
 	public const string First = "IntroScene";
 
 	public static void RegisterAll()
 	{
 		Engine.RegisterScene("IntroScene", Intro);
+		RegisterMenuScenes();
+		RegisterMissionScenes();
+		RegisterBossPrefabs();
 	}
+
+	// each in its own file: the menus' scenes, the mission scene with its prefabs, the bosses
+	static partial void RegisterMenuScenes();
+	static partial void RegisterMissionScenes();
+	static partial void RegisterBossPrefabs();
 
 	/// <summary>A new object, under a parent where one is given.</summary>
 	public static GameObject Obj(string name, Transform parent = null)

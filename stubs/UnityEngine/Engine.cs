@@ -117,6 +117,12 @@ namespace UnityEngine
 			KeysDown.Clear();
 		}
 
+		/// <summary>The app goes to the background (true) or comes back (false): OnApplicationPause to every active object.</summary>
+		public static void ApplicationPause(bool paused)
+		{
+			foreach (GameObject go in ActiveObjects()) Send(go, "OnApplicationPause", paused);
+		}
+
 		internal static void Later(float t, Action a) { timers.Add(new KeyValuePair<float, Action>(Time.time + t, a)); }
 
 		internal static GameObject[] ActiveObjects()
