@@ -77,6 +77,8 @@ namespace UnityEngine
 			KeysDown.Clear();
 			Touches.Clear();
 			PlayerPrefs.Reload();
+			Social.Reset();
+			AndroidJavaObject.Calls.Clear();
 		}
 
 		/// <summary>Runs frames of the given length until the time has passed.</summary>
