@@ -1,0 +1,6 @@
+/// <summary>
+/// A gang of the leaderboard; no data is read from it yet.
+/// </summary>
+public class gangBO
+{
+}
