@@ -88,79 +88,79 @@ public class AchievementsUIManager : MonoBehaviour {
     /// </summary>
     public ACHIEVEMENTS AchievementIdToAchievementMapping(string achievementId)
     {
-        if (achievementId.Equals("YOUR_ACHIEVEMENT_ID_FIRST_BLOOD"))
+        if (achievementId.Equals(PlayServicesManager.ACHIEVEMENT_FIRST_KILL))
         {
             return ACHIEVEMENTS.FIRST_BLOOD;
         }
-        else if (achievementId.Equals("YOUR_ACHIEVEMENT_ID_NOVICE_PILOT"))
+        else if (achievementId.Equals(PlayServicesManager.ACHIEVEMENT_FIVE_KILL))
         {
             return ACHIEVEMENTS.NOVICE_PILOT;
         }
-        else if (achievementId.Equals("YOUR_ACHIEVEMENT_ID_UP_RISING_PILOT"))
+        else if (achievementId.Equals(PlayServicesManager.ACHIEVEMENT_TEN_KILL))
         {
             return ACHIEVEMENTS.UP_RISING_PILOT;
         }
-        else if (achievementId.Equals("YOUR_ACHIEVEMENT_ID_ROOKIE_PILOT"))
+        else if (achievementId.Equals(PlayServicesManager.ACHIEVEMENT_TWENTY_KILL))
         {
             return ACHIEVEMENTS.ROOKIE_PILOT;
         }
-        else if (achievementId.Equals("YOUR_ACHIEVEMENT_ID_VETERAN_PILOT"))
+        else if (achievementId.Equals(PlayServicesManager.ACHIEVEMENT_FIFTY_KILL))
         {
             return ACHIEVEMENTS.VETERAN_PILOT;
         }
-        else if (achievementId.Equals("YOUR_ACHIEVEMENT_ID_ACE"))
+        else if (achievementId.Equals(PlayServicesManager.ACHIEVEMENT_HUNDRED_KILL))
         {
             return ACHIEVEMENTS.ACE;
         }
-        else if (achievementId.Equals("YOUR_ACHIEVEMENT_ID_LETHAL_GUN"))
+        else if (achievementId.Equals(PlayServicesManager.ACHIEVEMENT_TWO_FIFTY_KILL))
         {
             return ACHIEVEMENTS.LETHAL_GUN;
         }
-        else if (achievementId.Equals("YOUR_ACHIEVEMENT_ID_TOP_GUN"))
+        else if (achievementId.Equals(PlayServicesManager.ACHIEVEMENT_FIVE_HUNDRED_KILL))
         {
             return ACHIEVEMENTS.TOP_GUN;
         }
-        else if (achievementId.Equals("YOUR_ACHIEVEMENT_ID_FIRST_CRASH"))
+        else if (achievementId.Equals(PlayServicesManager.ACHIEVEMENT_DIE))
         {
             return ACHIEVEMENTS.FIRST_CRASH;
         }
-        else if (achievementId.Equals("YOUR_ACHIEVEMENT_ID_JUST_STARTED"))
+        else if (achievementId.Equals(PlayServicesManager.ACHIEVEMENT_TUTORIAL))
         {
             return ACHIEVEMENTS.JUST_STARTED;
         }
-        else if (achievementId.Equals("YOUR_ACHIEVEMENT_ID_JOB_WELL_DONE"))
+        else if (achievementId.Equals(PlayServicesManager.ACHIEVEMENT_FIRST_MISSION))
         {
             return ACHIEVEMENTS.JOB_WELL_DONE;
         }
-        else if (achievementId.Equals("YOUR_ACHIEVEMENT_ID_HALFWAY_DONE"))
+        else if (achievementId.Equals(PlayServicesManager.ACHIEVEMENT_FIFTEEN_MISSIONS))
         {
             return ACHIEVEMENTS.HALFWAY_DONE;
         }
-        else if (achievementId.Equals("YOUR_ACHIEVEMENT_ID_THREAT_ELIMINATED"))
+        else if (achievementId.Equals(PlayServicesManager.ACHIEVEMENT_THIRTY_MISSIONS))
         {
             return ACHIEVEMENTS.THREAT_ELIMINATED;
         }
-        else if (achievementId.Equals("YOUR_ACHIEVEMENT_ID_UPGRADE_COMPLETE"))
+        else if (achievementId.Equals(PlayServicesManager.ACHIEVEMENT_FIRST_GUN_UPGRADE))
         {
             return ACHIEVEMENTS.UPGRADE_COMPLETE;
         }
-        else if (achievementId.Equals("YOUR_ACHIEVEMENT_ID_SUPER_CHARGED"))
+        else if (achievementId.Equals(PlayServicesManager.ACHIEVEMENT_FIRST_FULL_GUN_UPGRADE))
         {
             return ACHIEVEMENTS.SUPER_CHARGED;
         }
-        else if (achievementId.Equals("YOUR_ACHIEVEMENT_ID_ROCKET_LOVER"))
+        else if (achievementId.Equals(PlayServicesManager.ACHIEVEMENT_BOUGHT_ALL_ROCKETS))
         {
             return ACHIEVEMENTS.ROCKET_LOVER;
         }
-        else if (achievementId.Equals("YOUR_ACHIEVEMENT_ID_BOMB_LOVER"))
+        else if (achievementId.Equals(PlayServicesManager.ACHIEVEMENT_BOUGHT_ALL_BOMBS))
         {
             return ACHIEVEMENTS.BOMB_LOVER;
         }
-        else if (achievementId.Equals("YOUR_ACHIEVEMENT_ID_GUN_COLLECTOR"))
+        else if (achievementId.Equals(PlayServicesManager.ACHIEVEMENT_BOUGHT_ALL_GUNS))
         {
             return ACHIEVEMENTS.GUN_COLLECTOR;
         }
-        else if (achievementId.Equals("YOUR_ACHIEVEMENT_ID_COPTER_COLLECTOR"))
+        else if (achievementId.Equals(PlayServicesManager.ACHIEVEMENT_BOUGHT_ALL_HELICOPTERS))
         {
             return ACHIEVEMENTS.COPTER_COLLECTOR;
         }

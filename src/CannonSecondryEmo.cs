@@ -44,13 +44,23 @@ public class CannonSecondryEmo : MonoBehaviour
 
     private void Fire()
     {
-        // Two shots are spawned at the parent's local position, one parented under each cannon.
-        SecondryEmo temp = ObjectPool.Spawn<SecondryEmo>(Emo, (gameObject.transform.parent.localPosition));
-        temp.transform.parent = leftCannon.transform;
-        temp.fire();
-        temp = ObjectPool.Spawn<SecondryEmo>(Emo, (gameObject.transform.parent.localPosition));
-        temp.transform.parent = RightCannon.transform;
-        temp.fire();
+        // STRAIGHT, CIRCULAR and FOLLOW volleys are aimed by their own methods; any other pattern
+        // spawns two shots at the parent's local position, one parented under each cannon.
+        if (mBulletPattern == Constant.Bullet_Pattern.STRAIGHT)
+            straightDoubleFire();
+        else if (mBulletPattern == Constant.Bullet_Pattern.CIRCULAR)
+            circularFire();
+        else if (mBulletPattern == Constant.Bullet_Pattern.FOLLOW)
+            followFire();
+        else
+        {
+            SecondryEmo temp = ObjectPool.Spawn<SecondryEmo>(Emo, (gameObject.transform.parent.localPosition));
+            temp.transform.parent = leftCannon.transform;
+            temp.fire();
+            temp = ObjectPool.Spawn<SecondryEmo>(Emo, (gameObject.transform.parent.localPosition));
+            temp.transform.parent = RightCannon.transform;
+            temp.fire();
+        }
         // After triggerOff the current volley still fires, then no further one is scheduled.
         if (isTriggerOn)
         {

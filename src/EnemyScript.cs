@@ -242,7 +242,7 @@ public class EnemyScript : MonoBehaviour {
 				}
 
 				if(!Constant.IS_CURRENTLY_PLAYING_TUTORIAL)
-					AchievementController.UnlockAchievement("YOUR_ACHIEVEMENT_ID");
+					AchievementController.UnlockAchievement(PlayServicesManager.ACHIEVEMENT_FIRST_KILL);
 
 
 				Destroy(gameObject);

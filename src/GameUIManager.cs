@@ -19,9 +19,6 @@ public class GameUIManager : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        // Clears every saved PlayerPrefs key each time this component starts, including progress
-        // kept by other managers.
-        PlayerPrefs.DeleteAll();
     }
 	
 	// Update is called once per frame

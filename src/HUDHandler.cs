@@ -93,13 +93,21 @@ public class HUDHandler : MonoBehaviour
 
 		GameObject.FindGameObjectWithTag(Constants.TANK3D_TAG_PLAYER).GetComponent<HealthController> ().onDeath += OnDeath;
 		//getting death event from enemies
-		GameObject[] enemies = GameObject.FindGameObjectsWithTag(Constants.TANK3D_TAG_ENEMY);
-		// The enemy count is fixed at start, so enemies spawned later never count toward the win.
-		AssemblyCSharp.Scorecard.GetInstance().TotalEnemies = enemies.Length;
-
-		for(int e = 0; e < AssemblyCSharp.Scorecard.GetInstance().TotalEnemies; e++)
+		// Enemies are looked for again every half second, so those spawned later count toward the
+		// win too.
+		List<HealthController> counted = new List<HealthController>();
+		while (true)
 		{
-			enemies[e].GetComponent<HealthController>().onDeath += OnEnemyDeath;
+			foreach (GameObject enemy in GameObject.FindGameObjectsWithTag(Constants.TANK3D_TAG_ENEMY))
+			{
+				HealthController h = enemy.GetComponent<HealthController>();
+				if (counted.Contains(h))
+					continue;
+				counted.Add(h);
+				AssemblyCSharp.Scorecard.GetInstance().TotalEnemies++;
+				h.onDeath += OnEnemyDeath;
+			}
+			yield return new WaitForSeconds(0.5f);
 		}
     }
 
@@ -250,7 +258,7 @@ public class HUDHandler : MonoBehaviour
             else
             {
                 PreferenceManager.SetWeaponConsumed(Constant.Player_Secondary_Weapon_Type.Bomb, 1);
-                AchievementController.UnlockAchievement("YOUR_ACHIEVEMENT_ID_FIRST_BOMB");
+                AchievementController.UnlockAchievement(PlayServicesManager.ACHIEVEMENT_BOUGHT_ALL_BOMBS);
             }
             // Fires along the rotation in slot 2 of the camera controller's AmosArray.
             Player.fireBomb(UnityEngine.Object.FindObjectOfType<NewCameraController>().AmosArray[2].rotation);
@@ -297,8 +305,9 @@ public class HUDHandler : MonoBehaviour
             else
             {
                 PreferenceManager.SetWeaponConsumed(Constant.Player_Secondary_Weapon_Type.CoinBomb, 1);
-                AchievementController.UnlockAchievement("YOUR_ACHIEVEMENT_ID_FIRST_COIN_BOMB");
+                AchievementController.UnlockAchievement(PlayServicesManager.ACHIEVEMENT_BOUGHT_ALL_BOMBS);
             }
+            StartCoroutine(convertBulletsToCoins(FindObjectsOfType<PlayerBullet>()));
             updateCoinBombText();            
         }
     }

@@ -45,7 +45,7 @@ public class PickUpManager : MonoBehaviour {
             // scene.
             GameObject obj = GameObject.FindGameObjectWithTag(Constant.TAGS.tutorialHandler);
             if (obj != null)
-                StartCoroutine(obj.GetComponent<TutorialHandler>().PerformTutorialStep(GameData.TutorialStep.PICKUP_GET, pickup.gameObject));
+                StartCoroutine(obj.GetComponent<TutorialHandler>().PerformTutorialStep(GameData.TutorialStep.PICKUP_GET, pickup.gameObject, 0f));
         }
         
         // The pickup data has to be assigned before the sprite choice below reads it.
@@ -62,6 +62,14 @@ public class PickUpManager : MonoBehaviour {
         }
         Invoke("showPickUp", 5);
         count++;
+    }
+
+    /// <summary>
+    /// The timed pickup that each pickup brings 5 seconds later: a default one, falling from
+    /// positionTopMiddle.
+    /// </summary>
+    public void showPickUp() {
+        showPickUp(true, positionTopMiddle);
     }
 
     public string spriteNameForType(Constant.PICK_UP type) {

@@ -43,9 +43,7 @@ public class PlayScreen : MonoBehaviour
 		EpisodeBars.SetActive(!PreferenceManager.getEpisodeUnlockedStatus(selectedEpisode));
 		
 		Constant.SELECTED_SECONDARY_WEAPON= PreferenceManager.GetSelectedWeapon();
-		// Saved weapon ids are 1-based and the enum is 0-based, so id 1 maps to the first enum
-		// value.
-		Constant.secondaryWeaponType = (Constant.Player_Secondary_Weapon_Type)(Constant.SELECTED_SECONDARY_WEAPON-1);				
+		Constant.secondaryWeaponType = (Constant.Player_Secondary_Weapon_Type)(Constant.SELECTED_SECONDARY_WEAPON);				
 		 selectedEpisode	 = Constant.CURRENT_EP;
 		
 		showEpisodeDetails ();

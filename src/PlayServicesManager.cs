@@ -84,7 +84,7 @@ public class PlayServicesManager : MonoBehaviour {
 		PlayerPreferenceManager.UnlockAchievement (achievementId, true);
 
 		// Raised after the ID is enqueued, so listeners find it in the queue.
-		OnAchievementUnlocked();
+		OnAchievementUnlocked?.Invoke();
 	}
 
 	public static void OnUnlockAC(bool result) {
@@ -101,6 +101,7 @@ public class PlayServicesManager : MonoBehaviour {
 	{
 		// Kept across scene loads.
 		DontDestroyOnLoad (gameObject);
+		Social.localUser.Authenticate (success => Debug.Log ("GPGUI: Authenticate: " + success));
 	}
 
 	void Update ()

@@ -168,6 +168,8 @@ public class PlayerControlScript : TouchHandler
 	{
 		// Cleared so nothing keeps parenting bullets to the background once the level ends.
 		bulletParent = null;
+		// The mission is won unless the player's helicopter has gone down.
+		isWon = Player.GetComponent<PlayerCollisionScript>().getCurrentHealth() > 0;
         if (Constant.isSurvival)
         {
             // isLevelCompleteFailShown keeps repeat calls from opening the screen twice.

@@ -109,23 +109,19 @@ public class PlayerPreferenceManager: MonoBehaviour
 
 	public static void Setlevel (int level) {
 		PreferenceManager.SetCurrentLevelNumber (level);
-        // Raised with no null check, so this throws NullReferenceException when nothing
-        // subscribes; the level is stored before the event, so it survives that exception.
-        OnLevelValueChanged(level);
+        OnLevelValueChanged?.Invoke(level);
 	}
 
 	public static void AddGold (int gold) {
 		PreferenceManager.addCoins (gold);
-        // The event carries the new stored total, read back after adding, not the amount added. It
-        // has no null check, so it throws if nothing is subscribed.
-        OnCoinValueChanged(GetGold());
+        // The event carries the new stored total, read back after adding, not the amount added.
+        OnCoinValueChanged?.Invoke(GetGold());
 	}
 
 	public static void AddCash (int cash) {
 		PreferenceManager.addCash (cash);
-        // Like AddGold, listeners get the full cash balance after the add, and with no subscriber
-        // this line throws.
-        OnCashValueChanged(GetCash());
+        // Like AddGold, listeners get the full cash balance after the add.
+        OnCashValueChanged?.Invoke(GetCash());
 	}
 
 	public static int GetGold () {
@@ -863,22 +859,20 @@ public class PlayerPreferenceManager: MonoBehaviour
 
         PreferenceManager.SetCurrentXP(current);
 
-        // The event is raised with no null check, so calling this while no listener is subscribed
-        // throws NullReferenceException, after the new XP has already been written.
-        OnXPChanged(GetPercentageLevelUpBar());
+        OnXPChanged?.Invoke(GetPercentageLevelUpBar());
     }
 
     public static void SetCurrentXP(int val) {
 
         PreferenceManager.SetCurrentXP(val);
 
-        OnXPChanged(GetPercentageLevelUpBar());
+        OnXPChanged?.Invoke(GetPercentageLevelUpBar());
     }
 
     public static void ResetCurrentXP() {
         PreferenceManager.SetCurrentXP(0);
 
-        OnXPChanged(GetPercentageLevelUpBar());
+        OnXPChanged?.Invoke(GetPercentageLevelUpBar());
     }
 
     /// <summary>
@@ -903,7 +897,7 @@ public class PlayerPreferenceManager: MonoBehaviour
         // never raised.
         FindObjectOfType<AchievementsUIManager>().ShowLevelUp(current);
 
-        OnLevelValueChanged(current);
+        OnLevelValueChanged?.Invoke(current);
     }
 
     public static int GetCurrentLevel() {
@@ -913,7 +907,7 @@ public class PlayerPreferenceManager: MonoBehaviour
     public static void SetNextlevelUpXP(int val) {
         PreferenceManager.SetNextLevelUpXP(val);
 
-        OnXPChanged(GetPercentageLevelUpBar());
+        OnXPChanged?.Invoke(GetPercentageLevelUpBar());
     }
 
     public static void IncrementNextlevelUpXP(int increment) {
@@ -923,7 +917,7 @@ public class PlayerPreferenceManager: MonoBehaviour
 
         PreferenceManager.SetNextLevelUpXP(current);
 
-        OnXPChanged(GetPercentageLevelUpBar());
+        OnXPChanged?.Invoke(GetPercentageLevelUpBar());
     }
 
     #endregion

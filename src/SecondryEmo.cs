@@ -91,7 +91,15 @@ public class SecondryEmo : Entity
         this.SpeedY = SecondryEmo.Y_SPEED;
     }
 
+    /// <summary>
+    /// A shot flies straight ahead from the cannon it was put under. The factory's template and the
+    /// shots that the cannon aims itself have no cannon above them and are left alone.
+    /// </summary>
     public void fire()
     {
+        if (transform.parent == null)
+            return;
+        StopAllCoroutines();
+        setAngleAndShoot(Y_SPEED, 90.0f);
     }
 }

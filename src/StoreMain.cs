@@ -247,9 +247,7 @@ public class StoreMain : MonoBehaviour {
 			else
 			{
 				Constant.SELECTED_SECONDARY_WEAPON = weaponIndex;
-				// Weapon type is stored here as weaponIndex-1, unlike the one-based value written
-				// to SELECTED_SECONDARY_WEAPON and preferences.
-				Constant.secondaryWeaponType =  (Constant.Player_Secondary_Weapon_Type)(weaponIndex-1);
+				Constant.secondaryWeaponType =  (Constant.Player_Secondary_Weapon_Type)(weaponIndex);
 				WeaponView.transform.FindChild("BtnSelected").gameObject.SetActive(true);
 				PreferenceManager.SetSelectedWeapon(weaponIndex);
 			}

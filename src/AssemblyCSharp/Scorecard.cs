@@ -28,7 +28,7 @@ namespace AssemblyCSharp
 		{
 			Score+= val;
 			// Listeners receive the new total, not the increment.
-			OnScoreChange(Score);
+			OnScoreChange?.Invoke(Score);
 		}
 		
 		
