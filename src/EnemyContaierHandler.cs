@@ -51,6 +51,17 @@ public class EnemyContaierHandler : MonoBehaviour {
     public int enemyDeathStreek=0;
 
     public TutorialHandler tutorialHandler;
+
+	// The group coroutines still spawning their units.
+	private int groupsSpawning;
+
+	// The moves a level-file cell names after "->", and the movement script each one enables on the
+	// unit (its prefab carries the script, disabled); "none" leaves the unit where it is placed.
+	private static readonly Dictionary<string, Type> moveScripts = new Dictionary<string, Type> {
+		{ "straight", typeof(SimpleMovementScript) }, { "circular", typeof(CircularMovementScript) },
+		{ "follow", typeof(FollowMovementScript) }, { "wave", typeof(WaveMovementScript) },
+		{ "waypoints", typeof(WaypointScript) }, { "none", null }
+	};
 	
 	/// <summary>
 	/// Resets the static kill and score counters so a new run does not inherit the previous one.
@@ -170,7 +181,7 @@ public class EnemyContaierHandler : MonoBehaviour {
 
 			
 			// Set before starting the spawner so the wait loop below cannot end early while queues
-			// are still empty; something else must clear it for the wave to finish.
+			// are still empty; startSpawining clears it once the wave's groups have all spawned.
 			pauseSpawning=true;
 			StartCoroutine(startSpawining());
 			// The next wave starts only when all three queues are empty and neither pause flag is
@@ -313,8 +324,9 @@ public class EnemyContaierHandler : MonoBehaviour {
     }
 	
 	/// <summary>
-	/// Only the air queue is drained here; ground or sea entries would keep this loop and the wave
-	/// wait running forever.
+	/// One group of each queue every groupExternalDelta seconds. Ground units are placed on the
+	/// scenery's ground points by EnvironmentScript when there is one; otherwise they come in from
+	/// the spawner like the air and sea units.
 	/// </summary>
 	private IEnumerator startSpawining()
 	{
@@ -325,8 +337,18 @@ public class EnemyContaierHandler : MonoBehaviour {
 			if(airEnemies.Count>0){
 				spawnEnemyFromDefinition(airEnemies.Dequeue());
 			}
+			if(seaEnemies.Count>0){
+				spawnEnemyFromDefinition(seaEnemies.Dequeue());
+			}
+			if(groundEnemies.Count>0 && EnvironmentScript == null){
+				spawnEnemyFromDefinition(groundEnemies.Dequeue());
+			}
 			yield return new WaitForSeconds(groupExternalDelta);
 		}
+		while(groupsSpawning>0){
+			yield return null;
+		}
+		pauseSpawning = false;
 	}
 	
 	private void loadEnemyFromString(int episode,int level, string data, Constant.EnemyLocation local){
@@ -337,7 +359,8 @@ public class EnemyContaierHandler : MonoBehaviour {
 		
 		print (data);
 		// Expected cell shape is "count:[definition]"; the first and last characters of the
-		// definition are stripped and the rest is split on "->" into properties and moves.
+		// definition are stripped and the rest is split on "->" into properties and moves: the name
+		// of one of this location's enemy prefabs, and one of moveScripts' names.
 		string[] temp = data.Split (':');
 		int count = int.Parse (temp [0]);
 		string definationString = temp [1];
@@ -347,7 +370,17 @@ public class EnemyContaierHandler : MonoBehaviour {
 		
 		string movesPropertyString = remainder[1];
 		string enemyPropertriesString = remainder[0];
-		
+
+		List<EnemyScript> prefabs = local == Constant.EnemyLocation.AIR ? airEnemyPrefabs : local == Constant.EnemyLocation.GROUND ? groundEnemyPrefabs : seaEnemyPrefabs;
+		EnemyDefinition enemy = new EnemyDefinition();
+		enemy.count = count;
+		enemy.enemy = prefabs.Find(e => e.name == enemyPropertriesString);
+		enemy.delayBetweenEachSpawn = groupInternalDelta;
+		if (enemy.enemy == null || !moveScripts.TryGetValue(movesPropertyString, out enemy.moves) || (enemy.moves != null && enemy.enemy.GetComponent(enemy.moves) == null)) {
+			Debug.LogError("E" + episode + "L" + level + ": no " + local + " enemy " + enemyPropertriesString + " that moves " + movesPropertyString);
+			return;
+		}
+		(local == Constant.EnemyLocation.AIR ? airEnemies : local == Constant.EnemyLocation.GROUND ? groundEnemies : seaEnemies).Enqueue(enemy);
 	}
 	
 	public void ActivateMiniBoss(){
@@ -362,9 +395,25 @@ public class EnemyContaierHandler : MonoBehaviour {
 	
 	
 	private IEnumerator spawnGroup(EnemyDefinition enemy){
+		groupsSpawning++;
 		for (int i=0;i<enemy.count;i++) {
+			spawnUnit(enemy, null, transform.position);
 			yield return new WaitForSeconds(enemy.delayBetweenEachSpawn);
 		}
+		groupsSpawning--;
+	}
+
+	/// <summary>
+	/// One unit of the definition, under parent (none: the scene's root) at localPosition, flying
+	/// its moves.
+	/// </summary>
+	public EnemyScript spawnUnit(EnemyDefinition enemy, Transform parent, Vector3 localPosition){
+		EnemyScript unit = (EnemyScript)Instantiate(enemy.enemy);
+		unit.transform.parent = parent;
+		unit.transform.localPosition = localPosition;
+		if (enemy.moves != null)
+			((Behaviour)unit.GetComponent(enemy.moves)).enabled = true;
+		return unit;
 	}
 	
 }

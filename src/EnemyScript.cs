@@ -119,7 +119,10 @@ public class EnemyScript : MonoBehaviour {
 					Constant.enemyDeathStreek=0;
 				}
 			}
-				transform.parent.gameObject.GetComponent<EnemyObjectPoolScript>().Recycle ();
+				if(transform.parent != null)
+					transform.parent.gameObject.GetComponent<EnemyObjectPoolScript>().Recycle ();
+				else
+					this.Recycle ();
 			
 		}
 		else{

@@ -184,7 +184,8 @@ public class EnvironmentControllerScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Drains the whole chosen queue, dequeuing every definition, and always returns true.
+    /// Drains the whole chosen queue, dequeuing every definition, and always returns true. Each
+    /// definition puts up to its count of units on the free "ground" points; the rest are dropped.
     /// </summary>
     public bool SpawnGroundUnits(Constant.Theater unitType, List<GameObject> pointList)
     {
@@ -198,8 +199,10 @@ public class EnvironmentControllerScript : MonoBehaviour
             EnemyDefinition Type1 = targetEnemy.Dequeue();
             GameObject posPlace = null;
             posPlace = findGOByName(pointList, "ground");
-            if (posPlace)
+            for (int n = 0; n < Type1.count && posPlace; n++, posPlace = findGOByName(pointList, "ground"))
             {
+                EnemySpawner.spawnUnit(Type1, posPlace.transform, new Vector3(0, 0, -1));
+                Constant.GroundEnemyCount++;
             }
         }
 

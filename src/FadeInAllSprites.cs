@@ -4,8 +4,8 @@ public class FadeInAllSprites : MonoBehaviour {
 
     public tk2dSprite[] sprites;
 
-    private Color color;
-    private float offset = 1;
+    protected Color color;
+    protected float offset = 1;
     public float intensity = 2;
 	void Start () {
         color = new Color(255, 255, 255, 255);

@@ -70,6 +70,7 @@ public class GameUIManager : MonoBehaviour {
         DisappearCurrent();
         Background.Appear();
         LevelScreen.Appear();
+        LevelScreen.GetComponentInChildren<LevelButtonsInitializer>().Refresh();
         Current = Screen.LevelScreen;
     }
     public void ShowEnergyWarning()
@@ -93,7 +94,7 @@ public class GameUIManager : MonoBehaviour {
     /// <summary>
     /// Hides only the one screen recorded in Current and leaves Current as it was.
     /// </summary>
-    public void DisappearCurrent()
+    public virtual void DisappearCurrent()
     {
         switch (Current)
         {

@@ -51,6 +51,7 @@ public class LevelActivationScript : MonoBehaviour {
 		// objects' Start methods run first.
 		yield return new WaitForFixedUpdate();
         HasBeenThroughGamePlayTutorial = Constant.CachedHasBeenThroughGameplayTutorial;
+        Constant.IsSeaLevel = IsSeaLevel;
 		
         // If the gameplay tutorial is not done, nothing is activated here and CurrentLevel stays
         // 0.

@@ -27,7 +27,11 @@ public class OrignalAnimationEnded : MonoBehaviour
             transform.parent = null;
             Destroy(GroupEnemyCreator);
         }
-        transform.parent.GetComponent<EnemyObjectPoolScript>().Recycle();
+        // A detached enemy (or one that never had a parent) goes back to its own pool.
+        if (transform.parent != null)
+            transform.parent.GetComponent<EnemyObjectPoolScript>().Recycle();
+        else
+            this.Recycle();
 
     }
 }

@@ -165,7 +165,7 @@ public class PlaneSelectionHandler : MonoBehaviour
         }
     }
 
-    private void bringInAppScreen()
+    protected void bringInAppScreen()
     {
         // The screen is placed 500 units to the left of its target position and then eased into
         // place over half a second.

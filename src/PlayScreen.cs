@@ -92,6 +92,7 @@ public class PlayScreen : MonoBehaviour
 	/// </summary>
 	public void onSurvivalSelected ()
 	{
+		Constant.isSurvival=true;
 		
 		canScroll = true;
 		GameTypeRoot.SetActive(false);

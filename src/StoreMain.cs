@@ -16,7 +16,7 @@ public class StoreMain : MonoBehaviour {
 	/// Each row is {description, price}; row i describes weapon index i+1, so the table must stay
 	/// in the order of Player_Secondary_Weapon_Type values 1..10.
 	/// </summary>
-	private string[,] WeaponsDetail = {
+	public static string[,] WeaponsDetail = {
 		{"An ideal sidekick for battling enemies","650"},
 		{"Track and shoot enemies not in line" + System.Environment.NewLine +  "of sight","1600"},
 		{"Reinforced set of rockets to give" + System.Environment.NewLine +  "enemies a tough battle","4000"},

@@ -9,10 +9,13 @@ public class TopBarUIManager : MonoBehaviour
     public GameObject EnergyBar;
     public TextMesh Energy;
     public GameObject LevelBar;
+    private float energyBarScale;
+    private float levelBarPercent = -1f;
 
     // Use this for initialization
     void Start()
     {
+        energyBarScale = EnergyBar.transform.localScale.x;
         SetEnergyBar(FuelManager.FuelPercentage);
         SetLevel(PlayerPreferenceManager.GetCurrentLevel(), PlayerPreferenceManager.GetPercentageLevelUpBar());
         SetCash(PlayerPreferenceManager.GetCash());
@@ -22,8 +25,7 @@ public class TopBarUIManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Starts new tweens every frame from the current values, so each frame's tween replaces
-        // the last one's target.
+        // Follows the values every frame; only a new level bar value starts its tween.
         SetEnergyBar(FuelManager.FuelPercentage);
         SetLevel(PlayerPreferenceManager.GetCurrentLevel(), PlayerPreferenceManager.GetPercentageLevelUpBar());
         SetCash(PlayerPreferenceManager.GetCash());
@@ -49,9 +51,19 @@ public class TopBarUIManager : MonoBehaviour
             percent = 1f;
         }
 
-        // Every completed tween, not only a full bar, resets XP and adds one level. Since Update
-        // calls this each frame, the level can go up repeatedly.
-        LeanTween.scaleX(LevelBar, percent * 21f, 0.5f).setOnComplete(SetOnLevelUpBarCompletion);
+        if (percent == levelBarPercent)
+        {
+            return;
+        }
+        levelBarPercent = percent;
+        // Only a full bar's tween, once done, resets XP and adds one level; a new value drops the
+        // tween before it.
+        LeanTween.cancel(LevelBar);
+        LTDescr tween = LeanTween.scaleX(LevelBar, percent * 21f, 0.5f);
+        if (percent >= 1f)
+        {
+            tween.setOnComplete(SetOnLevelUpBarCompletion);
+        }
 
     }
 
@@ -64,8 +76,8 @@ public class TopBarUIManager : MonoBehaviour
 
     public void SetEnergyBar(float percent)
     {
-        // The target is relative to the current scale, so repeated calls shrink the bar toward
-        // zero whenever percent is below 1.
-        LeanTween.scaleX(EnergyBar, percent * EnergyBar.transform.localScale.x, 0.5f);
+        // The target is a share of the bar's full scale at start; a new target replaces the last.
+        LeanTween.cancel(EnergyBar);
+        LeanTween.scaleX(EnergyBar, percent * energyBarScale, 0.5f);
     }
 }
