@@ -118,6 +118,7 @@ public static partial class Scenes
 		Levels(ui, root, tutorial);
 		Achievements(ui, root);
 		DailyGift(ui, root);
+		MenuServices(ui, root, bar);
 
 		RateUsManager rateUs = Obj("RateUs", root).AddComponent<RateUsManager>();
 		rateUs.RateUsWindow = HiddenObj("RateUsWindow", rateUs.transform);

@@ -71,7 +71,7 @@ public class Boss3RandomMovement : MonoBehaviour {
 					currentPathPercentage = 0;	
 				}
 				else{
-					gameObject.SendMessage("AnimationEnded");
+					onMovementEnded();
 				}
 			}
 		}
@@ -128,6 +128,10 @@ public class Boss3RandomMovement : MonoBehaviour {
 			StartCoroutine(MoveToNextPoint());	
 		}
 		#endregion
+	}
+	
+	protected virtual void onMovementEnded(){
+		gameObject.SendMessage("AnimationEnded");
 	}
 	
 	void sendEvent(string eventMessage){
@@ -188,7 +192,7 @@ public class Boss3RandomMovement : MonoBehaviour {
 					Move();	
 				}
 				else{
-					gameObject.SendMessage("AnimationEnded");
+					onMovementEnded();
 				}
 			}
 		}

@@ -82,7 +82,6 @@ public class Boss3Script : BaseBossScript
 
     void Start()
     {
-        startBoss(true, Constant.CURRENT_LVL, 0);
     }
 
     void Update()

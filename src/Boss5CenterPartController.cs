@@ -60,7 +60,7 @@ public class Boss5CenterPartController : MonoBehaviour {
         if (!hasRetreated)
         {           
             hasRetreated = true;
-            RandomMovement junk = this.gameObject.AddComponent<RandomMovement>();
+            RandomMovement junk = this.gameObject.GetComponent<RandomMovement>();
             if (junk != null)
             {
                 Destroy(junk);

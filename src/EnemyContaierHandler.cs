@@ -232,7 +232,9 @@ public class EnemyContaierHandler : MonoBehaviour {
 			} else if (instanceObj.name.Equals ("Boss3")) {
 				Boss3RandomMovement rm = Boss.GetComponent<Boss3RandomMovement> ();
 				rm.source = GameObject.Find ("BossSource");
-				Destroy(Boss.transform.FindChild("ripple"));
+				// A prefab cannot hold the scene's spawner, which this boss holds paused.
+				Boss.GetComponent<Boss3Script> ().enemySpawner = this;
+				Destroy(Boss.transform.FindChild("ripple").gameObject);
 			}
 		}
 		// Survival always spawns a fresh copy of the boss captured in Start, replacing any boss

@@ -27,6 +27,19 @@ public abstract class GameTest : IDisposable
 		Engine.Step(Player.Frame);
 	}
 
+	/// <summary>Presses the button on the active object of that name, as the player's tap does.</summary>
+	protected static void Tap(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		Assert.True(go != null, "no active object named " + name);
+		go.SendMessage("SimulateClick");
+		Engine.Step(Player.Frame);
+	}
+
+	protected static bool Shown(string name) { return GameObject.Find(name) != null; }
+
+	protected static string TextOf(string name) { return GameObject.Find(name).GetComponent<TextMesh>().text; }
+
 	public void Dispose()
 	{
 		Methods.resumeGame();

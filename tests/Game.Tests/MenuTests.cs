@@ -14,24 +14,12 @@ public class MenuTests : GameTest
 		Constant.isGiftReceived = true;
 	}
 
-	static void Tap(string name)
-	{
-		GameObject go = GameObject.Find(name);
-		Assert.True(go != null, "no active object named " + name);
-		go.SendMessage("SimulateClick");
-		Engine.Step(Player.Frame);
-	}
-
 	// Loads the scene and runs its first frame (the Starts).
 	static void Open(string scene)
 	{
 		Load(scene);
 		Engine.Step(Player.Frame);
 	}
-
-	static bool Shown(string name) { return GameObject.Find(name) != null; }
-
-	static string TextOf(string name) { return GameObject.Find(name).GetComponent<TextMesh>().text; }
 
 	// A player who has been through every tutorial, with a full tank.
 	static void Veteran()
