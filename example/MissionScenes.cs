@@ -18,9 +18,11 @@ public static partial class Scenes
 	{
 		// LevelButtonController and the menus lead to IntermediateScene, the first run to
 		// TutorialScene (level 0 with the tutorial), the older flow to SceneEp{episode}.
+		// before the gameplay tutorial is played, LevelActivationScript activates nothing: the
+		// tutorial's level 0 runs from the start
 		Engine.RegisterScene("IntermediateScene", delegate
 		{
-			Mission(false);
+			Mission(!PlayerPreferenceManager.GetHasBeenThroughGamePlayTutorial());
 			foreach (EnemySpawnHandler spawner in UnityEngine.Object.FindObjectOfType<LevelActivationScript>().Spawners) OtherEpisodeBosses(spawner);
 		});
 		Engine.RegisterScene("TutorialScene", delegate { Mission(true); });

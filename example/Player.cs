@@ -13,9 +13,11 @@ public partial class Player
 
 	public Player(TextWriter output) { this.output = output; }
 
+	// loads the scene at the end of a frame; the next frame starts it
 	public void Load(string scene)
 	{
 		Application.LoadLevel(scene);
+		Engine.Step(Frame);
 		Engine.Step(Frame);
 	}
 

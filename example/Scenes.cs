@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public const string First = "IntroScene";
+	public static readonly string First = GameData.Scene.SceneUIMain;
 
 	public static void RegisterAll()
 	{
