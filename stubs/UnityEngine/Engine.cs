@@ -231,7 +231,7 @@ namespace UnityEngine
 			if (go == null)
 			{
 				Component c = (Component)obj;
-				if (c is Transform) { DestroyNow(c.gameObject); return; }
+				if (c is Transform) { Debug.LogError("Destroying the transform component is not allowed."); return; }
 				DestroyComponent(c, c.gameObject.activeInHierarchy);
 				c.gameObject.components.Remove(c);
 				return;
