@@ -205,13 +205,17 @@ public class Constant : Methods {
 	};
 
 	/// <summary>
-	/// Bullet data by id: its firing pattern and sprite. The ids are the BulletSprite values, and
-	/// also index BulletFactory.mAnimationsList.
+	/// Bullet data by id: its firing pattern and sprite. The ids are the BulletSprite values, or the
+	/// secondary weapon whose shots they are, and also index BulletFactory.mAnimationsList.
 	/// </summary>
 	public static string bullets =
 		"[{\"id\":0,\"pattern\":\"STRAIGHT\",\"spriteName\":\"LaserShotGreen\"}," +
 		"{\"id\":1,\"pattern\":\"CIRCULAR\",\"spriteName\":\"Fire1\"}," +
-		"{\"id\":2,\"pattern\":\"CIRCULAR\",\"spriteName\":\"Boss10Fire2\"}]";
+		"{\"id\":2,\"pattern\":\"CIRCULAR\",\"spriteName\":\"Boss10Fire2\"}," +
+		"{\"id\":3,\"pattern\":\"STRAIGHT\",\"spriteName\":\"LaserPallets\"}," +
+		"{\"id\":5,\"pattern\":\"CIRCULAR\",\"spriteName\":\"DiamondShot\"}," +
+		"{\"id\":6,\"pattern\":\"STRAIGHT\",\"spriteName\":\"Lazer\"}," +
+		"{\"id\":10,\"pattern\":\"WAVE\",\"spriteName\":\"FlameThrower\"}]";
 
 	/// <summary>
 	/// Read from the stored settings at each call, so a mission sees what the menus chose last.

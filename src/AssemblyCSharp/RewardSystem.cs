@@ -2,7 +2,7 @@ namespace AssemblyCSharp
 {
 	/// <summary>
 	/// The mission's result, worked out from the shared Scorecard at each call: the score as it
-	/// stands, and rewards of the XP and gold collected plus one cash per CASH_PER_SCORE points. A
+	/// stands (with the kills' scores kept in Constant), and rewards of the XP and gold collected plus one cash per CASH_PER_SCORE points. A
 	/// lost mission pays half of each reward, rounded down.
 	/// </summary>
 	public class RewardSystem
@@ -24,11 +24,13 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
-		/// The same whether the mission was won or lost.
+		/// The same whether the mission was won or lost: the Scorecard's score, and the kills' and
+		/// boss parts' scores that EnemyScript and Boss5PartCollosion keep in Constant, 100 points
+		/// to each of their units.
 		/// </summary>
 		public int GetMissionScore(bool isWon)
 		{
-			return Scorecard.GetInstance().GetScore();
+			return Scorecard.GetInstance().GetScore() + (int)(100f * (Constant.enemySurvivalScore + Constant.bossSurvivalScore));
 		}
 
 		public int GetDestructionScore()
@@ -48,7 +50,7 @@ namespace AssemblyCSharp
 
 		public int GetCashReward(bool isWon)
 		{
-			return reward(Scorecard.GetInstance().GetScore() / CASH_PER_SCORE, isWon);
+			return reward(GetMissionScore(isWon) / CASH_PER_SCORE, isWon);
 		}
 
 		private static int reward(int full, bool isWon)

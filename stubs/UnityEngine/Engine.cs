@@ -92,6 +92,7 @@ namespace UnityEngine
 		{
 			frame++;
 			Time.Advance(seconds);
+			RunStarts();
 			if (Time.timeScale > 0)
 			{
 				CallAll("FixedUpdate", true);
