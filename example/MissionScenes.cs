@@ -19,11 +19,12 @@ public static partial class Scenes
 		// LevelButtonController and the menus lead to IntermediateScene, the first run to
 		// TutorialScene (level 0 with the tutorial), the older flow to SceneEp{episode}.
 		// before the gameplay tutorial is played, LevelActivationScript activates nothing: the
-		// tutorial's level 0 runs from the start
+		// tutorial's level 0 runs from the start, with the episode's own boss
 		Engine.RegisterScene("IntermediateScene", delegate
 		{
-			Mission(!PlayerPreferenceManager.GetHasBeenThroughGamePlayTutorial());
-			foreach (EnemySpawnHandler spawner in UnityEngine.Object.FindObjectOfType<LevelActivationScript>().Spawners) OtherEpisodeBosses(spawner);
+			bool tutorial = !PlayerPreferenceManager.GetHasBeenThroughGamePlayTutorial();
+			Mission(tutorial);
+			foreach (EnemySpawnHandler spawner in UnityEngine.Object.FindObjectOfType<LevelActivationScript>().Spawners.Skip(tutorial ? 1 : 0)) OtherEpisodeBosses(spawner);
 		});
 		Engine.RegisterScene("TutorialScene", delegate { Mission(true); });
 		for (int ep = 1; ep <= 5; ep++)

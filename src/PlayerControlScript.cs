@@ -193,8 +193,8 @@ public class PlayerControlScript : TouchHandler
             isLevelCompleteFailShown = true;
 			Constant.pauseGame ();
 			// During the tutorial a loss refills health instead of showing the result screen, and
-			// only the first such loss, since the flag is cleared.
-			if (Constant.IS_CURRENTLY_PLAYING_TUTORIAL) {
+			// only the first such loss, since the flag is cleared; a win shows it.
+			if (Constant.IS_CURRENTLY_PLAYING_TUTORIAL && !isWon) {
 				Relife();
 				Constant.IS_CURRENTLY_PLAYING_TUTORIAL = false;
 				return;

@@ -12,7 +12,7 @@ public static class PreferenceManager
 
 	public static int GetCash () { return PlayerPrefs.GetInt ("Cash", 1000); }
 	public static void addCash (int v) { PlayerPrefs.SetInt ("Cash", GetCash () + v); }
-	public static int GetCoins () { return PlayerPrefs.GetInt ("Coins", 100); }
+	public static int GetCoins () { return PlayerPrefs.GetInt ("Coins", 500); }
 	public static void addCoins (int v) { PlayerPrefs.SetInt ("Coins", GetCoins () + v); }
 
 	public static int GetTotalXP () { return PlayerPrefs.GetInt ("TotalXP", 0); }

@@ -375,6 +375,7 @@ public class MenuTests : GameTest
 	{
 		Constant.CURRENT_EP = 1;
 		Constant.selectedView = Constant.CurrentView.MAIN;
+		PreferenceManager.addCoins(100 - PreferenceManager.GetCoins());
 		Open("SceneMenu");
 		PreferenceManager.addCash(1000 - PreferenceManager.GetCash());
 		Tap("Weapons");
@@ -400,7 +401,6 @@ public class MenuTests : GameTest
 
 		Tap("WeaponsBack");
 		Tap("Upgrades");
-		PreferenceManager.addCoins(100 - PreferenceManager.GetCoins());
 		Tap("ArmorBuy");
 		Assert.Equal(0, PreferenceManager.GetCoins());
 		Assert.Equal(1, PreferenceManager.GetUpgradeBought(PreferenceManager.getSelectedPlane(), (Constant.Upgrades)0));
