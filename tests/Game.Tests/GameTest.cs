@@ -15,6 +15,7 @@ public abstract class GameTest : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", prefsFile);
 		File.Delete(prefsFile);
 		Engine.Reset();
+		UnityEngine.Random.InitState(1);
 		Scenes.RegisterAll();
 	}
 

@@ -25,8 +25,7 @@ public class SessionTests : GameTest
 	[Fact]
 	public void ANewPlayerFollowsTheTutorialsWinsAMissionSpendsTheGoldAndKeepsTheProgress()
 	{
-		// what a new program holds, and a fixed draw of the random pickups
-		Random.InitState(1);
+		// what a new program holds
 		Constant.CURRENT_EP = Constant.CURRENT_LVL = 1;
 		Constant.isSurvival = Constant.IS_BOSS_LEVEL = Constant.isGiftReceived = Constant.ShowStoreOnMain = Constant.ShowLevelsOnMain = false;
 		PlayerPreferenceManager.IsComingFromGamePlay = false;
