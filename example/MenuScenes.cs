@@ -230,11 +230,11 @@ public static partial class Scenes
 		refill._UIManager = ui;
 		refill.EnergyRefillStatement = Text("EnergyStatement", ui.EnergyRefillDialog.Panel.transform);
 		refill.PositiveButton = Obj("RefillNow", ui.EnergyRefillDialog.Panel.transform).AddComponent<tk2dButton>();
-		refill.PositiveButton.targetObject = refill.gameObject;
-		refill.PositiveButton.messageName = "OnPositiveButton";
+		refill.PositiveButton.sendMessageTarget = refill.gameObject;
+		refill.PositiveButton.SendMessageOnClickMethodName = "OnPositiveButton";
 		refill.NegativeButton = Obj("RefillCancel", ui.EnergyRefillDialog.Panel.transform).AddComponent<tk2dButton>();
-		refill.NegativeButton.targetObject = refill.gameObject;
-		refill.NegativeButton.messageName = "OnNegativeButton";
+		refill.NegativeButton.sendMessageTarget = refill.gameObject;
+		refill.NegativeButton.SendMessageOnClickMethodName = "OnNegativeButton";
 	}
 
 	// The mission list: missions 1..10, each showing its played, current or locked state.

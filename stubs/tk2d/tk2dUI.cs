@@ -10,24 +10,15 @@ public class tk2dUIItem : MonoBehaviour
 	public void SimulateClick()
 	{
 		if (sendMessageTarget == null)
-			Debug.LogError(name + ": tk2dUIItem has no sendMessageTarget");
+			Debug.LogError(name + ": the button has no sendMessageTarget");
 		else if (!string.IsNullOrEmpty(SendMessageOnClickMethodName))
 			sendMessageTarget.SendMessage(SendMessageOnClickMethodName);
 	}
 }
 
-public class tk2dButton : MonoBehaviour
+// The legacy button: pressed the same way as a UI item.
+public class tk2dButton : tk2dUIItem
 {
-	public GameObject targetObject;
-	public string messageName = "";
-
-	public void SimulateClick()
-	{
-		if (targetObject == null)
-			Debug.LogError(name + ": tk2dButton has no targetObject");
-		else if (!string.IsNullOrEmpty(messageName))
-			targetObject.SendMessage(messageName);
-	}
 }
 
 public class tk2dUIManager : MonoBehaviour
