@@ -12,22 +12,8 @@ public class tk2dBaseSprite : MonoBehaviour
 	// The sprite collection: a sprite id is an index into these names (set by whoever builds the scene).
 	public List<string> spriteNames = new List<string>();
 
-	[SerializeField]
-	private int _spriteId;
-	[SerializeField]
-	private Color _color = Color.white;
-
-	public Color color
-	{
-		get { return _color; }
-		set { _color = value; }
-	}
-
-	public int spriteId
-	{
-		get { return _spriteId; }
-		set { _spriteId = value; }
-	}
+	public int spriteId { get; set; }
+	public Color color { get; set; } = Color.white;
 
 	// Name of the current sprite; "" when the id is outside the collection.
 	public tk2dSpriteDefinition CurrentSprite
@@ -35,7 +21,7 @@ public class tk2dBaseSprite : MonoBehaviour
 		get
 		{
 			tk2dSpriteDefinition def = new tk2dSpriteDefinition();
-			def.name = (_spriteId >= 0 && _spriteId < spriteNames.Count) ? spriteNames[_spriteId] : "";
+			def.name = (spriteId >= 0 && spriteId < spriteNames.Count) ? spriteNames[spriteId] : "";
 			return def;
 		}
 	}
