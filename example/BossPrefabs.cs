@@ -259,12 +259,12 @@ public static partial class Scenes
 		return claw;
 	}
 
-	// A leg that keeps swinging (BossTailOcilation), so the boss can pause its tween.
+	// A leg that keeps swinging (LegMovementScript), so the boss can pause its tween.
 	static GameObject Leg(Transform parent, float x, float y)
 	{
 		GameObject leg = Obj("Leg", parent);
 		leg.transform.localPosition = new Vector3(x, y, 0);
-		leg.AddComponent<BossTailOcilation>().magnitudeVertical = 10;
+		leg.AddComponent<LegMovementScript>().magnitude = 20;
 		return leg;
 	}
 

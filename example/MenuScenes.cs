@@ -80,6 +80,7 @@ public static partial class Scenes
 		GameObject go = HiddenObj(name, parent);
 		statement = Text(name + "Statement", go.transform);
 		indicator = Obj(name + "Indicator", go.transform);
+		indicator.AddComponent<TutorialArrowAnimation>(); // the pointer pulses
 		return go;
 	}
 
@@ -93,6 +94,8 @@ public static partial class Scenes
 
 		ui.Background = MenuScreen("Background", root);
 		ui.Background.gameObject.AddComponent<BackgroundUIManager>();
+		// the scenery cylinder turning behind the menus
+		Obj("Cylinder", ui.Background.Panel.transform).AddComponent<CylinderRotate>();
 		ui.Topbar = Topbar(root);
 		Transform top = ui.Topbar.Panel.transform;
 		tutorial.GoldText = ui.Topbar.GetComponent<TopBarUIManager>().Gold;
@@ -150,6 +153,9 @@ public static partial class Scenes
 		MainMenuCallbacks callbacks = ui.MainMenu.gameObject.AddComponent<MainMenuCallbacks>();
 		callbacks._UIManager = ui;
 		tutorial.PlayButton = MenuButton("Play", t, callbacks, "OnMainMenuPlayClicked");
+		// the glow fading in and out over Play, the logo with its glare
+		Obj("PlayGlow", tutorial.PlayButton.transform).AddComponent<tk2dSprite>().gameObject.AddComponent<FadeInAndOutAnimation>();
+		Obj("Logo", t).AddComponent<tk2dSprite>().gameObject.AddComponent<LogoGlare>();
 		tutorial.WorkshopButton = MenuButton("WorkshopButton", t, callbacks, "OnMainMenuWorkshopClicked");
 		MenuButton("StoreButton", t, callbacks, "OnMainMenuStoreClicked");
 		MenuButton("OptionsButton", t, callbacks, "OnMainMenuOptionsClicked");
@@ -304,7 +310,10 @@ public static partial class Scenes
 		ui.PauseScreen.gameObject.AddComponent<PauseUIComponent>();
 		PausePanelScript pause = ui.PauseScreen.gameObject.AddComponent<PausePanelScript>();
 		Text("Paused", pause.transform, "PAUSED");
-		HiddenObj("BGWait", pause.transform);
+		// the wait while the menus load, with its spinner
+		UI2dRotation spinner = Obj("WaitSpinner", HiddenObj("BGWait", pause.transform).transform).AddComponent<UI2dRotation>();
+		spinner.RotationAxis = Vector3.forward;
+		spinner.RotationSpeed = 180;
 		MenuButton("Resume", pause.transform, pause, "onResumePressed");
 		MenuButton("Quit", pause.transform, pause, "onMainMenuPressed");
 		ui.FailComplete = FailCompleteScreen(ui.transform);
@@ -512,6 +521,10 @@ public static partial class Scenes
 		upgrades.planeSelection = planes;
 		planes.camera = Obj("PlaneCamera", planes.transform);
 		planes.plane = Obj("Plane", planes.transform).AddComponent<tk2dSprite>();
+		// the plane's camera orbits it
+		CameraRotation orbit = planes.camera.AddComponent<CameraRotation>();
+		orbit.Target = planes.plane.transform;
+		orbit.Speed = 20;
 		Obj("Canon", planes.plane.transform).AddComponent<Cannon>();
 		planes.plane2 = Obj("Plane2", planes.transform).AddComponent<tk2dSprite>();
 		planes.unlockUI = HiddenObj("UnlockPlane", planes.transform);

@@ -79,6 +79,12 @@ public static partial class Scenes
 		}
 		if (Constant.CURRENT_EP == 4)
 			Asteroids();
+		// the debug read-outs: frame rate, play time, the device
+		GameObject debug = Obj("DebugInfo");
+		debug.AddComponent<FPSScript>();
+		debug.AddComponent<TimerScript>();
+		debug.AddComponent<GUIText>();
+		debug.AddComponent<DeviceInfo>();
 	}
 
 	// One level's scrolling background, which the level's spawner stops for the boss.
@@ -205,6 +211,10 @@ public static partial class Scenes
 		health.TotalHealth = 60;
 		health.killCashValue = 100;
 		health.killGoldValue = 5;
+		// the marker over the tank, bobbing and facing the camera
+		SceneToUIPosition pointer = Obj("TankPointer", tank.transform).AddComponent<SceneToUIPosition>();
+		pointer.transform.localPosition = new Vector3(0, 80, 0);
+		SetInspectorField(pointer, "isPointer", true);
 		GameObject turret = Obj("Turret", tank.transform);
 		turret.AddComponent<TurretPivot>();
 		ShipController gun = tank.AddComponent<ShipController>();
@@ -248,6 +258,7 @@ public static partial class Scenes
 			a.collider.isTrigger = true;
 			a.AddComponent<Rigidbody>().isKinematic = true;
 			a.AddComponent<MeshRenderer>();
+			a.AddComponent<RandomRotationScript>();
 			AsteroidCollosionOnly asteroid = a.AddComponent<AsteroidCollosionOnly>();
 			asteroid.health = 30;
 			asteroid.deathAnimationPrefab = Blast();

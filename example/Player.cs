@@ -1,4 +1,4 @@
-// The start: carries out one input line of the player's (tap, touch, drag, key, wait, show, load)
+// The start: carries out one input line of the player's (tap, touch, drag, key, wait, show, load, leave, return)
 // on the engine stand-in, as the device and the engine would.
 using System;
 using System.Globalization;
@@ -35,6 +35,8 @@ public partial class Player
 			case "wait": Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture), Frame); break;
 			case "show": output.Write(Show()); break;
 			case "load": Load(arg); break;
+			case "leave": Engine.ApplicationPause(true); break;
+			case "return": Engine.ApplicationPause(false); break;
 			default: output.WriteLine("unknown command: " + p[0]); break;
 		}
 	}
@@ -87,6 +89,10 @@ public partial class Player
 		w.WriteLine("scene: " + Application.loadedLevelName);
 		foreach (TextMesh t in UnityEngine.Object.FindObjectsOfType<TextMesh>().Where(t => t.text != ""))
 			w.WriteLine("  " + t.name + ": " + t.text.Replace("\n", " "));
+		foreach (GUIText t in UnityEngine.Object.FindObjectsOfType<GUIText>().Where(t => t.text != ""))
+			w.WriteLine("  " + t.name + ": " + t.text.Trim().Replace("\n", ", "));
+		foreach (string label in GUI.Labels)
+			w.WriteLine("  label: " + label);
 		ShowMenus(w);
 		ShowMission(w);
 		foreach (string e in Engine.Errors) w.WriteLine("  logged: " + e.Split('\n')[0]);

@@ -8,7 +8,7 @@ public class FadeInAllSprites : MonoBehaviour {
     protected float offset = 1;
     public float intensity = 2;
 	void Start () {
-        color = new Color(255, 255, 255, 255);
+        color = new Color(1, 1, 1, 0);
 	}
 	
 	// Update is called once per frame

@@ -19,6 +19,6 @@ public static class AdManager
 	static void Record(string request)
 	{
 		Requests.Add(request);
-		Debug.Log("AdManager: " + request);
+		Engine.Request("AdManager", request);
 	}
 }

@@ -19,6 +19,6 @@ public static class TapdaqAdManagerU4
 	static void Record(string request)
 	{
 		Requests.Add(request);
-		Debug.Log("TapdaqAdManagerU4: " + request);
+		Engine.Request("TapdaqAdManagerU4", request);
 	}
 }

@@ -11,7 +11,7 @@ public static class Billing
 	public static void Purchase(string productId, Action<string, bool> onResult)
 	{
 		Requests.Add(productId);
-		Debug.Log("Billing: purchase " + productId + (AnswerPaid ? " paid" : " not paid"));
+		Engine.Request("Billing", "purchase " + productId + (AnswerPaid ? " paid" : " not paid"));
 		onResult(productId, AnswerPaid);
 	}
 }

@@ -56,6 +56,6 @@ public class FacebookManager : MonoBehaviour
 	static void Record(string request)
 	{
 		Requests.Add(request);
-		Debug.Log("Facebook: " + request);
+		Engine.Request("Facebook", request);
 	}
 }

@@ -11,7 +11,7 @@ namespace GameAnalyticsSDK
 		public static void NewDesignEvent(string eventName)
 		{
 			Events.Add(eventName);
-			Debug.Log("GameAnalytics: " + eventName);
+			Engine.Request("GameAnalytics", "design event " + eventName);
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace GooglePlayGames
 	{
 		public static void Activate()
 		{
-			Social.Requests.Add("PlayGamesPlatform.Activate");
+			Social.Record("PlayGamesPlatform.Activate");
 		}
 	}
 }

@@ -30,12 +30,19 @@ namespace UnityEngine
 		/// <summary>Whether Debug.Log lines are printed to the console (errors always are).</summary>
 		public static bool Echo;
 
-		public static RuntimePlatform Platform = RuntimePlatform.LinuxPlayer;
+		public static RuntimePlatform Platform = PlatformSetting();
 		public static Vector3 MousePosition;
 		public static bool MouseDown, MouseHeld, MouseUp;
 		public static HashSet<KeyCode> KeysDown = new HashSet<KeyCode>();
 		public static List<Touch> Touches = new List<Touch>();
 		public static int ScreenWidth = 1280, ScreenHeight = 720;
+
+		/// <summary>A service stand-in's request, printed on standard output whatever Echo is, and logged.</summary>
+		public static void Request(string service, string request)
+		{
+			Logs.Add(service + ": " + request);
+			Console.WriteLine(service + ": " + request);
+		}
 
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
@@ -72,13 +79,20 @@ namespace UnityEngine
 			Time.Reset();
 			Application.loadedLevelName = "";
 			Application.openedURLs.Clear();
-			Platform = RuntimePlatform.LinuxPlayer;
+			Platform = PlatformSetting();
 			MouseDown = MouseHeld = MouseUp = false;
 			KeysDown.Clear();
 			Touches.Clear();
 			PlayerPrefs.Reload();
 			Social.Reset();
 			AndroidJavaObject.Calls.Clear();
+		}
+
+		/// <summary>The platform named by UNITY_PLATFORM (e.g. Android), else LinuxPlayer.</summary>
+		static RuntimePlatform PlatformSetting()
+		{
+			string name = Environment.GetEnvironmentVariable("UNITY_PLATFORM");
+			return string.IsNullOrEmpty(name) ? RuntimePlatform.LinuxPlayer : (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), name, true);
 		}
 
 		/// <summary>Runs frames of the given length until the time has passed.</summary>
@@ -112,6 +126,7 @@ namespace UnityEngine
 				if (timer.Key <= Time.time) { timers.Remove(timer); timer.Value(); }
 			ResumeCoroutines(null);
 			CallAll("LateUpdate", true);
+			GUI.Labels.Clear();
 			CallAll("OnGUI", true);
 			ResumeCoroutines(typeof(WaitForEndOfFrame));
 			FlushDestroyed();

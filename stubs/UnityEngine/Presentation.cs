@@ -95,7 +95,9 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		public static void Label(Rect position, string text, GUIStyle style) { }
+		/// <summary>The texts of the labels drawn in the last frame.</summary>
+		public static List<string> Labels = new List<string>();
+		public static void Label(Rect position, string text, GUIStyle style) { Labels.Add(text); }
 	}
 
 	public class GUIElement : Behaviour { }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: Social (the Play Games service), the Android device bridge and
-// NavMeshAgent. Plain stand-ins: they record what they are asked and answer as a signed-in
+// NavMeshAgent. Plain stand-ins: they record and print what they are asked and answer as a signed-in
 // service or a device would.
 using System;
 using System.Collections.Generic;
@@ -30,7 +30,7 @@ namespace UnityEngine
 			public void Authenticate(Action<bool> callback)
 			{
 				authenticated = true;
-				Requests.Add("Authenticate");
+				Record("Authenticate");
 				if (callback != null) callback(true);
 			}
 		}
@@ -44,18 +44,21 @@ namespace UnityEngine
 		/// <summary>Signs the user out and forgets the requests (for a new run or test).</summary>
 		public static void Reset() { user = new LocalUser(); Requests.Clear(); }
 
+		/// <summary>Keeps and prints a request.</summary>
+		internal static void Record(string request) { Requests.Add(request); Engine.Request("Social", request); }
+
 		public static void ReportScore(long score, string board, Action<bool> callback)
 		{
-			Requests.Add("ReportScore " + board + " " + score);
+			Record("ReportScore " + board + " " + score);
 			if (callback != null) callback(user.authenticated);
 		}
 		public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
 		{
-			Requests.Add("ReportProgress " + achievementID + " " + progress);
+			Record("ReportProgress " + achievementID + " " + progress);
 			if (callback != null) callback(user.authenticated);
 		}
-		public static void ShowLeaderboardUI() { Requests.Add("ShowLeaderboardUI"); }
-		public static void ShowAchievementsUI() { Requests.Add("ShowAchievementsUI"); }
+		public static void ShowLeaderboardUI() { Record("ShowLeaderboardUI"); }
+		public static void ShowAchievementsUI() { Record("ShowAchievementsUI"); }
 	}
 
 	public class AndroidJavaObject : IDisposable
@@ -66,13 +69,15 @@ namespace UnityEngine
 		public AndroidJavaObject(string className) { this.className = className; }
 		public FieldType GetStatic<FieldType>(string fieldName)
 		{
-			Calls.Add(className + "." + fieldName);
+			Record(className + "." + fieldName);
 			return (FieldType)(object)new AndroidJavaObject(className + "." + fieldName);
 		}
 		public void CallStatic(string methodName, params object[] args)
 		{
-			Calls.Add(className + "." + methodName + "(" + string.Join(", ", args) + ")");
+			Record(className + "." + methodName + "(" + string.Join(", ", args) + ")");
 		}
+		/// <summary>Keeps and prints a call.</summary>
+		internal static void Record(string call) { Calls.Add(call); Engine.Request("Android", call); }
 		public void Dispose() { }
 	}
 
@@ -83,7 +88,7 @@ namespace UnityEngine
 
 	public static class AndroidJNI
 	{
-		public static int AttachCurrentThread() { AndroidJavaObject.Calls.Add("AttachCurrentThread"); return 0; }
+		public static int AttachCurrentThread() { AndroidJavaObject.Record("AttachCurrentThread"); return 0; }
 	}
 
 	public class NavMeshAgent : Behaviour

@@ -24,6 +24,6 @@ public static class Upsight
 	static void Record(string request)
 	{
 		Requests.Add(request);
-		Debug.Log("Upsight: " + request);
+		Engine.Request("Upsight", request);
 	}
 }

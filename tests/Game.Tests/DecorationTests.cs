@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -44,6 +45,72 @@ public class DecorationTests : GameTest
 			Assert.True(Mathf.Abs(values[values.Count - 1] - values[0]) < max - min);
 		}
 		Assert.Equal(4f, mover.transform.localPosition.x, 2);
+		Assert.Empty(Engine.Errors);
+	}
+
+	static Transform Placed(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		Assert.True(go != null, "no active object named " + name);
+		return go.transform;
+	}
+
+	// runs the frames of the seconds given: each value must change
+	static void Changes(float seconds, params System.Func<float>[] values)
+	{
+		float[] first = values.Select(v => v()).ToArray();
+		bool[] changed = new bool[values.Length];
+		for (float t = 0; t < seconds; t += Player.Frame)
+		{
+			Engine.Step(Player.Frame);
+			for (int i = 0; i < values.Length; i++) changed[i] |= Mathf.Abs(values[i]() - first[i]) > 0.01f;
+		}
+		Assert.DoesNotContain(false, changed);
+	}
+
+	[Fact]
+	public void EachDecorationRunsInItsSceneAndTheReadOutsShow()
+	{
+		// the menus of a new player: the background's cylinder, the logo's glare, the glow over Play and the tutorial's pointer at it
+		Load(Scenes.First);
+		Run(1f);
+		Transform cylinder = Placed("Cylinder"), pointer = Placed("PlayEnforcerIndicator");
+		tk2dSprite logo = Placed("Logo").GetComponent<tk2dSprite>(), glow = Placed("PlayGlow").GetComponent<tk2dSprite>();
+		Changes(1f, () => cylinder.eulerAngles.y, () => pointer.localScale.x, () => logo.color.r, () => glow.color.a);
+		// the Arsenal's camera orbits the plane
+		Load(GameData.Scene.Arsenal);
+		Transform camera = Placed("PlaneCamera");
+		Changes(1f, () => camera.eulerAngles.y);
+		try
+		{
+			// episode 4's tutorial mission: the asteroids tumble, the tank's marker bobs, the start
+			// shadow fades in from transparent, the read-outs show
+			Constant.CURRENT_EP = 4;
+			Load("TutorialScene");
+			Run(0.1f);
+			Transform asteroid = Placed("Asteroid0"), marker = Placed("TankPointer");
+			Changes(1f, () => asteroid.eulerAngles.z, () => marker.localPosition.y);
+			tk2dSprite shadow = Object.FindObjectOfType<TutorialHandler>().StartShadow;
+			List<float> alpha = new List<float>();
+			for (int i = 0; i < 75; i++) { Engine.Step(Player.Frame); alpha.Add(shadow.color.a); }
+			Assert.True(alpha.Max() < 1.1f);
+			Assert.Contains(alpha.Skip(alpha.IndexOf(alpha.Min())), a => a > 0.2f && a < 0.8f);
+			string shown = Player.Show();
+			Assert.Matches("label: FPS : [1-9]", shown);
+			Assert.Contains("label: Time = 0:3", shown);
+			Assert.Contains("DebugInfo: ShaderLevel", shown);
+			// leaving for the menus from the pause screen: its wait's spinner turns
+			Object.FindObjectOfType<UIManager>().PauseScreen.Panel.SetActive(true);
+			Tap("Quit");
+			Transform spinner = Placed("WaitSpinner");
+			Changes(1f, () => spinner.eulerAngles.z);
+		}
+		finally { Constant.CURRENT_EP = 1; }
+		// Boss 3's legs swing (the boss itself left idle, out of its mission)
+		GameObject boss = (GameObject)Object.Instantiate(Resources.Load<GameObject>("Boss3"));
+		foreach (MonoBehaviour part in boss.GetComponents<MonoBehaviour>()) part.enabled = false;
+		Transform leg = boss.transform.FindChild("LeftLegs").GetChild(0);
+		Changes(1f, () => leg.localEulerAngles.z);
 		Assert.Empty(Engine.Errors);
 	}
 }

@@ -36,4 +36,23 @@ public class ServicesTests : GameTest
 		Load("Next");
 		Assert.True(ads != null);
 	}
+
+	[Fact]
+	public void OnAndroidLeavingAfterFuelIsSpentSchedulesTheReminderAndComingBackOpensTheAppAgain()
+	{
+		System.Environment.SetEnvironmentVariable("UNITY_PLATFORM", "Android");
+		try { Engine.Reset(); }
+		finally { System.Environment.SetEnvironmentVariable("UNITY_PLATFORM", null); }
+		Scenes.RegisterAll();
+		Player player = new Player(System.IO.TextWriter.Null);
+		player.Load(Scenes.First);
+		FuelManager.UseFuel();
+		player.Do("leave");
+		string reminder = AndroidJavaObject.Calls.Last();
+		Assert.StartsWith("com.velmevo.fuelPushManager.MainActivity.appExit(", reminder);
+		Assert.InRange(int.Parse(reminder.Split('(', ',')[1]), 710000, 720000);
+		player.Do("return");
+		Assert.Equal("requestAppOpen", Upsight.Requests.Last());
+		Assert.Equal("com.velmevo.fuelPushManager.MainActivity.StopService()", AndroidJavaObject.Calls.Last());
+	}
 }
