@@ -71,7 +71,9 @@ public class DecorationTests : GameTest
 	[Fact]
 	public void EachDecorationRunsInItsSceneAndTheReadOutsShow()
 	{
-		// the menus of a new player: the background's cylinder, the logo's glare, the glow over Play and the tutorial's pointer at it
+		// the menus of a new player (Constant's statics outlive a test): the background's cylinder,
+		// the logo's glare, the glow over Play and the tutorial's pointer at it
+		Constant.ShowStoreOnMain = Constant.ShowLevelsOnMain = PlayerPreferenceManager.IsComingFromGamePlay = false;
 		Load(Scenes.First);
 		Run(1f);
 		Transform cylinder = Placed("Cylinder"), pointer = Placed("PlayEnforcerIndicator");
