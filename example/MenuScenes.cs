@@ -247,10 +247,10 @@ public static partial class Scenes
 		{
 			LevelButtonController mission = Obj("Mission" + i, list.transform).AddComponent<LevelButtonController>();
 			mission.level = i;
-			Pressable(mission, "OnLevelSelected");
-			mission.playedState = Obj("Mission" + i + "Played", mission.transform);
+			// the press belongs to the played and current states: a locked mission has nothing to press
+			mission.playedState = MenuButton("Mission" + i + "Played", mission.transform, mission, "OnLevelSelected");
 			Text("Mission" + i + "PlayedText", mission.playedState.transform, "played");
-			mission.currentState = Obj("Mission" + i + "Current", mission.transform);
+			mission.currentState = MenuButton("Mission" + i + "Current", mission.transform, mission, "OnLevelSelected");
 			Text("Mission" + i + "CurrentText", mission.currentState.transform, "current");
 			mission.lockedState = Obj("Mission" + i + "Locked", mission.transform);
 			Text("Mission" + i + "LockedText", mission.lockedState.transform, "locked");
@@ -435,7 +435,7 @@ public static partial class Scenes
 			MenuButton("Level" + lvl, level.transform, level, "onLevelButtonPressed");
 			Obj("levelLocked", level.transform);
 			Text("LvlText", level.transform, "Level " + lvl);
-			MenuObjs(Obj("Stars", level.transform).transform, "Star1", "Star2", "Star3");
+			foreach (TextMesh star in MenuTexts(Obj("Stars", level.transform).transform, "Star", 3)) star.text = "*";
 		}
 		return play;
 	}
@@ -563,12 +563,15 @@ public static partial class Scenes
 
 public partial class Player
 {
-	// The top bar's values, and the screens of the router that are showing.
+	// The top bar's values, the achievement's icons, and the screens of the router that are showing.
 	static partial void ShowMenus(StringWriter w)
 	{
 		TopBarUIManager bar = Object.FindObjectOfType<TopBarUIManager>();
 		if (bar != null)
 			w.WriteLine("  top bar: cash " + PlayerPreferenceManager.GetCash() + ", gold " + PlayerPreferenceManager.GetGold() + ", level " + PlayerPreferenceManager.GetCurrentLevel() + ", energy " + (int)(FuelManager.FuelPercentage * 100) + "%");
+		AchievementsUIManager achievements = Object.FindObjectOfType<AchievementsUIManager>();
+		if (achievements != null && achievements.AchievementScreen.activeInHierarchy)
+			w.WriteLine("  achievement icons: " + string.Join(", ", achievements.AchievementIcons.Where(i => i.activeSelf).Select(i => i.name)));
 		UIManager ui = Object.FindObjectOfType<UIManager>();
 		if (ui != null)
 			w.WriteLine("  screens: " + string.Join(", ", ui.GetComponentsInChildren<AppearDisappearScript>().Where(s => s.Panel.activeInHierarchy).Select(s => s.Panel.name)));

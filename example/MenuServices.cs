@@ -25,8 +25,15 @@ public static partial class Scenes
 		facebookshare share = Obj("FacebookShare", ui.Options.Panel.transform).AddComponent<facebookshare>();
 		share.FB_Login_Button = MenuButton("FBLogin", share.transform, share, "onFBLoginButtonPressed");
 		share.FB_share_Button = MenuButton("FBShare", share.transform, share, "OnFBSharePressed");
+		Text("FBLoginText", share.FB_Login_Button.transform, "LOG IN");
+		Text("FBShareText", share.FB_share_Button.transform, "SHARE");
 
-		Transform offers = HiddenObj("Offers", root).transform;
+		// the offers screen over the main menu, which its Offers button opens beside its callback
+		AppearDisappearScript offersScreen = MenuScreen("Offers", root);
+		tk2dUIItem open = ui.MainMenu.Panel.transform.FindChild("OffersButton").gameObject.AddComponent<tk2dUIItem>();
+		open.sendMessageTarget = offersScreen.gameObject;
+		open.SendMessageOnClickMethodName = "Appear";
+		Transform offers = offersScreen.Panel.transform;
 		Offer("HeliOffer", offers, OneTimeOffer.OneTimeOfferEnum.ONE_TIME_AP3D_HELI_KAWASAKI, 500, 300);
 		Offer("RocketOffer", offers, OneTimeOffer.OneTimeOfferEnum.ONE_TIME_AP3D_ROCKET_INTERMEDIATE, 300, 150);
 		TryOneTimeOffer tryOffer = Obj("TryChopperOffer", offers).AddComponent<TryOneTimeOffer>();

@@ -64,6 +64,9 @@ public static partial class Scenes
 
 		int levels = Constant.Levelmapping.Values.Max(m => m.LevelInScene) + 1;
 		LevelActivationScript activation = Obj("LevelActivation").AddComponent<LevelActivationScript>();
+		// the helicopters the mission may fly, in StoreHeliType order, put under the player's by LevelActivationScript
+		activation.Helis = new[] { "Littlebird", "Kawasaki", "Hind", "Apache" }.Select(n => Engine.Prefab(Obj(n))).ToArray();
+		activation.PlayerHeliParent = heli.gameObject;
 		activation.Levels = new ParallaxControllerRotating[levels];
 		activation.Spawners = new EnemySpawnHandler[levels];
 		activation.Turrets = new GameObject[levels];

@@ -39,12 +39,13 @@ public partial class Player
 		}
 	}
 
-	/// <summary>Presses the button on the active object of that name.</summary>
+	/// <summary>Presses the button on the active object of that name; an object with no button takes no press.</summary>
 	public void Tap(string name)
 	{
 		GameObject go = GameObject.Find(name);
 		if (go == null) { output.WriteLine("no active object named " + name); return; }
-		go.SendMessage("SimulateClick");
+		if (go.GetComponent<tk2dUIItem>() == null) output.WriteLine("nothing to press on " + name);
+		else go.SendMessage("SimulateClick");
 		Engine.Step(Frame);
 	}
 

@@ -230,12 +230,15 @@ public static partial class Scenes
 
 public partial class Player
 {
-	// The player's health, the enemies alive and the mission's score.
+	// The helicopter flown, the player's health, the enemies alive and the mission's score.
 	static partial void ShowMission(StringWriter w)
 	{
 		PlayerCollisionScript player = Object.FindObjectOfType<PlayerCollisionScript>();
 		if (player == null)
 			return;
+		LevelActivationScript activation = Object.FindObjectOfType<LevelActivationScript>();
+		foreach (GameObject heli in activation != null ? activation.Helis : new GameObject[0])
+			if (activation.PlayerHeliParent.transform.FindChild(heli.name + "(Clone)") != null) w.WriteLine("  helicopter: " + heli.name);
 		w.WriteLine("  health: " + player.getCurrentHealth() + "/" + player.getMaxHealth());
 		w.WriteLine("  enemies alive: " + GameObject.FindGameObjectsWithTag(Constant.TAGS.ENEMY).Length);
 		w.WriteLine("  score: " + AssemblyCSharp.RewardSystem.GetInstance().GetMissionScore(false));

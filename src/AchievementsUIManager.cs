@@ -178,9 +178,9 @@ public class AchievementsUIManager : MonoBehaviour {
     public void ShowAchievement(ACHIEVEMENTS achievement)
     {
         AchievementScreen.SetActive(true);
-        // Icons are only switched on here, never off, so one shown earlier stays active next to
-        // the new one.
-        AchievementIcons[(int)achievement].SetActive(true);
+        // Only the achievement's own icon shows, not one shown earlier.
+        for (int i = 0; i < AchievementIcons.Length; i++)
+            AchievementIcons[i].SetActive(i == (int)achievement);
         AchievementTitle.text = AchievementDetails[(int)achievement].AchievementTitle;
         RewardAmount.text = AchievementDetails[(int)achievement].RewardAmount.ToString();
     }

@@ -218,10 +218,11 @@ public class Constant : Methods {
 		"{\"id\":10,\"pattern\":\"WAVE\",\"spriteName\":\"FlameThrower\"}]";
 
 	/// <summary>
-	/// Read from the stored settings at each call, so a mission sees what the menus chose last.
+	/// Read from the stored settings at each call, so a mission sees what the menus chose last; a
+	/// tried one-time offer flies its Kawasaki instead.
 	/// </summary>
 	public static StoreUIManager.StoreHeliType CachedSelectedHeli {
-		get { return PlayerPreferenceManager.GetSelectedHelicopter(); }
+		get { return playWithOneTimeChopperOffer ? StoreUIManager.StoreHeliType.KAWASAKI : PlayerPreferenceManager.GetSelectedHelicopter(); }
 	}
 
 	public static bool CachedHasBeenThroughGameplayTutorial {

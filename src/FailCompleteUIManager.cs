@@ -40,7 +40,19 @@ public class FailCompleteUIManager : LevelCompleteScript {
 		// Winning the newest mission opens the next one in the mission list.
 		if (won && Constant.CURRENT_LVL == PreferenceManager.GetLevel())
 			PreferenceManager.SetLevel(Constant.CURRENT_LVL + 1);
+		// A won level keeps its best stars, which open the next level of the episode menu.
+		if (won)
+			PreferenceManager.SetLevelCompleteStatus(Constant.CURRENT_EP, Constant.CURRENT_LVL, Mathf.Max(Stars(), PreferenceManager.GetLevelCompleteStatus(Constant.CURRENT_EP, Constant.CURRENT_LVL)));
 		WeaponOffer.showWeaonToBuy(won);
+	}
+
+	/// <summary>
+	/// One star, two with a third of the helicopter's health left, three with two thirds.
+	/// </summary>
+	int Stars()
+	{
+		PlayerCollisionScript player = GameObject.FindGameObjectWithTag(Constant.TAG_PLAYER).GetComponent<PlayerCollisionScript>();
+		return Mathf.Clamp(1 + (int)(3 * player.getCurrentHealth() / player.getMaxHealth()), 1, 3);
 	}
 
 	/// <summary>

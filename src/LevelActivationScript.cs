@@ -47,6 +47,9 @@ public class LevelActivationScript : MonoBehaviour {
 		Tk2dManager.UseMultiTouch = true;
 		
 		StoreUIManager.StoreHeliType heliType = Constant.CachedSelectedHeli;
+		GameObject heli = (GameObject)Instantiate(Helis[(int)heliType]);
+		heli.transform.parent = PlayerHeliParent.transform;
+		heli.transform.localPosition = Vector3.zero;
 		// Waits one fixed update before reading tutorial state and activating anything, so other
 		// objects' Start methods run first.
 		yield return new WaitForFixedUpdate();

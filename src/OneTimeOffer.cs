@@ -24,6 +24,11 @@ public class OneTimeOffer : MonoBehaviour
 
 	void Start ()
 	{
+		// An offer taken or declined is not shown again.
+		if (PlayerPreferenceManager.GetOneTimeOfferExhausted (OfferID)) {
+			gameObject.SetActive (false);
+			return;
+		}
 		// DiscountedPrice is not computed from OriginalPrice and PercentageDiscount, so all three
 		// inspector values must be kept consistent by hand.
 		OriginalPriceText.text = OriginalPrice.ToString ();

@@ -447,6 +447,8 @@ public class PlayScreen : MonoBehaviour
 			
 			// Adding a negative amount deducts the cost.
 			PreferenceManager.addCash(-getEpisodeUnlockCost(selectedEpisode));
+			// The weapon store's shown cash, which its purchases check, follows the unlock.
+			FindObjectOfType<StoreMain>().updateCash();
 			
 			PreferenceManager.SaveEpisodeUnlocked(selectedEpisode);
 			showLevelDetails(selectedEpisode);

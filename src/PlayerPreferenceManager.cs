@@ -986,10 +986,10 @@ public class PlayerPreferenceManager: MonoBehaviour
 	}
 
 	/// <summary>
-	/// The value follows the stored helicopter and falls back to 500.
+	/// The value follows the mission's helicopter and falls back to 500.
 	/// </summary>
 	public static int GetPlayerHealth () {
-		var type = PlayerPreferenceManager.GetSelectedHelicopter ();
+		var type = Constant.CachedSelectedHeli;
 		switch (type) {
 		case StoreUIManager.StoreHeliType.LITTLEBIRD:
 			return 500;

@@ -32,6 +32,7 @@ public static class PreferenceManager
 	public static int GetLevel () { return PlayerPrefs.GetInt ("Level", 1); }
 	public static void SetLevel (int level) { PlayerPrefs.SetInt ("Level", level); }
 	public static int GetLevelCompleteStatus (int episode, int level) { return PlayerPrefs.GetInt ("LevelComplete" + episode + "_" + level, 0); }
+	public static void SetLevelCompleteStatus (int episode, int level, int stars) { PlayerPrefs.SetInt ("LevelComplete" + episode + "_" + level, stars); }
 	public static bool getEpisodeUnlockedStatus (int episode) { return PlayerPrefs.GetInt ("EpisodeUnlocked" + episode, episode == 1 ? 1 : 0) != 0; }
 	public static void SaveEpisodeUnlocked (int episode) { PlayerPrefs.SetInt ("EpisodeUnlocked" + episode, 1); }
 	public static int GetHasAwardedGold (int level) { return PlayerPrefs.GetInt ("HasAwardedGold" + level, 0); }

@@ -28,9 +28,13 @@ public class UIManager : GameUIManager {
 	{
 		if (MainMenu == null)
 			return;
+		// back in the menus, a tried offer's helicopter is flown no more
+		Constant.playWithOneTimeChopperOffer = false;
 		GotoMainMenu();
 		if (Constant.ShowStoreOnMain) {
 			Constant.ShowStoreOnMain = false;
+			// the store wins over the workshop that RateUsManager opens after a mission
+			PlayerPreferenceManager.IsComingFromGamePlay = false;
 			GotoStore();
 		} else if (Constant.ShowLevelsOnMain) {
 			Constant.ShowLevelsOnMain = false;

@@ -6,7 +6,7 @@ public class facebookshare : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-	
+		updateButtons ();
 	}
 	/// <summary>
 	/// Updates the state of the OnScree Buttons
@@ -63,6 +63,7 @@ public class facebookshare : MonoBehaviour
 	//On successful login event
 	void OnFacebookLogin ()
 	{
+		updateButtons ();
 		OnFBSharePressed ();// send data to FB wall as soon as login result come back true  
 	}
 

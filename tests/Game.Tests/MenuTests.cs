@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -203,7 +204,7 @@ public class MenuTests : GameTest
 		UnityEngine.Object.FindObjectOfType<UIManager>().GotoLevelSelection();
 		Assert.True(Shown("Mission2Played") && !Shown("Mission2Current") && Shown("Mission3Current") && Shown("Mission4Locked"));
 		while (FuelManager.HasEnoughFuelToPlay()) FuelManager.UseFuel();
-		Tap("Mission3");
+		Tap("Mission3Current");
 		Assert.True(Shown("EnergyDialog") && Shown("RefillNow"));
 		Assert.False(missionLoaded);
 
@@ -214,11 +215,26 @@ public class MenuTests : GameTest
 		Assert.True(Shown("MainMenu"));
 
 		UnityEngine.Object.FindObjectOfType<UIManager>().GotoLevelSelection();
-		Tap("Mission3");
+		// a locked mission has nothing to press
+		foreach (string locked in new[] { "Mission4", "Mission4Locked" })
+			GameObject.Find(locked).SendMessage("SimulateClick", SendMessageOptions.DontRequireReceiver);
+		Run(1.1f);
+		Assert.False(missionLoaded);
+		Assert.Equal(1f, FuelManager.FuelPercentage);
+		Tap("Mission3Current");
 		Assert.True(FuelManager.FuelPercentage < 1f);
 		Assert.Equal(3, Constant.CURRENT_LVL);
 		Run(1.1f);
 		Assert.True(missionLoaded);
+
+		// a played one starts too
+		Open("UIMain");
+		UnityEngine.Object.FindObjectOfType<UIManager>().GotoLevelSelection();
+		missionLoaded = false;
+		Tap("Mission2Played");
+		Run(1.1f);
+		Assert.True(missionLoaded);
+		Assert.Equal(2, Constant.CURRENT_LVL);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -263,6 +279,7 @@ public class MenuTests : GameTest
 		Tap("AchievementOk");
 		Assert.True(Shown("AchievementScreen"));
 		Assert.NotEqual(first, TextOf("AchievementTitle"));
+		Assert.Single(Enumerable.Range(0, 20), i => Shown("AchievementIcon" + i));
 		Tap("AchievementOk");
 		Assert.False(Shown("AchievementScreen"));
 
@@ -360,6 +377,13 @@ public class MenuTests : GameTest
 		Assert.Equal(0, PreferenceManager.GetCash());
 		Assert.False(levels.GetChild(0).FindChild("levelLocked").gameObject.activeSelf);
 		Assert.True(levels.GetChild(1).FindChild("levelLocked").gameObject.activeSelf);
+		// the weapon store's cash follows the unlock: no rocket on credit
+		GameObject.Find("InAppScreen").SetActive(false);
+		Tap("Weapons");
+		Run(1f);
+		Tap("BuyWeapon");
+		Assert.Equal(0, PreferenceManager.GetCash());
+		Assert.True(Shown("InAppScreen"));
 
 		Tap("ShowLevels");
 		Tap("Level1");
@@ -483,6 +507,8 @@ public class MenuTests : GameTest
 		Constant.CURRENT_LVL = 1;
 		PreferenceManager.SetLevel(1);
 		UIManager ui = MissionScreens();
+		// as the mission's HUD leaves it for the menus
+		PlayerPreferenceManager.IsComingFromGamePlay = true;
 		int gold = PlayerPreferenceManager.GetGold(), cash = PlayerPreferenceManager.GetCash(), xp = PlayerPreferenceManager.GetTotalXP();
 		for (int i = 0; i < 2; i++)
 			ui.GotoFailComplete(100, 20, 0, 0, 30, 5, 200, FailCompleteUIManager.WinFailContext.WIN_CONTEXT);
@@ -504,8 +530,42 @@ public class MenuTests : GameTest
 		Run(2.1f);
 		Engine.Step(Player.Frame);
 		Assert.Equal("UIMain", Application.loadedLevelName);
-		Assert.True(Shown("Store") && !Shown("MainMenu"));
+		Assert.True(Shown("Store") && !Shown("MainMenu") && !Shown("Workshop"));
 		Assert.False(Constant.IS_LEVEL_COMPLETE_SCREEN_ACTIVE);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void AWonLevelOfAnEpisodeKeepsItsStarsAndOpensTheNextLevelWhichPlaysItsOwnWaves()
+	{
+		Constant.CURRENT_EP = 2;
+		Constant.CURRENT_LVL = 1;
+		PreferenceManager.SaveEpisodeUnlocked(2);
+		PreferenceManager.setTutorialPlayed();
+		UIManager ui = MissionScreens();
+		PlayerCollisionScript player = GameObject.Find("Player").GetComponent<PlayerCollisionScript>();
+		player.damagePlayer(player.getMaxHealth() / 2);
+		ui.GotoFailComplete(100, 0, 0, 0, 10, 1, 10, FailCompleteUIManager.WinFailContext.WIN_CONTEXT);
+		Assert.Equal(2, PreferenceManager.GetLevelCompleteStatus(2, 1));
+
+		Open("SceneMenu");
+		Tap("Campaign");
+		Transform levels = GameObject.Find("LevelPanel").transform;
+		Assert.Equal(new[] { true, true, false }, new[] { "Star1", "Star2", "Star3" }.Select(n => levels.GetChild(0).FindChild("Stars").FindChild(n).gameObject.activeSelf));
+		Assert.False(levels.GetChild(1).FindChild("levelLocked").gameObject.activeSelf);
+		Assert.True(levels.GetChild(2).FindChild("levelLocked").gameObject.activeSelf);
+		Tap("Level2");
+		Engine.Step(Player.Frame);
+		Assert.Equal(2, Constant.CURRENT_LVL);
+		Tap("Next");
+		Tap("Next");
+		Tap("Next");
+		Engine.Step(Player.Frame);
+		Assert.Equal(GameData.Scene.SceneIntermediate, Application.loadedLevelName);
+		// its level file's first wave comes
+		for (int f = 0; f < 30 * 10 && UnityEngine.Object.FindObjectOfType<EnemyScript>() == null; f++)
+			Run(Player.Frame);
+		Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType<EnemyScript>());
 		Assert.Empty(Engine.Errors);
 	}
 

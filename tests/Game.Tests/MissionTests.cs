@@ -25,8 +25,11 @@ public class MissionTests : GameTest
 	public void MissionStartActivatesTheChosenLevelSpawnerAndTurrets()
 	{
 		int lvl = Constant.Levelmapping.First(m => m.Value.LevelInScene == 1).Key;
+		PlayerPreferenceManager.SetSelectedHelicopter(StoreUIManager.StoreHeliType.APACHE);
 		Mission(1, lvl);
 		LevelActivationScript a = Find<LevelActivationScript>();
+		// the equipped helicopter flies
+		Assert.NotNull(Find<PlayerEntity>().transform.FindChild("Apache(Clone)"));
 		Assert.Equal(1, a.CurrentLevel);
 		Assert.Equal(new[] { false, true }, a.Levels.Take(2).Select(l => l.gameObject.activeSelf));
 		Assert.Equal(new[] { false, true }, a.Spawners.Take(2).Select(s => s.gameObject.activeSelf));

@@ -108,7 +108,7 @@ public class SessionTests : GameTest
 		Assert.Equal("500 GOLD", TextOf("HeliPrice"));
 		Do("tap Back", "tap Play", "tap WorkshopPlay");
 		Assert.True(Shown("Missions") && Shown("Mission1Played") && Shown("Mission2Current") && Shown("Mission3Locked"));
-		Do("tap Mission2", "wait 2");
+		Do("tap Mission2Current", "wait 2");
 		Assert.Equal("IntermediateScene", Application.loadedLevelName);
 		Assert.Equal(2, Constant.CURRENT_LVL);
 		Do("tap PauseButton", "tap Quit", "wait 3");

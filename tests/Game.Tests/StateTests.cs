@@ -134,8 +134,10 @@ public class StateTests : GameTest
 		Assert.Equal(2, Application.openedURLs.Count);
 
 		Tap("OptionsButton");
+		Assert.True(Shown("FBLogin") && !Shown("FBShare"));
 		Tap("FBLogin");
 		Assert.True(FacebookManager.Instance.LoggedIn);
+		Assert.True(Shown("FBShare") && !Shown("FBLogin"));
 		Assert.Contains(FacebookManager.Requests, r => r.StartsWith("PostToWall"));
 	}
 
@@ -158,34 +160,45 @@ public class StateTests : GameTest
 	}
 
 	[Fact]
-	public void AOneTimeOfferSellsOnceWithEnoughGoldElseAsksForATopUp()
+	public void OneTimeOffersOpenFromTheMainMenuSellOnceAndLendTheirHelicopterForAMission()
 	{
+		PlayerPreferenceManager.SetHasBeenThroughGamePlayTutorial(true);
+		PlayerPreferenceManager.SetHasBeenThroughWorkshopTutorial(true);
 		Menus();
-		GameObject.FindObjectOfType<UIManager>().transform.Find("Offers").gameObject.SetActive(true);
-		Engine.Step(Player.Frame);
+		Tap("OffersButton");
+		Assert.True(Shown("HeliOffer") && Shown("RocketOffer") && Shown("TryChopperOffer"));
 		PlayerPreferenceManager.AddGold(200 - PlayerPreferenceManager.GetGold());
 		Tap("HeliOfferAccept");
 		Assert.Equal(new[] { "gold_100" }, Billing.Requests);
 		Assert.False(PlayerPreferenceManager.IsHeliBought(StoreUIManager.StoreHeliType.KAWASAKI));
 		Assert.Equal(200, PlayerPreferenceManager.GetGold());
 
-		PlayerPreferenceManager.AddGold(300);
-		Tap("HeliOfferAccept");
-		Assert.Equal(200, PlayerPreferenceManager.GetGold());
-		Assert.True(PlayerPreferenceManager.IsHeliBought(StoreUIManager.StoreHeliType.KAWASAKI));
-		Assert.True(PlayerPreferenceManager.GetOneTimeOfferExhausted(OneTimeOffer.OneTimeOfferEnum.ONE_TIME_AP3D_HELI_KAWASAKI));
-		Assert.False(Shown("HeliOffer"));
-
 		Tap("RocketOfferDecline");
 		Assert.True(Shown("RocketOfferWarning"));
 		Assert.True(PlayerPreferenceManager.GetOneTimeOfferExhausted(OneTimeOffer.OneTimeOfferEnum.ONE_TIME_AP3D_ROCKET_INTERMEDIATE));
 		Assert.False(PlayerPreferenceManager.IsRocketBought(WorkshopUIManager.RocketType.INTERMEDIATE));
+		Tap("RocketOfferDismiss");
 
-		bool mission = false;
-		Engine.RegisterScene(GameData.Scene.SceneIntermediate, () => mission = true);
+		// the tried chopper flies the mission in place of the player's own
 		Tap("TryChopper");
-		Assert.True(mission && Constant.playWithOneTimeChopperOffer);
-		Constant.playWithOneTimeChopperOffer = false;
+		Engine.Step(Player.Frame);
+		Assert.Equal(GameData.Scene.SceneIntermediate, Application.loadedLevelName);
+		Transform heli = GameObject.FindGameObjectWithTag(Constant.TAG_PLAYER).transform;
+		Assert.True(heli.FindChild("Kawasaki(Clone)") != null && heli.FindChild("Littlebird(Clone)") == null);
+		Assert.Equal(550f, heli.GetComponent<PlayerCollisionScript>().getMaxHealth());
+
+		// back in the menus the declined offer is gone; the helicopter offer sells with enough gold
+		Menus();
+		Assert.False(Constant.playWithOneTimeChopperOffer);
+		Tap("Back");
+		Tap("OffersButton");
+		Assert.True(Shown("HeliOffer") && !Shown("RocketOffer"));
+		PlayerPreferenceManager.AddGold(300);
+		Tap("HeliOfferAccept");
+		Assert.Equal(200, PlayerPreferenceManager.GetGold());
+		Assert.True(PlayerPreferenceManager.IsHeliBought(StoreUIManager.StoreHeliType.KAWASAKI));
+		Assert.False(Shown("HeliOffer"));
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
