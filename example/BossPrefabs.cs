@@ -231,6 +231,7 @@ public static partial class Scenes
 		BossMover(boss.gameObject, null, true);
 		PlayerBullet bullet = Bullet(true);
 		GameObject shift = Obj("Body", boss.transform);
+		shift.transform.localPosition = Vector3.zero;
 		SetInspectorField(boss, "ShiftObjects", shift);
 		SetInspectorField(boss, "HeadGun", BossGun("HeadGun", shift.transform, new Vector3(0, -90, 0), bullet, true));
 		SetInspectorField(boss, "TailGun", BossGun("TailGun", shift.transform, new Vector3(0, 90, 0), bullet, true));
@@ -240,6 +241,7 @@ public static partial class Scenes
 			gun.collider.enabled = true;
 		SetInspectorField(boss, "ChildClaws", new[] { Claw("LeftClaw", shift.transform, -130), Claw("RightClaw", shift.transform, 130) });
 		GameObject left = Obj("LeftLegs", boss.transform), right = Obj("RightLegs", boss.transform);
+		left.transform.localPosition = right.transform.localPosition = Vector3.zero;
 		SetInspectorField(boss, "LeftLegs", left);
 		SetInspectorField(boss, "RightLegs", right);
 		SetInspectorField(boss, "ChildLegs", new[] { Leg(left.transform, -100, 20), Leg(left.transform, -100, -30), Leg(right.transform, 100, 20), Leg(right.transform, 100, -30) });
@@ -350,30 +352,37 @@ public static partial class Scenes
 		GameObject tank = (GameObject)Object.Instantiate(Resources.Load<GameObject>("Boss4"));
 		tank.transform.parent = area.transform;
 		tank.transform.localPosition = BossStop;
-		Object.Destroy(tank.GetComponent<RandomMovement>());
+		Object.DestroyImmediate(tank.GetComponent<RandomMovement>());
 		tank.SetActive(false);
 		activation._BossTankManager = Obj("BossTankManager", area.transform).AddComponent<BossTankManager>();
 		activation._BossTankManager.Tank = tank.GetComponent<Boss4Script>();
 	}
 
 	/// <summary>
-	/// The spawner an episode 9 enemy leaves when it dies: it flies the "SourceContainer" path of
-	/// its move pattern, then lets go of its items, which come out of it, fire and vanish.
+	/// The paths of the scene's "SourceContainer" that episode 9 death spawners fly, one named after
+	/// each move pattern: from where the level's spawner lets its units in, 400 down into the
+	/// screen and 100 further right for each pattern after the first.
 	/// </summary>
-	public static Ep9DeathSpawnerContoller Ep9DeathSpawner(Vector3 at, Constant.EnemyMovePattern pattern)
+	public static void Ep9Paths(Vector3 from)
 	{
-		if (GameObject.Find("SourceContainer") == null)
+		GameObject container = Obj("SourceContainer");
+		foreach (Constant.EnemyMovePattern p in System.Enum.GetValues(typeof(Constant.EnemyMovePattern)))
 		{
-			GameObject container = Obj("SourceContainer");
-			foreach (Constant.EnemyMovePattern p in System.Enum.GetValues(typeof(Constant.EnemyMovePattern)))
-			{
-				GameObject path = Obj(p.ToString(), container.transform);
-				Obj("From", path.transform).transform.position = at;
-				Obj("To", path.transform).transform.position = at + new Vector3(100 * ((int)p - 2), -200, 0);
-			}
+			GameObject path = Obj(p.ToString(), container.transform);
+			Obj("From", path.transform).transform.position = from;
+			Obj("To", path.transform).transform.position = from + new Vector3(100 * (int)p, -400, 0);
 		}
-		Ep9DeathSpawnerContoller spawner = Obj("Ep9DeathSpawner").AddComponent<Ep9DeathSpawnerContoller>();
-		spawner.transform.position = at;
+	}
+
+	/// <summary>
+	/// The episode 9 death spawner, a unit a level file may name ("Ep9DeathSpawner"): it flies the
+	/// path of its move pattern, then dies, letting go of its items, which come out of it, fire
+	/// and vanish.
+	/// </summary>
+	public static EnemyScript Ep9DeathSpawner(Constant.EnemyMovePattern pattern)
+	{
+		EnemyScript unit = EnemyPrefab("Ep9DeathSpawner", 30);
+		Ep9DeathSpawnerContoller spawner = unit.gameObject.AddComponent<Ep9DeathSpawnerContoller>();
 		spawner.movePattern = pattern;
 		PlayerBullet bullet = Bullet(true);
 		spawner.objsToActivate = Enumerable.Range(0, 3).Select(i =>
@@ -386,6 +395,6 @@ public static partial class Scenes
 			gun.gameObject.SetActive(false);
 			return gun.transform;
 		}).ToArray();
-		return spawner;
+		return Engine.Prefab(unit);
 	}
 }

@@ -415,7 +415,8 @@ public static partial class Scenes
 		play.GameTypeRoot = Obj("GameType", t);
 		MenuButton("Campaign", play.GameTypeRoot.transform, play, "onCompaignPressed");
 		MenuButton("Survival", play.GameTypeRoot.transform, play, "onSurvivalSelected");
-		play.PlayButton = HiddenObj("SurvivalPlay", t);
+		play.PlayButton = MenuButton("SurvivalPlay", t, play, "LoadLevel");
+		play.PlayButton.SetActive(false);
 		play.BackButton = MenuButton("EpisodesBack", t, play, "onBackPressed");
 		play.BackButton.SetActive(false);
 		play.SelectEpisodePanel = HiddenObj("SelectEpisode", t);

@@ -25,6 +25,9 @@ public static partial class Scenes
 			bool tutorial = !PlayerPreferenceManager.GetHasBeenThroughGamePlayTutorial();
 			Mission(tutorial);
 			foreach (EnemySpawnHandler spawner in UnityEngine.Object.FindObjectOfType<LevelActivationScript>().Spawners.Skip(tutorial ? 1 : 0)) OtherEpisodeBosses(spawner);
+			Constant.LevelMapping m;
+			if (!tutorial && !Constant.isSurvival && Constant.Levelmapping.TryGetValue(Constant.CURRENT_LVL, out m) && m.SceneName == TankBossScene)
+				BossLevel(m.LevelInScene);
 		});
 		Engine.RegisterScene("TutorialScene", delegate { Mission(true); });
 		for (int ep = 1; ep <= 5; ep++)
@@ -37,6 +40,20 @@ public static partial class Scenes
 			string name = m.SceneName + "-Lvl" + (m.LevelInScene + 1);
 			Engine.RegisterPrefab(name, Obj(name).AddComponent<EnemySpawnHandler>().gameObject);
 		}
+	}
+
+	// The scene of the boss-level missions (Constant.Levelmapping).
+	const string TankBossScene = "SceneTankBoss";
+
+	/// <summary>
+	/// A boss level of the mission scene: LevelActivationScript activates level i's tank boss area
+	/// instead of its spawner and turrets, and the helicopter flies by the joystick as well.
+	/// </summary>
+	static void BossLevel(int i)
+	{
+		LevelActivationScript activation = UnityEngine.Object.FindObjectOfType<LevelActivationScript>();
+		activation.IsBossLevel = true;
+		TankBossLevel(activation, i, Joystick(null, UnityEngine.Object.FindObjectOfType<PlayerEntity>()).gameObject);
 	}
 
 	/// <summary>
@@ -77,6 +94,7 @@ public static partial class Scenes
 			activation.BossLevelManagers[i] = Obj("BossLevel" + i);
 			activation.BossLevelManagers[i].SetActive(false);
 		}
+		Ep9Paths(new Vector3(640, 800, 0));
 		if (Constant.CURRENT_EP == 4)
 			Asteroids();
 	}
@@ -110,6 +128,7 @@ public static partial class Scenes
 		spawner.EnvironmentScript.transform.position = Vector3.zero;
 		spawner.EnvironmentScript.EnemySpawner = spawner;
 		spawner.airEnemyPrefabs = AirEnemies.Select(n => EnemyPrefab(n, 30)).ToList();
+		spawner.airEnemyPrefabs.Add(Ep9DeathSpawner(Constant.EnemyMovePattern.STRAIGHT));
 		spawner.groundEnemyPrefabs = GroundEnemies.Select(n => EnemyPrefab(n, 50)).ToList();
 		spawner.seaEnemyPrefabs = SeaEnemies.Select(n => EnemyPrefab(n, 50)).ToList();
 		spawner.tutorialHandler = tutorialHandler;

@@ -54,12 +54,24 @@ public partial class Player
 		return new Vector3(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture), 0);
 	}
 
+	// The distance from where the finger goes down that deflects the joystick fully.
+	const float StickRadius = 100;
+
 	// touch: a finger goes down at the point and lifts; drag: it goes down where it is, moves to the point in steps and lifts.
+	// Where a joystick shows (a boss level), the finger also works it: it goes down at the finger,
+	// deflects as far as the finger has moved and lifts with it.
 	void Touch(Vector3 to, bool tap)
 	{
 		Vector3 from = tap ? to : Engine.MousePosition;
+		CNJoystick stick = UnityEngine.Object.FindObjectOfType<CNJoystick>();
+		if (stick != null) stick.Touch();
 		Finger(from, TouchPhase.Began);
-		for (int i = 1; !tap && i <= 10; i++) Finger(Vector3.Lerp(from, to, i / 10f), TouchPhase.Moved);
+		for (int i = 1; !tap && i <= 10; i++)
+		{
+			if (stick != null) stick.Move((to - from) * i / 10f / StickRadius);
+			Finger(Vector3.Lerp(from, to, i / 10f), TouchPhase.Moved);
+		}
+		if (stick != null) stick.Lift();
 		Finger(to, TouchPhase.Ended);
 		Engine.Touches.Clear();
 	}

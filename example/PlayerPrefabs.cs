@@ -3,6 +3,7 @@
 // a spawner drops; the joystick with the 3D copter that follows the helicopter. World units are
 // screen pixels.
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -230,14 +231,15 @@ public static partial class Scenes
 
 public partial class Player
 {
-	// The player's health, the enemies alive and the mission's score.
+	// The player's health and place, the enemies and bosses alive and the mission's score.
 	static partial void ShowMission(StringWriter w)
 	{
 		PlayerCollisionScript player = Object.FindObjectOfType<PlayerCollisionScript>();
 		if (player == null)
 			return;
-		w.WriteLine("  health: " + player.getCurrentHealth() + "/" + player.getMaxHealth());
-		w.WriteLine("  enemies alive: " + GameObject.FindGameObjectsWithTag(Constant.TAGS.ENEMY).Length);
+		w.WriteLine("  health: " + player.getCurrentHealth() + "/" + player.getMaxHealth() + " at " + (Vector2)player.transform.position);
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag(Constant.TAGS.ENEMY);
+		w.WriteLine("  enemies alive: " + enemies.Length + " (" + string.Join(", ", enemies.GroupBy(e => e.name.Replace("(Clone)", "")).Select(g => g.Count() + " " + g.Key)) + "), bosses: " + string.Join(", ", GameObject.FindGameObjectsWithTag("Boss").Select(b => b.name)));
 		w.WriteLine("  score: " + AssemblyCSharp.RewardSystem.GetInstance().GetMissionScore(false));
 	}
 }

@@ -261,12 +261,13 @@ public class Boss3Script : BaseBossScript
     {
         totalParts--;
         print("parts remaining : " + totalParts);
-        // Starts the blast sequence and, 2 seconds later, releases the spawner. That is before
-        // blastAnimations deactivates this object at about 2.4 seconds.
+        // Starts the blast sequence and, 2 seconds later, completes the level as the level's boss
+        // (or, as a mini boss, releases the spawner). That is before blastAnimations deactivates
+        // this object at about 2.4 seconds.
         if (totalParts <= 0)
         {
             StartCoroutine(blastAnimations());
-            Invoke("onLevelCompleteMiniBoss", 2f);
+            Invoke(isBoss ? "onLevelComplete" : "onLevelCompleteMiniBoss", 2f);
         }
     }
 

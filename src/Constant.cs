@@ -189,18 +189,19 @@ public class Constant : Methods {
 	public static Dictionary<string, string> InApp_PriceList = new Dictionary<string, string>();
 
 	/// <summary>
-	/// Missions 1 to 10 (CURRENT_LVL) are the ten levels of the episode 1 scene.
+	/// Missions 1 to 10 (CURRENT_LVL) are the levels of the episode 1 scene, but for missions 4 and
+	/// 9, the two levels of the tank boss scene, a boss level (LevelActivationScript.IsBossLevel).
 	/// </summary>
 	public static Dictionary<int, LevelMapping> Levelmapping = new Dictionary<int, LevelMapping> {
 		{ 1, new LevelMapping(0, "SceneEp1") },
 		{ 2, new LevelMapping(1, "SceneEp1") },
 		{ 3, new LevelMapping(2, "SceneEp1") },
-		{ 4, new LevelMapping(3, "SceneEp1") },
+		{ 4, new LevelMapping(0, "SceneTankBoss") },
 		{ 5, new LevelMapping(4, "SceneEp1") },
 		{ 6, new LevelMapping(5, "SceneEp1") },
 		{ 7, new LevelMapping(6, "SceneEp1") },
 		{ 8, new LevelMapping(7, "SceneEp1") },
-		{ 9, new LevelMapping(8, "SceneEp1") },
+		{ 9, new LevelMapping(1, "SceneTankBoss") },
 		{ 10, new LevelMapping(9, "SceneEp1") }
 	};
 

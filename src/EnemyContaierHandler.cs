@@ -213,7 +213,7 @@ public class EnemyContaierHandler : MonoBehaviour {
 			yield return new WaitForSeconds(7f);
 		}
 		
-		if (canHaveOtherEpisodeBosses) {
+		if (canHaveOtherEpisodeBosses && !Constant.isSurvival) {
 			// The level picks the boss index, so level 1 uses bosses[0]; level must be at least 1
 			// and within the array.
 			GameObject instanceObj = bosses [level - 1];
@@ -237,8 +237,8 @@ public class EnemyContaierHandler : MonoBehaviour {
 				Destroy(Boss.transform.FindChild("ripple").gameObject);
 			}
 		}
-		// Survival always spawns a fresh copy of the boss captured in Start, replacing any boss
-		// chosen above.
+		// Survival always spawns a fresh copy of the boss captured in Start, in place of the boss
+		// the level would pick above.
 		if (Constant.isSurvival) {
 			Boss = (GameObject)Instantiate(BossPrefab);
 		}

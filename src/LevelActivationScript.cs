@@ -52,6 +52,7 @@ public class LevelActivationScript : MonoBehaviour {
 		yield return new WaitForFixedUpdate();
         HasBeenThroughGamePlayTutorial = Constant.CachedHasBeenThroughGameplayTutorial;
         Constant.IsSeaLevel = IsSeaLevel;
+        Constant.IS_BOSS_LEVEL = IsBossLevel;
 		
         // If the gameplay tutorial is not done, nothing is activated here and CurrentLevel stays
         // 0.

@@ -87,13 +87,32 @@ public class BossTests : GameTest
 		Assert.Empty(Engine.Errors);
 	}
 
-	[Fact]
-	public void InSurvivalADestroyedBossStartsTheWavesAgain()
+	// The boss that comes next, alone.
+	static BossScript NextBoss(EnemyContaierHandler spawner)
 	{
-		Constant.isSurvival = true;
-		Constant.CURRENT_LVL_SURVIVAL = 1;
-		EnemyContaierHandler spawner = Boss("SceneEp2", 2, 1);
-		BossScript boss = spawner.Boss.GetComponent<BossScript>();
+		for (int f = 0; f < 30 * 60 && GameObject.FindGameObjectWithTag("Boss") == null; f++)
+			Run(Player.Frame);
+		Assert.Single(GameObject.FindGameObjectsWithTag("Boss"));
+		return spawner.Boss.GetComponent<BossScript>();
+	}
+
+	[Fact]
+	public void SurvivalStartsFromItsButtonBringsOneBossAtATimeWithWavesBetweenAndEndsWhenThePlayerDies()
+	{
+		PreferenceManager.setTutorialPlayed();
+		PlayerPreferenceManager.SetGodMode(true);
+		Constant.CURRENT_EP = Constant.CURRENT_LVL = Constant.CURRENT_LVL_SURVIVAL = 1;
+		Load("SceneMenu");
+		Tap("Survival");
+		Tap("SurvivalPlay");
+		Engine.Step(Player.Frame);
+		Tap("Next");
+		Tap("Next");
+		Tap("Next");
+		Engine.Step(Player.Frame);
+		Assert.Equal("IntermediateScene", Application.loadedLevelName);
+		EnemyContaierHandler spawner = Find<EnemyContaierHandler>();
+		BossScript boss = NextBoss(spawner);
 		Run(3.5f);
 		foreach (Cannon gun in boss.guns.Where(g => g.gameObject.activeSelf))
 			Shoot(gun, 10);
@@ -104,6 +123,12 @@ public class BossTests : GameTest
 		for (int f = 0; f < 30 * 10 && Find<EnemyScript>() == null; f++)
 			Run(Player.Frame);
 		Assert.NotNull(Find<EnemyScript>());
+		NextBoss(spawner);
+		PlayerPreferenceManager.SetGodMode(false);
+		Find<PlayerCollisionScript>().damagePlayer(1000);
+		Run(3f);
+		PlayerControlScript root = Find<PlayerControlScript>();
+		Assert.True(root.isLevelCompleteFailShown && !root.isWon);
 		Assert.Empty(Engine.Errors);
 		Constant.isSurvival = false;
 	}
@@ -134,7 +159,7 @@ public class BossTests : GameTest
 	}
 
 	[Fact]
-	public void Boss3EntersStepsFiresLosesItsPartsDiesAndFreesTheWaves()
+	public void Boss3EntersStepsFiresHitsThePlayerLosesItsPartsAndCompletesTheMission()
 	{
 		EnemyContaierHandler spawner = Boss("IntermediateScene", 1, 3);
 		Boss3Script boss = spawner.Boss.GetComponent<Boss3Script>();
@@ -150,17 +175,31 @@ public class BossTests : GameTest
 		Run(8f);
 		Assert.True(Field<bool>(boss, "hasFiredAll"));
 		Assert.True(Field<Cannon[]>(boss, "BodyGuns").All(g => g.isTriggerOn));
-		// level 10 of the episode-one flow: all fourteen parts, each counted once
+		// level 10 of the episode-one flow: all fourteen parts, each counted once, on the boss
 		TankPartCollision[] parts = boss.GetComponentsInChildren<TankPartCollision>();
 		Assert.Equal(14, parts.Length);
+		Assert.All(parts, p => Assert.True((p.transform.position - boss.transform.position).magnitude < 250));
+		// its guns and its snapping claws hit the player, who holds fire
+		PlayerCollisionScript player = Find<PlayerCollisionScript>();
+		Find<PlayerEntity>().mCannon.triggerOff();
+		PlayerPreferenceManager.SetGodMode(false);
+		player.transform.position = new Vector3(body.position.x, 120, 0);
+		Run(3f);
+		Assert.True(player.getCurrentHealth() < player.getMaxHealth());
+		GameObject claw = Field<GameObject[]>(boss, "ChildClaws")[0];
+		for (int f = 0; f < 30 * 20 && !claw.animation.isPlaying; f++)
+			Run(Player.Frame);
+		float health = player.getCurrentHealth();
+		player.transform.position = claw.transform.position;
+		Run(Player.Frame);
+		Assert.True(player.getCurrentHealth() < health);
+		PlayerPreferenceManager.SetGodMode(true);
+		player.transform.localPosition = new Vector3(60, 120, 0);
 		foreach (TankPartCollision part in parts.Take(13))
 			Shoot(part, 10);
 		Assert.True(boss.gameObject.activeSelf);
 		Shoot(parts[13], 10);
-		Run(3f);
-		Assert.False(boss.gameObject.activeSelf);
-		Assert.False(spawner.forcePause || spawner.pauseSpawning);
-		Assert.Empty(Engine.Errors);
+		Ends(boss);
 	}
 
 	[Fact]
@@ -275,41 +314,70 @@ public class BossTests : GameTest
 	}
 
 	[Fact]
-	public void TheTankBossAreaComesInWithItsTankAndShowsTheJoystick()
+	public void Mission4IsABossLevelFlownByTheJoystickWithinBoundsWhoseTankIsDestroyedForAWinWithXP()
 	{
 		PreferenceManager.setTutorialPlayed();
-		Constant.CURRENT_LVL = 1;
+		PlayerPreferenceManager.SetGodMode(true);
+		Constant.CURRENT_EP = 1;
+		Constant.CURRENT_LVL = 4;
 		Load("IntermediateScene");
-		LevelActivationScript activation = Find<LevelActivationScript>();
-		activation.IsBossLevel = true;
-		GameObject joystick = Scenes.Joystick(null, Find<PlayerEntity>()).gameObject;
-		Scenes.TankBossLevel(activation, 0, joystick);
 		Run(0.2f);
+		LevelActivationScript activation = Find<LevelActivationScript>();
 		GameObject area = activation.BossLevelManagers[0];
 		Boss4Script tank = area.GetComponentInChildren<Boss4Script>();
-		Assert.True(area.activeSelf && tank.gameObject.activeSelf && !joystick.activeSelf);
+		Assert.True(activation.IsBossLevel && Constant.IS_BOSS_LEVEL && area.activeSelf && tank.gameObject.activeSelf);
+		Assert.False(activation.Spawners[0].gameObject.activeSelf || activation.Turrets[0].activeSelf);
 		Run(3.5f);
-		Assert.Equal(Vector3.zero, area.transform.localPosition);
+		Assert.Equal(new Vector3(640, 560, 0), tank.transform.position);
 		Assert.True(Field<Cannon[]>(tank, "lvl1Cannons").All(g => g.isTriggerOn));
-		Assert.False(joystick.activeSelf);
+		Assert.Null(Find<CNJoystick>());
 		Run(7f);
-		Assert.True(joystick.activeSelf);
+		// the finger works the joystick as well, which takes the helicopter further up than the
+		// finger alone, and held up it stops at the upper bound
+		Transform heli = Find<PlayerEntity>().transform;
+		Player player = new Player(new System.IO.StringWriter());
+		player.Do("touch 640 60");
+		player.Do("drag 640 400");
+		Assert.True(heli.position.y > 120 + 340 + 50);
+		CNJoystick stick = Find<CNJoystick>();
+		stick.Move(Vector3.up);
+		Run(2f);
+		stick.Lift();
+		Assert.InRange(heli.position.y, 660, 700);
+		// the wall's enemies give their XP, the tank's parts are shot off, the mission is won
+		heli.localPosition = new Vector3(60, 120, 0);
+		int xp = PlayerPreferenceManager.GetTotalXP();
+		foreach (GameObject enemy in tank.GetComponentInChildren<Boss4Wall>().enemiesInWall)
+			Shoot(enemy.transform, 3);
+		foreach (Cannon gun in Field<Cannon[]>(tank, "lvl1Cannons").Concat(Field<Cannon[]>(tank, "lvl2Cannons")).Concat(Field<Cannon[]>(tank, "towerCannons")))
+			Shoot(gun, 10);
+		Shoot(Field<GameObject>(tank, "centerGun").transform, 10);
+		Run(5f);
+		Assert.True(Won());
+		Assert.Equal(xp + 4, PlayerPreferenceManager.GetTotalXP());
 		Assert.Empty(Engine.Errors);
-		Constant.IS_BOSS_LEVEL = false;
 	}
 
 	[Fact]
-	public void TheEpisode9DeathSpawnerFliesItsPathThenItsItemsComeOutFireAndVanish()
+	public void Mission2sEpisode9DeathSpawnerFliesItsPathThenDiesAndItsItemsComeOutFireAndVanish()
 	{
-		Ep9DeathSpawnerContoller spawner = Scenes.Ep9DeathSpawner(new Vector3(640, 600, 0), Constant.EnemyMovePattern.WAVE);
+		Mission("IntermediateScene", 1, 2);
+		Ep9DeathSpawnerContoller spawner = null;
+		for (int f = 0; f < 30 * 30 && spawner == null; f++)
+		{
+			Run(Player.Frame);
+			spawner = Find<Ep9DeathSpawnerContoller>();
+		}
 		Transform[] items = spawner.objsToActivate;
 		Run(1f);
-		Assert.True(spawner.transform.position.y < 600);
+		Assert.True(spawner.transform.position.y < 800);
 		Assert.DoesNotContain(items, t => t.gameObject.activeSelf);
 		Run(1.2f);
+		Assert.True(spawner == null);
 		Assert.True(items.All(t => t.gameObject.activeSelf && t.parent == null));
+		Assert.Equal(3, items.Select(t => t.position.x).Distinct().Count());
 		Run(2.6f);
-		Assert.NotEmpty(Object.FindObjectsOfType<PlayerBullet>());
+		Assert.True(items.All(t => t.GetComponent<Cannon>().enabled));
 		Run(0.4f);
 		Assert.True(items.All(t => t == null));
 		Assert.Empty(Engine.Errors);

@@ -25,8 +25,11 @@ public class MissionTests : GameTest
 	public void MissionStartActivatesTheChosenLevelSpawnerAndTurrets()
 	{
 		int lvl = Constant.Levelmapping.First(m => m.Value.LevelInScene == 1).Key;
+		// a boss level played before leaves no boss level behind
+		Constant.IS_BOSS_LEVEL = true;
 		Mission(1, lvl);
 		LevelActivationScript a = Find<LevelActivationScript>();
+		Assert.False(Constant.IS_BOSS_LEVEL);
 		Assert.Equal(1, a.CurrentLevel);
 		Assert.Equal(new[] { false, true }, a.Levels.Take(2).Select(l => l.gameObject.activeSelf));
 		Assert.Equal(new[] { false, true }, a.Spawners.Take(2).Select(s => s.gameObject.activeSelf));
