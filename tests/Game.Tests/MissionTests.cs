@@ -26,10 +26,13 @@ public class MissionTests : GameTest
 	{
 		int lvl = Constant.Levelmapping.First(m => m.Value.LevelInScene == 1).Key;
 		PlayerPreferenceManager.SetSelectedHelicopter(StoreUIManager.StoreHeliType.APACHE);
+		// a boss level played before leaves no boss level behind
+		Constant.IS_BOSS_LEVEL = true;
 		Mission(1, lvl);
 		LevelActivationScript a = Find<LevelActivationScript>();
 		// the equipped helicopter flies
 		Assert.NotNull(Find<PlayerEntity>().transform.FindChild("Apache(Clone)"));
+		Assert.False(Constant.IS_BOSS_LEVEL);
 		Assert.Equal(1, a.CurrentLevel);
 		Assert.Equal(new[] { false, true }, a.Levels.Take(2).Select(l => l.gameObject.activeSelf));
 		Assert.Equal(new[] { false, true }, a.Spawners.Take(2).Select(s => s.gameObject.activeSelf));
