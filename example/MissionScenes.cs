@@ -59,8 +59,9 @@ public static partial class Scenes
 
 		UIManager ui = MissionScreens(null);
 		PlayerEntity heli = PlayerHeli(Obj("Root").transform, ui);
-		Hud(null, heli, ui);
+		HUDHandler hud = Hud(null, heli, ui);
 		TutorialHandler tutorialHandler = Tutorial(heli.transform.parent.GetComponent<PlayerControlScript>());
+		hud.tutorialHandler = tutorialHandler;
 
 		int levels = Constant.Levelmapping.Values.Max(m => m.LevelInScene) + 1;
 		LevelActivationScript activation = Obj("LevelActivation").AddComponent<LevelActivationScript>();
@@ -197,8 +198,13 @@ public static partial class Scenes
 		GameObject go = Obj("Turrets" + i);
 		GameObject tank = Obj("Tank3D", go.transform);
 		tank.tag = Constants.TANK3D_TAG_ENEMY;
-		tank.AddComponent<SphereCollider>().radius = 250;
+		// its body, which the player's bullets hit, and around it its sight, whose contacts the tank
+		// hears through its rigidbody
+		tank.AddComponent<BoxCollider>().size = new Vector3(80, 80, 80);
 		tank.collider.isTrigger = true;
+		GameObject sight = Obj("Sight", tank.transform);
+		sight.AddComponent<SphereCollider>().radius = 250;
+		sight.collider.isTrigger = true;
 		tank.AddComponent<Rigidbody>().isKinematic = true;
 		tank.AddComponent<NavMeshAgent>();
 		HealthController health = tank.AddComponent<HealthController>();
@@ -220,7 +226,7 @@ public static partial class Scenes
 		ai.TimeFromReload = 2;
 		ai.distanceThreshold = 300;
 		ai.BossRocketControllers = new RocketController[0];
-		tank.transform.position = new Vector3(1000, 450, 0);
+		tank.transform.position = new Vector3(1100, 450, 0);
 		go.SetActive(running);
 		return go;
 	}

@@ -62,6 +62,8 @@ public class EnemyScript : MonoBehaviour {
 		if(deathAnimation!=null){
 			collider.enabled=true;
 			deathAnimation.gameObject.SetActive(false);
+			// The blast's end is handed on to this enemy's AnimationEnded receiver.
+			deathAnimation.AnimationEventTriggered = onDeathAnimationEvent;
 		}
 		
 		objPickManager = getPickUpManager ();
@@ -293,7 +295,20 @@ public class EnemyScript : MonoBehaviour {
 		}
 	}
 	
+	void onDeathAnimationEvent(tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip, int frameNo){
+		if(clip.GetFrame(frameNo).eventInfo.Equals("AnimationEnded"))
+			gameObject.SendMessage ("AnimationEnded");
+	}
+
 	public void onCollideWithPlayer(){
+		// Ramming the player or the lightning's zap kills the enemy, which counts once as a kill.
+		if(CurrentHealth > 0){
+			Constant.EnemyDeathCount++;
+			Constant.enemyDeathStreek++;
+			float h = BaseHealth+Constant.getEnemyHealth(Constant.CURRENT_LVL);
+			Constant.enemySurvivalScore += h < 1000 ? h/(Constant.MIN_ENEMY_HEALTH*1.5f) : h/400;
+			currentHealth = 0;
+		}
 		// Without a death animation, destruction is handed to an AnimationEnded receiver on this
 		// object.
 		if(deathAnimation!=null){

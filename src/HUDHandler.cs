@@ -90,6 +90,7 @@ public class HUDHandler : MonoBehaviour
         yield return new WaitForFixedUpdate();
         AssemblyCSharp.Scorecard.GetInstance().ClearScorecard();
         updateBombText();
+        updateCoinBombText();
 
 		GameObject.FindGameObjectWithTag(Constants.TANK3D_TAG_PLAYER).GetComponent<HealthController> ().onDeath += OnDeath;
 		//getting death event from enemies

@@ -27,8 +27,9 @@ public class OrignalAnimationEnded : MonoBehaviour
             transform.parent = null;
             Destroy(GroupEnemyCreator);
         }
-        // A detached enemy (or one that never had a parent) goes back to its own pool.
-        if (transform.parent != null)
+        // A detached enemy (or one that never had a parent, or one under a holder that is no pool
+        // point) goes back to its own pool.
+        if (transform.parent != null && transform.parent.GetComponent<EnemyObjectPoolScript>() != null)
             transform.parent.GetComponent<EnemyObjectPoolScript>().Recycle();
         else
             this.Recycle();

@@ -50,6 +50,12 @@ public class PickUpManager : MonoBehaviour {
         
         // The pickup data has to be assigned before the sprite choice below reads it.
         pickup.mPickUp = objPickUpDataHandler.getPickUp();
+        // A kill streak's pickup is a coin bomb, the secondary weapon of the HUD's coin converter;
+        // the default ones are the level's.
+        if (!isDefault) {
+            pickup.mPickUp.isSecondaryWeaponUpgrade = true;
+            pickup.mPickUp.mSecondaryWeaponType = Constant.Player_Secondary_Weapon_Type.CoinBomb;
+        }
         
         pickup.transform.position = position;
         // Secondary weapon upgrades use the weapon type's enum name as the sprite name, while

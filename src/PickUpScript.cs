@@ -24,7 +24,7 @@ public class PickUpScript : MonoBehaviour {
     {
         // The prefab needs children named exactly "PickUpText" and "spinner".
         GameObject pickUpText = transform.FindChild("PickUpText").gameObject;
-        pickUpText.GetComponent<TextMesh>().text = "+" + mPickUp.mType.ToString();
+        pickUpText.GetComponent<TextMesh>().text = "+" + (mPickUp.isSecondaryWeaponUpgrade ? mPickUp.mSecondaryWeaponType.ToString() : mPickUp.mType.ToString());
         pickUpText.SetActive(true);
         LeanTween.moveY(pickUpText , pickUpText.transform.position.y + 150 , 1.5f);
         StartCoroutine(fadeOutText(pickUpText.GetComponent<TextMesh>()));

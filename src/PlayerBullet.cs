@@ -82,10 +82,13 @@ public class PlayerBullet : BulletScript
 	}
 
 	// The enemy takes the damage in its own trigger handler, so the bullet leaves only at the end
-	// of the frame.
+	// of the frame. A 3D enemy's health takes it here.
 	void OnTriggerEnter (Collider other)
 	{
-		if (isPlayerBullet && !isLaser && other.GetComponent<EnemyScript> () != null)
+		bool unit3D = other.CompareTag (Constants.TANK3D_TAG_ENEMY);
+		if (isPlayerBullet && unit3D)
+			other.GetComponent<HealthController> ().TakeDamage (damage);
+		if (isPlayerBullet && !isLaser && (unit3D || other.GetComponent<EnemyScript> () != null))
 			hasHit = true;
 	}
 

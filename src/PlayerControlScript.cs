@@ -193,10 +193,14 @@ public class PlayerControlScript : TouchHandler
             isLevelCompleteFailShown = true;
 			Constant.pauseGame ();
 			// During the tutorial a loss refills health instead of showing the result screen, and
-			// only the first such loss, since the flag is cleared; a win shows it.
+			// only the first such loss, since the flag is cleared; a win shows it. The refilled
+			// helicopter flies and fires on.
 			if (Constant.IS_CURRENTLY_PLAYING_TUTORIAL && !isWon) {
 				Relife();
 				Constant.IS_CURRENTLY_PLAYING_TUTORIAL = false;
+				isLevelCompleteFailShown = false;
+				Player.mCannon.triggerOn();
+				Constant.resumeGame ();
 				return;
 			}
             _UIManager.GotoFailComplete(RewardSystem.GetInstance().GetMissionScore(isWon),

@@ -67,11 +67,12 @@ public class PlayerEntity : Entity
 	/// </summary>
 	public void pickUpUpgrade (Pickup pickup)
 	{
+		HUDHandler hud = FindObjectOfType<HUDHandler> ();
 		if (pickup.isSecondaryWeaponUpgrade) {
 			PreferenceManager.SetWeaponBought (pickup.mSecondaryWeaponType, 1);
+			hud.updateCoinBombText ();
 			return;
 		}
-		HUDHandler hud = FindObjectOfType<HUDHandler> ();
 		switch (pickup.mType) {
 		case Constant.PICK_UP.Coins:
 			GetComponent<PlayerCollisionScript> ().capturedCoins += pickup.mValue;

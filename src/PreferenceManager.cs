@@ -60,8 +60,9 @@ public static class PreferenceManager
 	// The selected weapon is the Player_Secondary_Weapon_Type's int; 0 means none selected.
 	public static int GetSelectedWeapon () { return PlayerPrefs.GetInt ("SelectedWeapon", 0); }
 	public static void SetSelectedWeapon (int weaponIndex) { PlayerPrefs.SetInt ("SelectedWeapon", weaponIndex); }
-	// How many of the weapon the player holds: buying adds, using subtracts down to 0.
-	public static int GetWeaponBought (Constant.Player_Secondary_Weapon_Type type) { return PlayerPrefs.GetInt ("WeaponBought" + type, 0); }
+	// How many of the weapon the player holds: buying adds, using subtracts down to 0. A new player
+	// holds one bomb and one coin bomb, for the gameplay tutorial's steps.
+	public static int GetWeaponBought (Constant.Player_Secondary_Weapon_Type type) { return PlayerPrefs.GetInt ("WeaponBought" + type, type == Constant.Player_Secondary_Weapon_Type.Bomb || type == Constant.Player_Secondary_Weapon_Type.CoinBomb ? 1 : 0); }
 	public static void SetWeaponBought (Constant.Player_Secondary_Weapon_Type type, int count) { PlayerPrefs.SetInt ("WeaponBought" + type, GetWeaponBought (type) + count); }
 	public static void SetWeaponConsumed (Constant.Player_Secondary_Weapon_Type type, int count) { PlayerPrefs.SetInt ("WeaponBought" + type, Math.Max (0, GetWeaponBought (type) - count)); }
 

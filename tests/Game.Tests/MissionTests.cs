@@ -11,10 +11,11 @@ public class MissionTests : GameTest
 
 	static EnemyScript[] Enemies() { return UnityEngine.Object.FindObjectsOfType<EnemyScript>(); }
 
-	// The mission after the tutorial, on episode ep, mission lvl.
+	// The mission after the tutorial, on episode ep, mission lvl, with no secondary weapon.
 	static void Mission(int ep, int lvl)
 	{
 		PreferenceManager.setTutorialPlayed();
+		Constant.secondaryWeaponType = Constant.Player_Secondary_Weapon_Type.None;
 		Constant.CURRENT_EP = ep;
 		Constant.CURRENT_LVL = lvl;
 		Load("IntermediateScene");
@@ -215,16 +216,16 @@ public class MissionTests : GameTest
 	}
 
 	[Fact]
-	public void KillingAllTheTanksWinsAndTheWinScreenShowsAndCreditsTheirCashAndGold()
+	public void ShootingDownAllTheTanksWinsAndTheWinScreenShowsAndCreditsTheirCashAndGold()
 	{
 		Mission(1, 1);
 		int gold = PlayerPreferenceManager.GetGold(), cash = PlayerPreferenceManager.GetCash();
 		Run(1);
+		// the helicopter's cannon fires up at the tank from below, out of its sight
 		HealthController tank = Find<AIController>().GetComponent<HealthController>();
-		RocketController rocket = (RocketController)UnityEngine.Object.Instantiate(tank.GetComponent<ShipController>().rocketPrefab, tank.transform.position, Quaternion.identity);
-		rocket.shooter = Find<PlayerEntity>().transform.root;
-		rocket.damage = 1000;
-		Run(0.1f);
+		Find<PlayerEntity>().transform.position = new Vector3(tank.transform.position.x, 100, 0);
+		Run(1f);
+		Assert.Equal(0f, tank.health);
 		Assert.Equal(1, AssemblyCSharp.Scorecard.GetInstance().EnemiesKilled);
 		Assert.Equal(100, AssemblyCSharp.Scorecard.GetInstance().GetScore());
 		Assert.Equal(5, AssemblyCSharp.Scorecard.GetInstance().GetGold());

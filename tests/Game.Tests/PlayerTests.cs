@@ -162,7 +162,8 @@ public class PlayerTests : GameTest
 	[Fact]
 	public void TheBombButtonDropsRadiusAndLineBombsWhileTheStockLasts()
 	{
-		PreferenceManager.SetWeaponBought(Constant.Player_Secondary_Weapon_Type.Bomb, 2);
+		// a new player's bomb and one more
+		PreferenceManager.SetWeaponBought(Constant.Player_Secondary_Weapon_Type.Bomb, 1);
 		Mission();
 		Assert.Equal("2", hud.bombCount.text);
 		heli.mCannon.triggerOff();
@@ -191,10 +192,15 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
-	public void TheCoinBombTurnsEnemyBulletsIntoCoinsThatTheHelicopterCaptures()
+	public void AStreaksPickupGivesACoinBombThatTurnsEnemyBulletsIntoCoinsThatTheHelicopterCaptures()
 	{
-		PreferenceManager.SetWeaponBought(Constant.Player_Secondary_Weapon_Type.CoinBomb, 1);
+		// the new player's coin bomb used up; the HUD counts from the start
+		PreferenceManager.SetWeaponConsumed(Constant.Player_Secondary_Weapon_Type.CoinBomb, 1);
 		Mission();
+		Assert.Equal("0", hud.coinBombCount.text);
+		Object.FindObjectOfType<PickUpManager>().showPickUp(false, heli.transform.position);
+		Run(0.1f);
+		Assert.Equal("1", hud.coinBombCount.text);
 		Cannon gun = EnemyGun(new Vector3(60, 750, 0));
 		gun.triggerOn();
 		Run(1f);
@@ -211,6 +217,13 @@ public class PlayerTests : GameTest
 		int gold = PlayerPreferenceManager.GetGold();
 		collision.saveCapturedCoins();
 		Assert.Equal(gold + bullets, PlayerPreferenceManager.GetGold());
+		// with none left, a press turns nothing
+		gun.triggerOn();
+		Run(1f);
+		gun.triggerOff();
+		player.Do("tap CoinBombButton");
+		Assert.Contains(Bullets(false), b => !b.isCoin);
+		Assert.Equal(0, PreferenceManager.GetWeaponBought(Constant.Player_Secondary_Weapon_Type.CoinBomb));
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -246,7 +259,8 @@ public class PlayerTests : GameTest
 		Constant.enemyDeathStreek = 11;
 		EnemyScript ufo = Ufo(new Vector3(100, 600, 0));
 		Run(0.6f);
-		Assert.True(ufo == null || !ufo.collider.enabled);
+		Assert.True(ufo == null);
+		Assert.Equal(1f, Constant.EnemyDeathCount);
 		Assert.Equal(0, Constant.enemyDeathStreek);
 		PickUpScript pickup = Object.FindObjectOfType<PickUpScript>();
 		float y = pickup.transform.position.y;
@@ -266,7 +280,8 @@ public class PlayerTests : GameTest
 		ufo.transform.position = heli.transform.position;
 		Run(0.1f);
 		Assert.Equal(500f, collision.getCurrentHealth());
-		Assert.False(ufo != null && ufo.collider.enabled);
+		Assert.True(ufo == null);
+		Assert.Equal(1f, Constant.EnemyDeathCount);
 		Assert.True(hud.healthBars[0].activeSelf);
 		PlayerPreferenceManager.SetGodMode(true);
 		collision.damagePlayer(100);
@@ -287,6 +302,27 @@ public class PlayerTests : GameTest
 		Run(2.1f);
 		Assert.True(Constant.isPaused());
 		AssertScreen("MISSION FAILED");
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void ADeathInTheGameplayTutorialRefillsTheHelicopterWhichFliesAndFiresOn()
+	{
+		Constant.CURRENT_EP = Constant.CURRENT_LVL = 1;
+		Load("IntermediateScene");
+		Run(1f);
+		heli = Object.FindObjectOfType<PlayerEntity>();
+		PlayerCollisionScript collision = heli.GetComponent<PlayerCollisionScript>();
+		collision.damagePlayer(collision.getMaxHealth());
+		Run(2.1f);
+		Assert.False(Constant.isPaused());
+		Assert.Equal(collision.getMaxHealth(), collision.getCurrentHealth());
+		Assert.True(heli.collider.enabled && heli.mCannon.isTriggerOn);
+		player.Do("touch 640 400");
+		player.Do("drag 540 400");
+		Assert.Equal(540f, heli.transform.position.x, 1);
+		Run(0.3f);
+		Assert.Contains(Bullets(true), b => Mathf.Abs(b.transform.position.x - 540) < 1);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -317,7 +353,7 @@ public class PlayerTests : GameTest
 		Assert.Equal(cash + 100, PlayerPreferenceManager.GetCash());
 		Assert.Equal(350f, collision.getCurrentHealth());
 		Assert.Equal(1, PreferenceManager.GetWeaponBought(Constant.Player_Secondary_Weapon_Type.Shield));
-		Assert.Equal("1", hud.bombCount.text);
+		Assert.Equal("2", hud.bombCount.text);
 		Assert.Empty(Engine.Errors);
 	}
 

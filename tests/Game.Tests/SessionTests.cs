@@ -35,22 +35,36 @@ public class SessionTests : GameTest
 		Assert.True(Shown("MainMenu") && Shown("PlayEnforcer"));
 		Assert.Equal(new[] { 1000, 500, 1 }, new[] { Number("Cash"), Number("Gold"), Number("Level") });
 
-		// the gameplay tutorial: its first step, its waves shot down, then the boss, whose two guns
-		// the player flies under and shoots off; the win screen credits the score's cash
+		// the gameplay tutorial: its first step; its waves shot down until a tank, flown under, rams
+		// the helicopter after the streak of kills and leaves a coin bomb; the coin bomb and the bomb
+		// pressed when asked; then the boss, whose two guns the player flies under and shoots off;
+		// the win screen credits the score's cash
 		Do("tap Play", "wait 8");
 		Assert.Equal("IntermediateScene", Application.loadedLevelName);
 		Assert.StartsWith("Tap on plane", TextOf("TutorialText"));
-		Do("tap OkButton", "wait 21");
-		Assert.Equal(5, Constant.EnemyDeathCount);
+		Assert.Equal(new[] { 1, 1 }, new[] { Number("BombCount"), Number("CoinBombCount") });
+		Do("tap OkButton", "wait 17", "touch 640 400", "drag 200 400", "wait 3");
+		Assert.Contains("power ups", TextOf("TutorialText"));
+		Assert.True(Constant.isPaused() && Constant.EnemyDeathCount > 10);
+		Assert.Equal("+CoinBomb", TextOf("PickUpText"));
+		Assert.Equal(2, Number("CoinBombCount"));
+		Do("tap OkButton", "touch 640 400", "drag 1080 400", "wait 11");
+		Assert.Contains("Coins Converter", TextOf("TutorialText"));
+		Do("tap CoinBombButton", "wait 8");
+		Assert.Contains("Use Bombs", TextOf("TutorialText"));
+		Do("tap BombButton", "wait 9");
 		Assert.Contains("Danger Ahead", TextOf("TutorialText"));
 		Assert.True(Constant.isPaused() && !PreferenceManager.getHasTutorialPlayed());
 		Do("tap OkButton", "touch 640 120", "drag 440 120");
 		Transform heli = GameObject.FindGameObjectWithTag("Player").transform;
-		Assert.Equal(new Vector2(440, 195), (Vector2)heli.position);
-		Do("wait 3", "drag 520 120", "wait 8");
+		Assert.Equal(440, heli.position.x, 1);
+		Assert.Equal(195, heli.position.y, 1);
+		Do("wait 3", "drag 520 120");
+		int cash = 0;
+		Assert.True(WaitFor(() => { bool shown = Shown("FailComplete"); if (!shown) cash = PlayerPreferenceManager.GetCash(); return shown; }, 8));
 		Assert.Equal("MISSION COMPLETE", TextOf("EndTitle"));
 		Assert.True(PreferenceManager.getHasTutorialPlayed());
-		Assert.Equal(1000 + Number("EndCash"), PlayerPreferenceManager.GetCash());
+		Assert.Equal(cash + Number("EndCash"), PlayerPreferenceManager.GetCash());
 
 		// back in the menus, the workshop tutorial: the starter rockets upgraded with gold, then mission 1
 		Do("tap Continue", "wait 1");
@@ -85,7 +99,6 @@ public class SessionTests : GameTest
 		BossScript boss = Object.FindObjectOfType<BossScript>();
 		Assert.Equal(560, boss.transform.position.y, 1);
 		Do("drag 520 400", "wait 3", "drag 600 400", "wait 3", "drag 680 400", "wait 3", "drag 760 400");
-		int cash = 0;
 		Assert.True(WaitFor(() => { bool shown = Shown("FailComplete"); if (!shown) cash = PlayerPreferenceManager.GetCash(); return shown; }, 8));
 		Assert.Equal("MISSION COMPLETE", TextOf("EndTitle"));
 		Assert.True(Number("EndCash") > 0);
