@@ -177,6 +177,7 @@ public static partial class Scenes
 		go.AddComponent<Rigidbody>().isKinematic = true;
 		Boss5PartCollosion part = go.AddComponent<Boss5PartCollosion>();
 		part.deathAnimation = death;
+		part.hitAnimationPrefab = HitAnimation();
 		part.disableObjects = new GameObject[0];
 		return part;
 	}
@@ -234,7 +235,11 @@ public static partial class Scenes
 		shift.transform.localPosition = Vector3.zero;
 		SetInspectorField(boss, "ShiftObjects", shift);
 		SetInspectorField(boss, "HeadGun", BossGun("HeadGun", shift.transform, new Vector3(0, -90, 0), bullet, true));
-		SetInspectorField(boss, "TailGun", BossGun("TailGun", shift.transform, new Vector3(0, 90, 0), bullet, true));
+		// the tail, which swings from side to side with its gun
+		BossTailOcilation tail = Obj("Tail", shift.transform).AddComponent<BossTailOcilation>();
+		tail.transform.localPosition = new Vector3(0, 90, 0);
+		tail.magnitude = 30;
+		SetInspectorField(boss, "TailGun", BossGun("TailGun", tail.transform, Vector3.zero, bullet, true));
 		SetInspectorField(boss, "ShoulderGuns", BossGuns("ShoulderGun", shift.transform, bullet, true, new Vector3(-90, -50, 0), new Vector3(90, -50, 0)));
 		SetInspectorField(boss, "BodyGuns", BossGuns("BodyGun", shift.transform, bullet, true, Enumerable.Range(0, 8).Select(i => new Vector3(i % 2 == 0 ? -40 : 40, 60 - i / 2 * 35, 0)).ToArray()));
 		foreach (Cannon gun in shift.GetComponentsInChildren<Cannon>())

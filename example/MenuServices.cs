@@ -8,6 +8,8 @@ public static partial class Scenes
 	static void MenuServices(UIManager ui, Transform root, TopBar bar)
 	{
 		Sounds(root);
+		// the menus' music, kept playing across scenes by the first menu
+		Obj("BgAudio").AddComponent<AudioSource>().gameObject.AddComponent<BgAudio>();
 		// kept across scenes once the first menu has started them, as a boot scene would hold them
 		if (Object.FindObjectOfType<PlayServicesManager>() == null)
 		{

@@ -70,6 +70,7 @@ public static partial class Scenes
 		Copter3DHUDHandler copterHud = Obj("Copter3DHUD").AddComponent<Copter3DHUDHandler>();
 		copterHud.radar = Obj("Radar", copterHud.transform);
 		Sounds(null);
+		Obj("InGameMusic").AddComponent<AudioSource>().gameObject.AddComponent<InGameMusicScript>();
 		NewCameraController holder = Obj("CameraHolder").AddComponent<NewCameraController>();
 		holder.tag = "CameraHolder";
 		holder.AmosArray = Enumerable.Range(0, 3).Select(i => Obj("Amo" + i, holder.transform).transform).ToArray();
@@ -290,6 +291,7 @@ public static partial class Scenes
 			AsteroidCollosionOnly asteroid = a.AddComponent<AsteroidCollosionOnly>();
 			asteroid.health = 30;
 			asteroid.deathAnimationPrefab = Blast();
+			asteroid.hitAnimationPrefab = HitAnimation();
 		}
 		Obj("AsteroidController").AddComponent<AsteroidHandler3D>().AsteroidsPrefab = Engine.Prefab(field);
 	}
@@ -298,11 +300,27 @@ public static partial class Scenes
 	static tk2dSpriteAnimator Blast()
 	{
 		tk2dSpriteAnimator blast = Obj("Blast").AddComponent<tk2dSpriteAnimator>();
+		blast.clips.Add(Clip(""));
+		return Engine.Prefab(blast);
+	}
+
+	// A bullet's hit, whose clips ("Hit", and "HitLazer" for a laser) hide it and then end.
+	static HitAnimationHandler HitAnimation()
+	{
+		tk2dSpriteAnimator hit = Obj("HitAnimation").AddComponent<tk2dSpriteAnimator>();
+		hit.gameObject.AddComponent<MeshRenderer>();
+		hit.clips.Add(Clip("Hit"));
+		hit.clips.Add(Clip("HitLazer"));
+		return Engine.Prefab(hit.gameObject.AddComponent<HitAnimationHandler>());
+	}
+
+	static tk2dSpriteAnimationClip Clip(string name)
+	{
 		tk2dSpriteAnimationClip clip = new tk2dSpriteAnimationClip();
+		clip.name = name;
 		clip.fps = 10;
 		clip.frames = new[] { "", "DisbleRenderOfParent", "", "AnimationEnded" }.Select(e => new tk2dSpriteAnimationFrame { eventInfo = e }).ToArray();
-		blast.clips.Add(clip);
-		return Engine.Prefab(blast);
+		return clip;
 	}
 
 	/// <summary>

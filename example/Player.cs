@@ -95,7 +95,7 @@ public partial class Player
 	static partial void ShowMenus(StringWriter w);
 	static partial void ShowMission(StringWriter w);
 
-	/// <summary>The loaded scene and the texts of the active objects.</summary>
+	/// <summary>The loaded scene, the texts of the active objects and the music sources.</summary>
 	public static string Show()
 	{
 		StringWriter w = new StringWriter();
@@ -106,6 +106,8 @@ public partial class Player
 			w.WriteLine("  " + t.name + ": " + t.text.Trim().Replace("\n", ", "));
 		foreach (string label in GUI.Labels)
 			w.WriteLine("  label: " + label);
+		foreach (Component music in UnityEngine.Object.FindObjectsOfType<BgAudio>().Concat<Component>(UnityEngine.Object.FindObjectsOfType<InGameMusicScript>()))
+			w.WriteLine("  music: " + music.name + (music.audio.isPlaying ? " playing" : " silent"));
 		ShowMenus(w);
 		ShowMission(w);
 		foreach (string e in Engine.Errors) w.WriteLine("  logged: " + e.Split('\n')[0]);

@@ -15,10 +15,12 @@ public class BossTailOcilation : MonoBehaviour {
         Hashtable hash = new Hashtable();
         // The first leg covers half the swing in half the time, so later full swings centre on the
         // start. With magnitude 2 it goes to +1, then swings between +1 and -1.
-        hash.Add("position", new Vector3(transform.position.x + magnitude / 2, transform.position.y + magnitudeVertical / 2, transform.position.z));
+        hash.Add("position", new Vector3(transform.localPosition.x + magnitude / 2, transform.localPosition.y + magnitudeVertical / 2, transform.localPosition.z));
         hash.Add("time", time / 2);
         hash.Add("easetype", EaseType);
         hash.Add("oncomplete", "Move");
+        // "islocal" keeps the swing relative to the parent, so the tail goes along with its boss.
+        hash.Add("islocal", true);
         iTween.MoveTo(gameObject, hash);
         comingBack =  true;
     }
@@ -31,15 +33,16 @@ public class BossTailOcilation : MonoBehaviour {
         Hashtable hash = new Hashtable();
         if (comingBack)
         {
-            hash.Add("position", new Vector3(transform.position.x - magnitude, transform.position.y - magnitudeVertical, transform.position.z));
+            hash.Add("position", new Vector3(transform.localPosition.x - magnitude, transform.localPosition.y - magnitudeVertical, transform.localPosition.z));
         }
         else
         {
-            hash.Add("position", new Vector3(transform.position.x + magnitude, transform.position.y + magnitudeVertical, transform.position.z));
+            hash.Add("position", new Vector3(transform.localPosition.x + magnitude, transform.localPosition.y + magnitudeVertical, transform.localPosition.z));
         }
         hash.Add("time", time);
         hash.Add("easetype", EaseType);
         hash.Add("oncomplete", "Move");
+        hash.Add("islocal", true);
         iTween.MoveTo(gameObject, hash);
         comingBack = !comingBack;
     }

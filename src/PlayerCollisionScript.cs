@@ -48,9 +48,6 @@ public class PlayerCollisionScript : MonoBehaviour
 			damagePlayer (contactDamage);
 			enemy.onCollideWithPlayer ();
 		}
-		// a boss's claw (its pieces under CollisionParentScript) hurts while it snaps
-		else if (other.transform.parent != null && other.transform.parent.GetComponent<CollisionParentScript> () != null && other.transform.parent.animation.isPlaying)
-			damagePlayer (contactDamage);
 	}
 
 	/// <summary>

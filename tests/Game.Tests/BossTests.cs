@@ -179,20 +179,13 @@ public class BossTests : GameTest
 		TankPartCollision[] parts = boss.GetComponentsInChildren<TankPartCollision>();
 		Assert.Equal(14, parts.Length);
 		Assert.All(parts, p => Assert.True((p.transform.position - boss.transform.position).magnitude < 250));
-		// its guns and its snapping claws hit the player, who holds fire
+		// its guns hit the player, who holds fire
 		PlayerCollisionScript player = Find<PlayerCollisionScript>();
 		Find<PlayerEntity>().mCannon.triggerOff();
 		PlayerPreferenceManager.SetGodMode(false);
 		player.transform.position = new Vector3(body.position.x, 120, 0);
 		Run(3f);
 		Assert.True(player.getCurrentHealth() < player.getMaxHealth());
-		GameObject claw = Field<GameObject[]>(boss, "ChildClaws")[0];
-		for (int f = 0; f < 30 * 20 && !claw.animation.isPlaying; f++)
-			Run(Player.Frame);
-		float health = player.getCurrentHealth();
-		player.transform.position = claw.transform.position;
-		Run(Player.Frame);
-		Assert.True(player.getCurrentHealth() < health);
 		PlayerPreferenceManager.SetGodMode(true);
 		player.transform.localPosition = new Vector3(60, 120, 0);
 		foreach (TankPartCollision part in parts.Take(13))
@@ -274,6 +267,7 @@ public class BossTests : GameTest
 		{
 			// below half health the part retreats, and the boss holds fire until they recombine
 			Shoot(wing, 60);
+			Assert.NotEmpty(Object.FindObjectsOfType<HitAnimationHandler>());
 			Assert.True(parts.All(p => p.getDestroyedStatus() || !p.collider.enabled) && !boss.guns.Any(g => g != null && g.isTriggerOn));
 			Run(4.3f);
 			Assert.True(wing.collider.enabled && wing.GetComponent<Cannon>().isTriggerOn);

@@ -108,11 +108,11 @@ public class DecorationTests : GameTest
 			Changes(1f, () => spinner.eulerAngles.z);
 		}
 		finally { Constant.CURRENT_EP = 1; }
-		// Boss 3's legs swing (the boss itself left idle, out of its mission)
+		// Boss 3's legs and tail swing (the boss itself left idle, out of its mission)
 		GameObject boss = (GameObject)Object.Instantiate(Resources.Load<GameObject>("Boss3"));
 		foreach (MonoBehaviour part in boss.GetComponents<MonoBehaviour>()) part.enabled = false;
-		Transform leg = boss.transform.FindChild("LeftLegs").GetChild(0);
-		Changes(1f, () => leg.localEulerAngles.z);
+		Transform leg = boss.transform.FindChild("LeftLegs").GetChild(0), tail = boss.transform.FindChild("Body").FindChild("Tail");
+		Changes(1f, () => leg.localEulerAngles.z, () => tail.localPosition.x);
 		Assert.Empty(Engine.Errors);
 	}
 }

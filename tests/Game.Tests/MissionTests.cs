@@ -142,7 +142,7 @@ public class MissionTests : GameTest
 	}
 
 	[Fact]
-	public void AnAsteroidBreaksUnderThePlayersBullets()
+	public void AnAsteroidShowsItsHitsAndBreaksUnderThePlayersBullets()
 	{
 		Mission(4, 1);
 		AsteroidCollosionOnly asteroid = Find<AsteroidCollosionOnly>();
@@ -152,10 +152,13 @@ public class MissionTests : GameTest
 			Run(Player.Frame);
 		}
 		Assert.False(asteroid.collider.enabled);
+		HitAnimationHandler[] hits = UnityEngine.Object.FindObjectsOfType<HitAnimationHandler>();
+		Assert.Equal(2, hits.Length);
 		tk2dSpriteAnimator blast = UnityEngine.Object.FindObjectsOfType<tk2dSpriteAnimator>().Single(b => b.transform.position == asteroid.transform.position);
 		Run(0.5f);
 		Assert.False(asteroid.renderer.enabled);
-		Assert.True(blast == null);
+		Assert.True(blast == null && hits.All(h => h == null));
+		Assert.Empty(Engine.Errors);
 	}
 
 	static void Bullet(Vector3 at, float damage)

@@ -51,6 +51,33 @@ public class StateTests : GameTest
 	}
 
 	[Fact]
+	public void TheMenusMusicPlaysAcrossScenesTheSoundButtonPausesAndPlaysItAndAMissionFollowsTheSetting()
+	{
+		// the run's first menu starts the music (BgAudio's count outlives a test)
+		typeof(BgAudio).GetField("objectCounts", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 0);
+		Menus();
+		AudioSource music = UnityEngine.Object.FindObjectOfType<BgAudio>().audio;
+		Assert.True(music.isPlaying);
+		Tap("OptionsButton");
+		Tap("Sound");
+		Assert.False(music.isPlaying);
+		Load("SceneEp1");
+		Engine.Step(Player.Frame);
+		Assert.False(UnityEngine.Object.FindObjectOfType<InGameMusicScript>().audio.isPlaying);
+		// back in the menus (on the workshop) the kept music plays again, and the new menu's copy stays silent
+		Menus();
+		Tap("Back");
+		Tap("OptionsButton");
+		Tap("Sound");
+		Assert.True(music.isPlaying);
+		Assert.Equal(new[] { true, false }, UnityEngine.Object.FindObjectsOfType<BgAudio>().Select(m => m.audio.isPlaying));
+		Load("SceneEp1");
+		Engine.Step(Player.Frame);
+		Assert.True(UnityEngine.Object.FindObjectOfType<InGameMusicScript>().audio.isPlaying);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void ProgressAndStatsSurviveARestart()
 	{
 		Assert.Equal(0f, PlayerPreferenceManager.GetPercentageCannonAttack(WorkshopUIManager.CannonType.YELLOW));
