@@ -214,9 +214,9 @@ public class EnemyContaierHandler : MonoBehaviour {
 		}
 		
 		if (canHaveOtherEpisodeBosses && !Constant.isSurvival) {
-			// The level picks the boss index, so level 1 uses bosses[0]; level must be at least 1
-			// and within the array.
-			GameObject instanceObj = bosses [level - 1];
+			// The mission's level picks the boss index (the tutorial's level 0 is played in its
+			// place), so level 1 uses bosses[0]; it must be at least 1 and within the array.
+			GameObject instanceObj = bosses [Constant.CURRENT_LVL - 1];
 			Boss = (GameObject)Instantiate(instanceObj);
 			Boss.name = instanceObj.name;
 			Boss.GetComponent<BaseBossScript>().Root = GameObject.Find("Root").GetComponent<PlayerControlScript>();

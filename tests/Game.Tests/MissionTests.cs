@@ -207,6 +207,25 @@ public class MissionTests : GameTest
 	}
 
 	[Fact]
+	public void TheTutorialsLevelWithOtherEpisodesBossesBringsTheMissionsBoss()
+	{
+		Constant.CURRENT_EP = 1;
+		Constant.CURRENT_LVL = 1;
+		Load("TutorialScene");
+		Scenes.OtherEpisodeBosses(Find<EnemyContaierHandler>());
+		TutorialHandler t = Find<TutorialHandler>();
+		for (int f = 0; f < 30 * 90 && GameObject.Find("Boss1") == null; f++)
+		{
+			Run(Player.Frame);
+			GameData.TutorialStep step = t.getCurrentTutorialStep();
+			if (step != GameData.TutorialStep.NONE)
+				t.SendMessage(t.OkButton.activeSelf ? "onOkbuttonPressed" : step == GameData.TutorialStep.USE_BOMB ? "BombButtonPressed" : "coinBombButtonPressed");
+		}
+		Assert.NotNull(GameObject.Find("Boss1"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void TheTankTurnsItsTurretToThePlayerChasesItInSightAndFiresRocketsThatHitIt()
 	{
 		Mission(1, 1);
