@@ -142,6 +142,7 @@ public class EnemyScript : MonoBehaviour {
 		// Below y -50, asteroids are reset and made active again.
 		if(transform.position.y<-50 && shouldDestroyWhenOutOfBounds){
 			if(isAstroid){
+				transform.localPosition = DefaultPosition;
 				deathAnimation.gameObject.SetActive(false);
 				gameObject.SetActive(true);
 				gameObject.collider.enabled=true;
@@ -250,7 +251,9 @@ public class EnemyScript : MonoBehaviour {
 					AchievementController.UnlockAchievement(PlayServicesManager.ACHIEVEMENT_FIRST_KILL);
 
 
-				Destroy(gameObject);
+				// An enemy with a death animation is handed to its AnimationEnded receiver when it ends.
+				if(deathAnimation==null)
+					Destroy(gameObject);
 			}
 		}
 		
@@ -258,8 +261,8 @@ public class EnemyScript : MonoBehaviour {
 	
 	public void InflictDamage(float damage){
 		
-		// Negative health means already dead; zero still runs through.
-		if(CurrentHealth<0)
+		// Health at or below zero means already dead.
+		if(CurrentHealth<=0)
 			return;
 		
 		

@@ -26,7 +26,7 @@ public class LevelManager
         {
             // Each pass overwrites the field, so only the last pass stays: for i = 49, 40 + (2401
             // + 49) / 8 = 346.25.
-            TotalEnemyCount = MIN_ENEMIES + (i * i + i) / 8;
+            TotalEnemyCount = MIN_ENEMIES + (i * i + i) / 8f;
         }
     }
 }

@@ -18,12 +18,12 @@ public class TurretPivot : MonoBehaviour {
         Player = FindObjectOfType<PlayerEntity>();
         float level = Constant.CURRENT_LVL;
 
-        // Levels 1–9 take 12 s per turn, 11–19 take 8 s, all others 4 s.
+        // Levels 1–9 take 12 s per turn, 10–19 take 8 s, all others 4 s.
         if(0 < level && level < 10 )
         {
             Clock = Tick = 12;
         }
-        else if( 10 < level && level < 20 )
+        else if( 10 <= level && level < 20 )
         {
             Clock = Tick = 8 ;
         }

@@ -161,6 +161,34 @@ public class MissionTests : GameTest
 		Assert.Empty(Engine.Errors);
 	}
 
+	[Fact]
+	public void AnEnemyABulletKillsGoesBackToItsPoolWhenItsBlastEnds()
+	{
+		Mission(1, 1);
+		EnemyScript prefab = Scenes.EnemyPrefab("Ufo", 30);
+		ObjectPool.CreatePool(prefab);
+		EnemyScript ufo = ObjectPool.Spawn(prefab, new Vector3(100, 500, 0));
+		Run(0.1f);
+		Bullet(ufo.transform.position, 40);
+		Engine.Step(Player.Frame);
+		Assert.True(ufo != null && !ufo.gameObject.activeSelf);
+		Assert.Same(ufo, ObjectPool.Spawn(prefab));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void AnAsteroidEnemyFallenBelowTheScreenGoesBackToItsPlace()
+	{
+		Mission(1, 1);
+		EnemyScript rock = (EnemyScript)UnityEngine.Object.Instantiate(Scenes.EnemyPrefab("Ufo", 30));
+		rock.isAstroid = true;
+		rock.transform.position = new Vector3(300, 600, 0);
+		Run(0.1f);
+		rock.transform.position = new Vector3(300, -60, 0);
+		Run(Player.Frame);
+		Assert.Equal(new Vector3(300, 600, 0), rock.transform.position);
+	}
+
 	static void Bullet(Vector3 at, float damage)
 	{
 		GameObject b = Scenes.Obj("bullet");
