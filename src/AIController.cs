@@ -29,6 +29,7 @@ public class AIController : MonoBehaviour
 
     private float reloadTime = 5f;
     private float lastTime;
+    private bool countedInTrigger;
 
     public bool IsBoss;
     public RocketController[] BossRocketControllers;
@@ -99,8 +100,8 @@ public class AIController : MonoBehaviour
     {
 
         // Taking damage (health below TotalHealth) removes the distance condition, so a hit enemy
-        // keeps counting from any range.
-        if (Vector3.Distance(transform.position, player.position) < distanceThreshold || (hc.health < hc.TotalHealth))
+        // keeps counting from any range. A frame that OnTriggerStay has counted is not counted again.
+        if (!countedInTrigger && (Vector3.Distance(transform.position, player.position) < distanceThreshold || (hc.health < hc.TotalHealth)))
         {
             lastTime += Time.deltaTime;
 
@@ -113,11 +114,12 @@ public class AIController : MonoBehaviour
                 reloadTime = UnityEngine.Random.Range(minTime, maxTime);
             }
         }
+        countedInTrigger = false;
 	}
 
     /// <summary>
     /// This adds to the same lastTime that Update advances, so while the player stays inside the
-    /// trigger both paths move the shared timer on.
+    /// trigger this path moves the shared timer on and Update skips that frame.
     /// </summary>
     void OnTriggerStay(Collider other)
     {
@@ -127,6 +129,7 @@ public class AIController : MonoBehaviour
             {
                 Debug.Log("ReloadTime = " + reloadTime);
                 lastTime += Time.deltaTime;
+                countedInTrigger = true;
 
                 //-------------------------------GoTo Player's Location---------------------------------
 

@@ -12,8 +12,8 @@ public class AirCarrierMovement : MonoBehaviour {
     }
 	
     /// <summary>
-    /// Loops forever: moves forward until 10 units from the spawn point, then turns about its up
-    /// axis until its heading differs from before the turn by 180 degrees.
+    /// Loops forever: moves forward until 10 units from where the leg began, then turns about its
+    /// up axis until its heading differs from before the turn by 180 degrees.
     /// </summary>
     IEnumerator Move()
     {
@@ -27,21 +27,23 @@ public class AirCarrierMovement : MonoBehaviour {
 
         while(true)
         {
-            // Distance is always measured from the spawn position, not from where the last turn
-            // ended.
+            // Distance is measured from where the last turn ended (the spawn position at first).
             while (Vector3.Distance(initialPosition, transform.position) < distanceTravelled)
             {
                 transform.Translate(Vector3.forward * moveSpeed * Time.deltaTime, Space.Self);
                 yield return new WaitForEndOfFrame();
             }
 
-            Vector3 lastForward = transform.forward;
+            float angleTurned = 0;
 
-            while(Vector3.Angle(lastForward, transform.forward) < rotationAngle)
+            while(angleTurned < rotationAngle)
             {
-                transform.Rotate(Vector3.up, rotationSpeed * Time.deltaTime, Space.Self);
+                float step = Mathf.Min(rotationSpeed * Time.deltaTime, rotationAngle - angleTurned);
+                transform.Rotate(Vector3.up, step, Space.Self);
+                angleTurned += step;
                 yield return new WaitForEndOfFrame();
             }
+            initialPosition = transform.position;
         }
     }
 }

@@ -71,6 +71,7 @@ public class Boss3RandomMovement : MonoBehaviour {
 					currentPathPercentage = 0;	
 				}
 				else{
+					isOnPath = false;
 					onMovementEnded();
 				}
 			}

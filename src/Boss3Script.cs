@@ -73,7 +73,7 @@ public class Boss3Script : BaseBossScript
         {
             setBossDifficulty(BossDifficultyLevel);
             // Both part types report through these events, and each report counts down totalParts.
-            // OnDestroy removes both handlers.
+            // The end of blastAnimations, or OnDestroy, removes both handlers.
             TankPartCollision.onPartDestroyedEvent += onDestoryPart;
             CollisionParentScript.onPartDestroyedEvent += onDestoryPart;
         }
@@ -395,6 +395,8 @@ public class Boss3Script : BaseBossScript
         blastOffset = new Vector3(DISTANCE, -70, 0);
         playBlast();
         yield return new WaitForSeconds(1.8f);
+        TankPartCollision.onPartDestroyedEvent -= onDestoryPart;
+        CollisionParentScript.onPartDestroyedEvent -= onDestoryPart;
         this.gameObject.SetActive(false);
     }
 }

@@ -184,6 +184,7 @@ public class Boss4Script : BaseBossScript{
         blastOffset = new Vector3(50, -70, 0);
         playBlast();
         yield return new WaitForSeconds(1.8f);
+        TankPartCollision.onPartDestroyedEvent -= onDestoryPart;
         this.gameObject.SetActive(false);
     }
 

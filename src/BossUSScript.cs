@@ -229,6 +229,7 @@ public class BossUSScript : BaseBossScript
         // The object stays active 1.8 s after the last blast, then deactivates, which also stops
         // wakeRigidBody.
         yield return new WaitForSeconds(1.8f);
+        Boss5PartCollosion.onPartDestroyedEvent -= onDestoryPart;
         gameObject.SetActive(false);
         
     }

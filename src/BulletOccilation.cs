@@ -59,7 +59,7 @@ public class BulletOccilation : MonoBehaviour {
     /// Reads the whole position first so that only x is replaced and y and z stay as other code
     /// left them.
     /// </summary>
-    void tweenOnUpdateCallBack(int newValue)
+    void tweenOnUpdateCallBack(float newValue)
     {
         pos = transform.position;
         pos.x = newValue;

@@ -24,7 +24,7 @@ public class LegMovementScript : MonoBehaviour
         Hashtable hash = new Hashtable();
         // The first leg covers half the magnitude in half the time. Later legs then swing the full
         // magnitude back and forth around that starting rotation.
-        hash.Add("rotation", new Vector3(transform.localRotation.x, transform.localRotation.y, transform.localRotation.z + magnitude / 2));
+        hash.Add("rotation", new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y, transform.localEulerAngles.z + magnitude / 2));
         hash.Add("time", time / 2);
         hash.Add("easetype", EaseType);
         hash.Add("oncomplete", "Move");
@@ -43,11 +43,11 @@ public class LegMovementScript : MonoBehaviour
         Hashtable hash = new Hashtable();
         if (comingBack)
         {
-            hash.Add("rotation", new Vector3(transform.localRotation.x, transform.localRotation.y, transform.localRotation.z - magnitude));
+            hash.Add("rotation", new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y, transform.localEulerAngles.z - magnitude));
         }
         else
         {
-            hash.Add("rotation", new Vector3(transform.localRotation.x, transform.localRotation.y, transform.localRotation.z + magnitude));
+            hash.Add("rotation", new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y, transform.localEulerAngles.z + magnitude));
         }
         hash.Add("time", time);
         hash.Add("easetype", EaseType);

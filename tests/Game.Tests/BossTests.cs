@@ -193,6 +193,14 @@ public class BossTests : GameTest
 		Assert.True(boss.gameObject.activeSelf);
 		Shoot(parts[13], 10);
 		Ends(boss);
+		// a part of another boss destroyed later, play going on, is none of the gone boss's
+		Methods.resumeGame();
+		GameObject later = (GameObject)Object.Instantiate(parts[0].gameObject);
+		later.AddComponent<Rigidbody>();
+		later.SetActive(true);
+		Shoot(later.transform, 10);
+		Assert.False(later.activeSelf);
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
@@ -286,6 +294,25 @@ public class BossTests : GameTest
 		Run(4.3f);
 		Shoot(centre, 60);
 		Ends(boss);
+	}
+
+	class EndCounter : MonoBehaviour { public int ends; void AnimationEnded() { ends++; } }
+
+	[Fact]
+	public void ABossMoverAlongItsWholePathTellsTheBossOnceThatItHasArrived()
+	{
+		GameObject path = Scenes.Obj("Path");
+		Scenes.Obj("From", path.transform).transform.position = new Vector3(640, 900, 0);
+		Scenes.Obj("To", path.transform).transform.position = new Vector3(640, 560, 0);
+		GameObject boss = Scenes.Obj("Boss");
+		EndCounter counter = boss.AddComponent<EndCounter>();
+		Boss3RandomMovement mover = boss.AddComponent<Boss3RandomMovement>();
+		mover.source = path;
+		mover.useSourceAsPath = true;
+		mover.time = 1;
+		Run(2f);
+		Assert.Equal(560f, boss.transform.position.y, 0);
+		Assert.Equal(1, counter.ends);
 	}
 
 	[Fact]

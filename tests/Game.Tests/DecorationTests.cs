@@ -25,6 +25,8 @@ public class DecorationTests : GameTest
 		Transform arrow = Add<TutorialArrowAnimation>("arrow").transform;
 		AnimatedMoveToPosition mover = Add<AnimatedMoveToPosition>("mover");
 		mover.positionTarget = new Vector3(4, 0, 0);
+		// the leg stands tilted: it swings about its pose
+		leg.localEulerAngles = new Vector3(0, 0, 30);
 
 		List<float> tailX = new List<float>(), legZ = new List<float>(), bulletX = new List<float>(), alpha = new List<float>(), red = new List<float>(), arrowScale = new List<float>();
 		for (int i = 0; i < 90; i++)
@@ -45,6 +47,9 @@ public class DecorationTests : GameTest
 			Assert.True(Mathf.Abs(values[values.Count - 1] - values[0]) < max - min);
 		}
 		Assert.Equal(4f, mover.transform.localPosition.x, 2);
+		Assert.All(legZ, z => Assert.InRange(z, 29f, 31f));
+		// the bullet's x follows the tween's value, not a whole number of it
+		Assert.Contains(bulletX, x => x != Mathf.Round(x));
 		Assert.Empty(Engine.Errors);
 	}
 

@@ -215,13 +215,27 @@ public class MissionTests : GameTest
 		Transform player = Find<PlayerEntity>().transform;
 		player.position = ai.transform.position + new Vector3(-200, -100, 0);
 		HealthController health = player.GetComponent<HealthController>();
-		Run(12.1f);
+		// its timer counts once a frame: the first rocket leaves 2 s (TimeFromReload) after the player comes in sight
+		Run(1.9f);
+		Assert.Null(Find<RocketController>());
+		Run(10.2f);
 		Vector3 to = (player.position - turret.position).normalized;
 		Assert.True(Vector3.Angle(turret.forward, to) < 2f);
 		Assert.True(Vector3.Distance(player.position, ai.GetComponent<NavMeshAgent>().destination) < 1);
 		float before = health.health;
 		Run(4);
 		Assert.True(health.health < before);
+	}
+
+	[Fact]
+	public void TheAirCarrierSailsItsLegTurnsAboutAndSailsBack()
+	{
+		Transform carrier = Scenes.Obj("Carrier").AddComponent<AirCarrierMovement>().transform;
+		Run(11f);
+		Assert.Equal(10f, carrier.position.z, 0);
+		// 36 s to turn at 5 degrees a second, 10 s back
+		Run(47f);
+		Assert.Equal(0f, carrier.position.z, 0);
 	}
 
 	[Fact]
