@@ -26,6 +26,7 @@ public class Bomb : MonoBehaviour {
 	
 	public void triggerOff () {
 		isTriggerOn = false;
+		CancelInvoke ("Fire");
 	}
 	
 	private void Fire () {

@@ -19,7 +19,7 @@ public class BulletFactory : MonoBehaviour {
 	public PlayerBullet getBullet(int bulletMetaId,bool isEnemy){
 		bulletInfoList = Constant.parseJsonToBulletsData (Constant.bullets);
 		PlayerBullet tempPlayerBullet = Instantiate( playerBullet, 
-		                                            new Vector3(0f, 0f, 0f), new Quaternion(0f, 0f, 0f, 0f))as PlayerBullet;
+		                                            new Vector3(0f, 0f, 0f), Quaternion.identity)as PlayerBullet;
 		tempPlayerBullet.MetaInfo = bulletInfoList [bulletMetaId];
 		tempPlayerBullet.IsEnemyBullet = isEnemy;
 		return tempPlayerBullet;
@@ -29,7 +29,7 @@ public class BulletFactory : MonoBehaviour {
     {
         bulletInfoList = Constant.parseJsonToBulletsData(Constant.bullets);
         SecondryEmo tempPlayerBullet = Instantiate(secondryEmo,
-                                                    new Vector3(0f, 0f, 0f), new Quaternion(0f, 0f, 0f, 0f)) as SecondryEmo;
+                                                    new Vector3(0f, 0f, 0f), Quaternion.identity) as SecondryEmo;
         tempPlayerBullet.MetaInfo = bulletInfoList[bulletMetaId];
         // MetaInfo.id indexes mAnimationsList, so that array needs an entry for every id used
         // here.

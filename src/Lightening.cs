@@ -61,10 +61,10 @@ public class Lightening : MonoBehaviour {
                 }
             }
 
-            if (target != null)
+            if (target != null && FireTimeSpan == 0)
             {
-                // A new burst starts on every pass that has a target, whether or not an earlier
-                // burst is still running.
+                // A new burst starts on a pass that has a target once the earlier burst has ended
+                // (it resets FireTimeSpan).
                 StartCoroutine(Fire());
             }
          yield return new WaitForSeconds(.5f);
