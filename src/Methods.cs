@@ -213,12 +213,13 @@ public  class Methods {
 	{
 		float speed = ((to - from) / time);
 		float dT = 0;	
+		float prevTime = Time.realtimeSinceStartup;
 		if(speed > 0)
 		{
 			while(from < to)
 			{
-				dT = Time.time - prevTime;
-				prevTime = dT;
+				dT = Time.realtimeSinceStartup - prevTime;
+				prevTime = Time.realtimeSinceStartup;
 				from += speed * dT;
 				yield return null;
 				txt.text = ((int)from).ToString();
@@ -228,8 +229,8 @@ public  class Methods {
 		{
 			while(from > to)
 			{
-				dT = Time.time - prevTime;
-				prevTime = dT;
+				dT = Time.realtimeSinceStartup - prevTime;
+				prevTime = Time.realtimeSinceStartup;
 				from += speed * dT;
 				yield return null;
 				txt.text = ((int)from).ToString();

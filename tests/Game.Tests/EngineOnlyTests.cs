@@ -108,6 +108,13 @@ public class EngineOnlyTests : GameTest
 		Assert.InRange(int.Parse(text.text), 30, 70);
 		Run(0.7f);
 		Assert.Equal("100", text.text);
+		// the real-time count goes on while the game is paused
+		Methods.pauseGame();
+		Methods.AnimateTextRealTime(go.GetComponent<Waiter>(), text, 100, 0, 1f);
+		Run(0.5f);
+		Assert.InRange(int.Parse(text.text), 30, 70);
+		Run(0.7f);
+		Assert.Equal("0", text.text);
 	}
 
 	[Fact]
