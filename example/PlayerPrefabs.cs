@@ -163,8 +163,8 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// What a level's spawner drops after a kill streak: a pickup that falls, of any kind, with 50
-	/// coins, 100 cash or 100 health (PickUpDataHandler gives the top of each range).
+	/// What a level's spawner drops after a kill streak: a pickup that falls, of any kind, with 10-49
+	/// coins, 20-99 cash or 100 health (PickUpDataHandler draws from each range, its top left out).
 	/// </summary>
 	static partial void PickUps(GameObject spawner)
 	{

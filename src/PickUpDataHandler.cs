@@ -81,11 +81,11 @@ public class PickUpDataHandler : MonoBehaviour {
 
 		switch(pickUpName){
 			case Constant.PICK_UP.Cash:
-				return new DTO.Pickup(pickUpName, UnityEngine.Random.Range(CashRange.MaxValue, CashRange.MaxValue));
+				return new DTO.Pickup(pickUpName, UnityEngine.Random.Range(CashRange.MinValue, CashRange.MaxValue));
 			case Constant.PICK_UP.Coins:
-				return new DTO.Pickup(pickUpName, UnityEngine.Random.Range(CoinsRange.MaxValue, CoinsRange.MaxValue));
+				return new DTO.Pickup(pickUpName, UnityEngine.Random.Range(CoinsRange.MinValue, CoinsRange.MaxValue));
 			case Constant.PICK_UP.Health:
-				return new DTO.Pickup(pickUpName, UnityEngine.Random.Range(HealthRange.MaxValue, HealthRange.MaxValue));
+				return new DTO.Pickup(pickUpName, UnityEngine.Random.Range(HealthRange.MinValue, HealthRange.MaxValue));
 			case Constant.PICK_UP.Shield: 
 				return new DTO.Pickup(pickUpName, 1);
 			case Constant.PICK_UP.Bomb:
@@ -112,7 +112,7 @@ public class PickUpDataHandler : MonoBehaviour {
 	/// </summary>
 	public Constant.PICK_UP[] getPickupListForLevel(int level){
 		Constant.PICK_UP[] pickUps;
-		switch(Constant.CURRENT_LVL){
+		switch(level){
 				case 1:
 					pickUps = level1pickups;
 					break;

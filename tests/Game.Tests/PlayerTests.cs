@@ -369,6 +369,16 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
+	public void APickupsAmountIsDrawnFromItsRange()
+	{
+		Mission();
+		PickUpDataHandler data = Object.FindObjectOfType<PickUpDataHandler>();
+		DTO.Pickup[] coins = Enumerable.Range(0, 40).Select(i => data.getPickUp()).Where(p => p.mType == Constant.PICK_UP.Coins).ToArray();
+		Assert.NotEmpty(coins);
+		Assert.All(coins, p => Assert.InRange(p.mValue, 10, 49));
+	}
+
+	[Fact]
 	public void PauseStopsTheMissionAndResumeGoesOn()
 	{
 		PlayerPreferenceManager.SetHasBeenThroughCompleteTutorial(true);

@@ -69,8 +69,10 @@ public class SessionTests : GameTest
 		// back in the menus, the workshop tutorial: the starter rockets upgraded with gold, then mission 1
 		Do("tap Continue", "wait 1");
 		Assert.True(Shown("Workshop") && Shown("RocketEnforcer"));
-		Do("tap RocketTab", "tap Starter", "wait 2.1", "tap UpgradeRocket");
-		Assert.Equal(350, Number("Gold"));
+		Do("tap RocketTab", "tap Starter", "wait 2.1");
+		int won = Number("Gold");
+		Do("tap UpgradeRocket");
+		Assert.Equal(won - 150, Number("Gold"));
 		Assert.True(PlayerPreferenceManager.GetPercentageRocketAttack(WorkshopUIManager.RocketType.STARTER) > 0);
 		Do("tap WorkshopPlay", "wait 2");
 		Assert.Equal("IntermediateScene", Application.loadedLevelName);
