@@ -31,6 +31,7 @@ public class HUDHandler : MonoBehaviour
 
     bool isReloading = false;
     float blinkRate;
+    bool isEndShown = false;
 
     public void Reload()
     {
@@ -349,6 +350,10 @@ public class HUDHandler : MonoBehaviour
 
 	IEnumerator showFailAfterDelay(bool isWon)
 	{
+		// Only the first death that ends the mission shows the end screen.
+		if (isEndShown)
+			yield break;
+		isEndShown = true;
 		// Waits three seconds so the death or last kill can play out before the game is paused.
 		yield return new WaitForSeconds (3f);
 		Constant.pauseGame ();
@@ -374,8 +379,8 @@ public class HUDHandler : MonoBehaviour
 		AssemblyCSharp.Scorecard.GetInstance().AddScore(h.killCashValue);
 		AssemblyCSharp.Scorecard.GetInstance().AddGold(h.killGoldValue);
 
-		// Using >= means any extra death callbacks after the last enemy start the win screen
-		// again.
+		// Using >= means any extra death callbacks after the last enemy ask for the win screen
+		// again; showFailAfterDelay shows it once.
 		if(AssemblyCSharp.Scorecard.GetInstance().EnemiesKilled >= AssemblyCSharp.Scorecard.GetInstance().TotalEnemies)
 		{
 			StartCoroutine (showFailAfterDelay (true));
