@@ -128,7 +128,7 @@ public class ArsenalHandler : MonoBehaviour
         // Launch.
         iTween.MoveBy(mainCamera, new Vector3(480, 0, 0), 1f);
         currentView = StoreView.BuyWeapon;
-        planeHandler.EnableCamera();
+        secondaryHandler.EnableCamera();
     }
 
     private void backFromUpgradeView()

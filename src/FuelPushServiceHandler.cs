@@ -15,6 +15,7 @@ public class FuelPushServiceHandler : MonoBehaviour {
         // itself.
         if (GameObject.FindGameObjectsWithTag("FuelServiceManager").Length > 1) {
             UnityEngine.Object.Destroy(this.gameObject);
+            return;
         }
         UnityEngine.Object.DontDestroyOnLoad(this.gameObject);
         if (Application.platform == RuntimePlatform.Android) {

@@ -5,6 +5,7 @@ public class FuelRefillPopUp : MonoBehaviour
 	public GameObject fuelFilledPanel;
 	public GameObject fuelNotFilledPanel;
 	public TextMesh messageText;
+	string notEnoughFuelMessage;
 	
 	// Use this for initialization
 	void Start () {
@@ -17,11 +18,13 @@ public class FuelRefillPopUp : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Only a tank below full shows the refill panel. The message text is set only when there is
-	/// still enough fuel to play.
+	/// Only a tank below full shows the refill panel. With enough fuel to play its message says so;
+	/// without, the message the popup first held comes back.
 	/// </summary>
 	public void load ()
 	{
+		if(notEnoughFuelMessage==null)
+			notEnoughFuelMessage=messageText.text;
 		if(FuelManager.FuelPercentage<1f)
 		{
 			fuelNotFilledPanel.SetActive(true);
@@ -32,6 +35,8 @@ public class FuelRefillPopUp : MonoBehaviour
 				messageText.text="You have sufficient fuel to play."+System.Environment.NewLine+"You can refill it with 1000 cash"+System.Environment.NewLine+" anytime";
 				
 			}
+			else
+				messageText.text=notEnoughFuelMessage;
 		}
 		else
 		{

@@ -892,10 +892,9 @@ public class PlayerPreferenceManager: MonoBehaviour
         current += increment;
         PreferenceManager.SetCurrentLevelNumber(current);
 
-        // FindObjectOfType returns null when no AchievementsUIManager is in the loaded scene, and
-        // the call then throws. The level is already saved by then, but OnLevelValueChanged is
-        // never raised.
-        FindObjectOfType<AchievementsUIManager>().ShowLevelUp(current);
+        // FindObjectOfType returns null when no AchievementsUIManager is in the loaded scene; the
+        // level-up screen is then skipped, but OnLevelValueChanged is still raised.
+        FindObjectOfType<AchievementsUIManager>()?.ShowLevelUp(current);
 
         OnLevelValueChanged?.Invoke(current);
     }

@@ -28,8 +28,7 @@ public class StoreUpgradeFlow:StoreMain {
 		Constant.AnimateText(this,coinsText,int.Parse(coinsText.text),PreferenceManager.GetCoins(),0.5f);
 	}
 	/// <summary>
-	/// Subscribes to UpdateCashAndCoins on every call, so each opening adds another handler and
-	/// refreshes run once per opening.
+	/// Subscribes to UpdateCashAndCoins on every call; BackButtonPressed removes the handler again.
 	/// </summary>
 	public void showInappScreen ()
 	{
@@ -49,6 +48,7 @@ public class StoreUpgradeFlow:StoreMain {
 	void BackButtonPressed()
 	{
 		inAppScreen.gameObject.SetActive(false);
+		inAppScreen.UpdateCashAndCoins-=updateCashAndCoins;
 		planeSelection.transform.parent.SendMessage("updateCash");
 		
 		// Re-enables the plane camera only outside the Launch view.

@@ -43,6 +43,26 @@ public class EngineOnlyTests : GameTest
 		Assert.Equal(new[] { "LOADING.", "LOADING..", "LOADING..." }, seen.OrderBy(s => s.Length));
 	}
 
+	class Lone : SingeltonBase<Lone> { }
+	class LoneReader : MonoBehaviour
+	{
+		public Lone seen;
+		void Awake() { seen = Lone.Instance; }
+	}
+
+	[Fact]
+	public void ASingletonFoundBeforeItWakesStays()
+	{
+		GameObject go = new GameObject("Lone");
+		go.SetActive(false);
+		LoneReader reader = go.AddComponent<LoneReader>();
+		Lone lone = go.AddComponent<Lone>();
+		go.SetActive(true);
+		Engine.Step(Player.Frame);
+		Assert.Same(lone, reader.seen);
+		Assert.True(lone != null && Lone.Instance == lone);
+	}
+
 	class Waiter : MonoBehaviour
 	{
 		public int resumed;

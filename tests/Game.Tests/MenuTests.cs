@@ -466,6 +466,9 @@ public class MenuTests : GameTest
 		Assert.True(Shown("Next"));
 
 		Tap("Next");
+		// the weapon view's camera comes back, not the plane's
+		Run(1.5f);
+		Assert.True(Shown("WeaponCamera") && !Shown("PlaneCamera"));
 		Tap("TrackerGun");
 		Assert.Equal(StoreMain.WeaponsDetail[1, 1], TextOf("WeaponPrice"));
 		Tap("ChooseWeapon");

@@ -111,6 +111,18 @@ public class StateTests : GameTest
 	}
 
 	[Fact]
+	public void ALevelUpOutsideTheMenusIsSavedAndAnnounced()
+	{
+		int announced = 0;
+		Action<int> onLevel = level => announced = level;
+		PlayerPreferenceManager.OnLevelValueChanged += onLevel;
+		PlayerPreferenceManager.IncrementCurrentLevel(1);
+		PlayerPreferenceManager.OnLevelValueChanged -= onLevel;
+		Assert.Equal(2, announced);
+		Assert.Equal(2, PlayerPreferenceManager.GetCurrentLevel());
+	}
+
+	[Fact]
 	public void TheGameplayTutorialFlagIsOneValue()
 	{
 		Assert.False(PlayerPreferenceManager.GetHasBeenThroughGamePlayTutorial());
