@@ -174,7 +174,7 @@ public class ArsenalHandler : MonoBehaviour
         {
             PreferenceManager.SetSelectedWeapon((int)selectedSecondaryType);
             Constant.SELECTED_SECONDARY_WEAPON = (int)selectedSecondaryType;
-            Constant.secondaryWeaponType = (Constant.Player_Secondary_Weapon_Type)selectedSecondaryType;
+            Constant.secondaryWeaponType = selectedSecondaryType;
             secondaryHandler.selectedIcon.SetActive(true);
         }
         else

@@ -47,7 +47,7 @@ public class AsteroidCollosionOnly : MonoBehaviour
 				{
 					isDead = true;
 					collider.enabled = false;
-					tk2dSpriteAnimator spawned = ((tk2dSpriteAnimator)ObjectPool.Spawn(deathAnimationPrefab, transform.position)).gameObject.GetComponent<tk2dSpriteAnimator>();
+					tk2dSpriteAnimator spawned = ObjectPool.Spawn(deathAnimationPrefab, transform.position).gameObject.GetComponent<tk2dSpriteAnimator>();
 					spawned.transform.localScale = blastScale;
                     spawned.SetFrame(0);
 					spawned.PlayFrom(0);
@@ -65,7 +65,7 @@ public class AsteroidCollosionOnly : MonoBehaviour
                     GameObject spawned;
                     if(player.isSecondaryLazer)
                     {
-                        spawned = ((HitAnimationHandler)ObjectPool.Spawn(hitAnimationPrefab, transform.position)).gameObject;
+                        spawned = ObjectPool.Spawn(hitAnimationPrefab, transform.position).gameObject;
                         // Secondary laser hits are parented to the asteroid so the effect follows
                         // it. Other hits spawn where the bullet is.
                         spawned.transform.parent = transform;
@@ -73,7 +73,7 @@ public class AsteroidCollosionOnly : MonoBehaviour
                     }
                     else
                     {
-                        spawned = ((HitAnimationHandler)ObjectPool.Spawn(hitAnimationPrefab, colObject.transform.position)).gameObject;
+                        spawned = ObjectPool.Spawn(hitAnimationPrefab, colObject.transform.position).gameObject;
                         spawned.GetComponent<HitAnimationHandler>().isLaserHit = false;
                     }
                     // Shifted 0.5 along local -z, away from the asteroid's plane.
@@ -107,7 +107,7 @@ public class AsteroidCollosionOnly : MonoBehaviour
         {
             isDead = true;
             collider.enabled = false;
-            tk2dSpriteAnimator spawned = ((tk2dSpriteAnimator)ObjectPool.Spawn(deathAnimationPrefab, transform.position)).gameObject.GetComponent<tk2dSpriteAnimator>();
+            tk2dSpriteAnimator spawned = ObjectPool.Spawn(deathAnimationPrefab, transform.position).gameObject.GetComponent<tk2dSpriteAnimator>();
             spawned.SetFrame(0);
             spawned.PlayFrom(0);
             spawned.AnimationEventTriggered = HandleAnimationEvent;

@@ -48,7 +48,7 @@ public class Bomb : MonoBehaviour {
 	{
 
 		// Bombs spawn at the parent's local position, so this object needs a parent.
-		PlayerBomb Bullet = (ObjectPool.Spawn(bulletPrefab, gameObject.transform.parent.localPosition) as PlayerBomb);
+		PlayerBomb Bullet = ObjectPool.Spawn(bulletPrefab, gameObject.transform.parent.localPosition);
 		Bullet.startRadiusShot();
 
 		print ("******* Firing radius bomb");
@@ -59,7 +59,7 @@ public class Bomb : MonoBehaviour {
 	{
 		// Two shots at 90 and 270 degrees, opposite each other.
 		for (int i = 0; i < 2; i++) {
-			PlayerBomb Bullet = (ObjectPool.Spawn(bulletPrefab, gameObject.transform.parent.localPosition) as PlayerBomb);
+			PlayerBomb Bullet = ObjectPool.Spawn(bulletPrefab, gameObject.transform.parent.localPosition);
 			Bullet.startLineShot(i*180+90);
 
 			

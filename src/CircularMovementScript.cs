@@ -35,7 +35,7 @@ public class CircularMovementScript : Entity
             circularMotion();
             if (isEnemyOutOfBound())
             {
-                (this).Recycle();
+                this.Recycle();
             }
             if (getY() < 610)
             {

@@ -31,7 +31,7 @@ public class FollowMovementScript : Entity
             gameObject.transform.Translate(new Vector3(SpeedX, SpeedY, 0));
             if (isEnemyOutOfBound())
             {
-                (this).Recycle();
+                this.Recycle();
             }
         }
     }

@@ -73,7 +73,7 @@ public class FuelPushServiceHandler : MonoBehaviour {
 				AppExit((int)(FuelManager.RemainingSeconds*1000));
 			}
 			else
-				AppExit((int)-2000);
+				AppExit(-2000);
 		}else{
 			print("OnApplicationResume");
 			AppResume();

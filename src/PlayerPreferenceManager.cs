@@ -723,29 +723,29 @@ public class PlayerPreferenceManager: MonoBehaviour
 	public static int GetCannonUpgradeCost (WorkshopUIManager.CannonType type) {
 		switch (type) {
 		case WorkshopUIManager.CannonType.YELLOW:
-			return (int)30;
+			return 30;
 		case WorkshopUIManager.CannonType.ORANGE:
-			return (int)60;
+			return 60;
 		case WorkshopUIManager.CannonType.RED:
-			return (int)120;
+			return 120;
 		case WorkshopUIManager.CannonType.BLUE:
-			return (int)240;
+			return 240;
 		}
-		return (int)0;
+		return 0;
 	}
 
 	public static int GetRocketUpgradeCost (WorkshopUIManager.RocketType type) {
 		switch (type) {
 		case WorkshopUIManager.RocketType.STARTER:
-			return (int)150;
+			return 150;
 		case WorkshopUIManager.RocketType.INTERMEDIATE:
-			return (int)300;
+			return 300;
 		case WorkshopUIManager.RocketType.ADVANCED:
-			return (int)600;
+			return 600;
 		case WorkshopUIManager.RocketType.EXPERT:
-			return (int)1200;
+			return 1200;
 		}
-		return (int)0;
+		return 0;
 	}
 	#endregion
 

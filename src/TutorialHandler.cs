@@ -311,7 +311,7 @@ public class TutorialHandler : MonoBehaviour
 		LeanTween.scale (runway, new Vector3 (2, 2, 1), 2);
 		// The runway is lifted 1000 units above its position before it slides down 3000 over 3
 		// seconds, the same time waited before the result screen.
-		runway.transform.position =(Vector2) new Vector2(runway.transform.position.x, runway.transform.position.y + 1000);
+		runway.transform.position = new Vector2(runway.transform.position.x, runway.transform.position.y + 1000);
 
 		runway.SetActive (true);
 		LeanTween.moveLocalY (runway, -3000 , 3f);

@@ -33,7 +33,7 @@ public class WaveMovementScript : Entity
             setY(getY() - Y_SPEED);
             if (isEnemyOutOfBound())
             {
-                (this).Recycle();
+                this.Recycle();
             }
         }
     }

@@ -88,7 +88,7 @@ public class WaypointScript : Entity
             gameObject.transform.Translate(new Vector3(SpeedX, SpeedY, 0));
             if (isOutOfBound())
             {
-                (this).Recycle();
+                this.Recycle();
             }
         }
     }
