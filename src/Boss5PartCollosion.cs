@@ -276,10 +276,8 @@ public class Boss5PartCollosion : MonoBehaviour
 
     public tk2dSpriteAnimator getDeathAnimation()
     {
-        tk2dSpriteAnimator deathAni = ObjectPool.Spawn(deathAnimation,
+        return ObjectPool.Spawn(deathAnimation,
         gameObject.transform.position + blastOffset);
-
-        return deathAni;
     }
 
 

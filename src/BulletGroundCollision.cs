@@ -16,7 +16,7 @@ public class BulletGroundCollision : MonoBehaviour {
 
 	void OnCollisionEnter(Collision collision)
 	{
-		GameObject go = (GameObject)Instantiate(particleBoom);
+		Instantiate(particleBoom);
 		// Destroys the incoming object, not this ground; the explosion uses the prefab's own
 		// position.
 		Destroy(collision.gameObject);

@@ -52,7 +52,6 @@ public class EnemyScript : MonoBehaviour {
 
 	public void Start () {
 		
-		Color c = Color.red;
         // Score equals starting health, so tougher enemies are worth more.
         currentHealth = Mathf.Round(BaseHealth);
             total_HEalth =Mathf.RoundToInt(CurrentHealth);
@@ -185,7 +184,6 @@ public class EnemyScript : MonoBehaviour {
 		if(tBS!=null){
 			
 
-			float damage = tBS.damage;
 			if (CurrentHealth > 0)
             {
 				// Kill bookkeeping runs only on the hit that takes health from above zero to zero

@@ -189,7 +189,6 @@ public class EnvironmentControllerScript : MonoBehaviour
     /// </summary>
     public bool SpawnGroundUnits(Constant.Theater unitType, List<GameObject> pointList)
     {
-        String targetTag = unitType == Constant.Theater.LAND ? Constant.TAG_GROUND : Constant.TAG_SEA;
         Queue<EnemyDefinition> targetEnemy = unitType == Constant.Theater.LAND ? EnemySpawner.groundEnemies : EnemySpawner.seaEnemies;
         // The count is captured once, because Dequeue shrinks the queue during the loop.
         int loopMax = targetEnemy.Count;
@@ -197,8 +196,7 @@ public class EnvironmentControllerScript : MonoBehaviour
         for (int i = loopMax; i > 0; i--)
         {
             EnemyDefinition Type1 = targetEnemy.Dequeue();
-            GameObject posPlace = null;
-            posPlace = findGOByName(pointList, "ground");
+            GameObject posPlace = findGOByName(pointList, "ground");
             for (int n = 0; n < Type1.count && posPlace; n++, posPlace = findGOByName(pointList, "ground"))
             {
                 EnemySpawner.spawnUnit(Type1, posPlace.transform, new Vector3(0, 0, -1));

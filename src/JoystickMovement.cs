@@ -176,7 +176,6 @@ public class JoystickMovement : MonoBehaviour
 	    
 		
 		Vector3 localPosition = this.transform.localPosition;
-		Quaternion localRotation = this.transform.rotation;
 		
 		float horizontalFactor=0,verticalFactor=0,rotationFactor = 0;
 		

@@ -31,7 +31,6 @@ public class LeaderboardPanelScroller : TouchHandler {
 	}
 	protected override void OnTouchMoved(Vector3 tapPosition,Vector3 deltaMove,float duration, ScreenTouchType touchType ) {
 		if(isClicked){
-			tapPosition=cam.ScreenToWorldPoint(tapPosition);
 			// The bound is checked before the move, so one large delta can carry the panel past
 			// minLimit or maxLimit.
 			if(deltaMove.x <0){

@@ -245,20 +245,19 @@ public  class Methods {
 	/// </summary>
 	public static List<string> generateSubset(string val)
 	{
-		string s1 = val;		
 		List<string> subset = new List<string>();
-		for(int i = 1; i < s1.Length; i++)
+		for(int i = 1; i < val.Length; i++)
 		{
-			subset.Add(s1[i-1].ToString());
+			subset.Add(val[i-1].ToString());
 			List<string> temp = new List<string>();
 			for(int j = 0; j < subset.Count; j++)
 			{
-				string comList = subset[j] + s1[i];
+				string comList = subset[j] + val[i];
 				temp.Add(comList);
 			}
 			subset.AddRange(temp);
 		}
-		subset.Add(s1[s1.Length-1].ToString());
+		subset.Add(val[val.Length-1].ToString());
 		subset = SelectionSort(subset);
 		
 		return subset;
@@ -283,9 +282,7 @@ public  class Methods {
 					j = min;
 				}
 			}
-			string temp = "";
-			
-			temp = array[i];
+			string temp = array[i];
 			
 			array[i] = array[j];
 			

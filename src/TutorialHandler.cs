@@ -193,8 +193,7 @@ public class TutorialHandler : MonoBehaviour
 			TutorialTextPanel.transform.localScale = new Vector3 (0.8f, 0.8f, 0.8f);
 			LeanTween.moveLocal (TutorialTextPanel, pos, .3f).setUseEstimatedTime (true);
 
-			string st = tutorialTextList [(int)currentStep];
-			TutorialText.text = st;
+			TutorialText.text = tutorialTextList [(int)currentStep];
 
 		}
 

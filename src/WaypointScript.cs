@@ -107,11 +107,8 @@ public class WaypointScript : Entity
     /// </summary>
     private float getAngle(Vector2 destVect, Vector2 startVect)
     {
-        float rad;
         float vx = destVect.x - startVect.x;
         float vy = destVect.y - startVect.y;
-        rad = Mathf.Atan2(vy, vx);
-
-        return rad;
+        return Mathf.Atan2(vy, vx);
     }
 }
