@@ -468,7 +468,7 @@ public static partial class Scenes
 		MenuButton("BuyWeapon", store.StoreWeapon.transform, store, "buyWeaponPressed");
 		MenuButton("WeaponsBack", store.StoreWeapon.transform, store, "backFromWeaponsView");
 		MenuButton("UpgradesBack", store.StoreUpgrades.transform, store, "backFromUpgradeView");
-		UpgradeItem<UpgradeAttribute>("Armor", (Constant.Upgrades)0, store, store.StoreUpgrades.transform, 5);
+		UpgradeItem<UpgradeAttribute>("Armor", Constant.Upgrades.Armor, store, store.StoreUpgrades.transform, 5);
 	}
 
 	static GameObject MenuSlider(string name, Transform parent)
@@ -535,7 +535,7 @@ public static partial class Scenes
 		planes.disableUpgrades = HiddenObj("UpgradesDisabled", planes.transform);
 		planes.trialJetPopUp = HiddenObj("TrialPopup", planes.transform);
 		GameObject attributes = Obj("Attributes", planes.transform);
-		UpgradeAttributeNewFlow armor = UpgradeItem<UpgradeAttributeNewFlow>("PlaneArmor", (Constant.Upgrades)0, upgrades, attributes.transform, 1);
+		UpgradeAttributeNewFlow armor = UpgradeItem<UpgradeAttributeNewFlow>("PlaneArmor", Constant.Upgrades.Armor, upgrades, attributes.transform, 1);
 		armor.newCostMul = 1.2;
 		planes.buttons = Enumerable.Range(1, 4).Select(i => PlaneButton("Heli" + i, planes, (Constant.PlayerPlane)(i - 1), attributes, next)).ToArray();
 

@@ -59,9 +59,8 @@ public class Boss3RandomMovement : MonoBehaviour {
 				
 				if(rotateWithPath){
 					float angle = Constant.getAngle(path[(int)(currentPathPercentage*(pathSize-1))].position, transform.position);
-					// Turns at most rotationTolerance degrees per second; 57.29578 equals
-					// Mathf.Rad2Deg.
-					float angle2 = Mathf.MoveTowardsAngle(lastAngle, angle * 57.29578f, rotationTolerance * Time.deltaTime);
+					// Turns at most rotationTolerance degrees per second.
+					float angle2 = Mathf.MoveTowardsAngle(lastAngle, angle * Mathf.Rad2Deg, rotationTolerance * Time.deltaTime);
 					transform.localRotation = Quaternion.Euler(0,0,angle2 + rotationOffset);
 					lastAngle = angle2;
 				}
@@ -80,7 +79,7 @@ public class Boss3RandomMovement : MonoBehaviour {
 	
 	void calculateStartingRotation(){
 		float angle = Constant.getAngle(path[(int)(currentPathPercentage*(pathSize-1))].position, transform.position);
-		float angle2 = 57.29578f * angle;
+		float angle2 = Mathf.Rad2Deg * angle;
 		transform.localRotation = Quaternion.Euler(0,0,angle2 + rotationOffset);
 		lastAngle = angle2;
 	}

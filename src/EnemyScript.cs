@@ -83,7 +83,7 @@ public class EnemyScript : MonoBehaviour {
 		{
 
 			if (gameObject.name.Contains("TrainPrefab")){						
-				GameObject cannonGameObj = gameObject.transform.GetChild(1).gameObject;
+				GameObject cannonGameObj = gameObject.transform.GetChild(GUNCOMPONENT).gameObject;
 				Cannon c = cannonGameObj.GetComponent<Cannon>();
 				if(c!=null){
 					print("train trigger off"); 

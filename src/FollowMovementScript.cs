@@ -43,6 +43,6 @@ public class FollowMovementScript : Entity
         pAngle = Constant.getAngle((Vector2)Player.transform.localPosition, new Vector2(getX(), getY()));
 
         SpeedX = (Mathf.Cos(pAngle) * X_SPEED);
-        SpeedY = -5f;
+        SpeedY = -Y_SPEED;
     }
 }

@@ -223,11 +223,11 @@ public class HUDHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// Bombs are off only when CachedSelectedHeli is 0.
+    /// Bombs are off only when CachedSelectedHeli is LITTLEBIRD.
     /// </summary>
     public bool AreBombsEnabled()
     {
-        if (Constant.CachedSelectedHeli == 0)
+        if (Constant.CachedSelectedHeli == StoreUIManager.StoreHeliType.LITTLEBIRD)
         {
             Debug.Log("Bombs not allowed");
             return false;

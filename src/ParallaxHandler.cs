@@ -137,7 +137,7 @@ public class ParallaxHandler : MonoBehaviour
 				SPEED = SPEED + speedDelta;
 				yield return new WaitForSeconds (0.25f);
 			}
-			SPEED = -0.375f;
+			SPEED = speedLimit;
 			yield return new WaitForSeconds (1f);
 		}
 

@@ -427,11 +427,11 @@ public class MenuTests : GameTest
 		Tap("Upgrades");
 		Tap("ArmorBuy");
 		Assert.Equal(0, PreferenceManager.GetCoins());
-		Assert.Equal(1, PreferenceManager.GetUpgradeBought(PreferenceManager.getSelectedPlane(), (Constant.Upgrades)0));
+		Assert.Equal(1, PreferenceManager.GetUpgradeBought(PreferenceManager.getSelectedPlane(), Constant.Upgrades.Armor));
 		tk2dSprite segment = GameObject.Find("ArmorSegment0").GetComponent<tk2dSprite>();
 		Assert.Equal("update-bar-green", segment.CurrentSprite.name);
 		Tap("ArmorBuy");
-		Assert.Equal(1, PreferenceManager.GetUpgradeBought(PreferenceManager.getSelectedPlane(), (Constant.Upgrades)0));
+		Assert.Equal(1, PreferenceManager.GetUpgradeBought(PreferenceManager.getSelectedPlane(), Constant.Upgrades.Armor));
 		Assert.True(Shown("InAppScreen"));
 		Assert.Empty(Engine.Errors);
 	}
