@@ -17,7 +17,7 @@ public class AirCarrierMovement : MonoBehaviour {
     /// </summary>
     IEnumerator Move()
     {
-        float distanceTravelled = 10;
+        float legLength = 10;
         float rotationAngle = 180;
 
         Vector3 initialPosition = transform.position;
@@ -28,7 +28,7 @@ public class AirCarrierMovement : MonoBehaviour {
         while(true)
         {
             // Distance is measured from where the last turn ended (the spawn position at first).
-            while (Vector3.Distance(initialPosition, transform.position) < distanceTravelled)
+            while (Vector3.Distance(initialPosition, transform.position) < legLength)
             {
                 transform.Translate(Vector3.forward * moveSpeed * Time.deltaTime, Space.Self);
                 yield return new WaitForEndOfFrame();

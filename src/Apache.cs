@@ -26,13 +26,13 @@ public class Apache : MonoBehaviour {
 		
 		// Health drops by one on any contact outside the buffer, pickup or not.
 		health--;
-		PickUpScript tPUS = colObject.GetComponent<PickUpScript>();
+		PickUpScript pickUp = colObject.GetComponent<PickUpScript>();
 		
 		//if the object is pickup
-		if (tPUS != null) {
+		if (pickUp != null) {
 			Constant.getSoundManager().playSound(Constant.Sounds.PLAYERPICKUPSOUND);
-			playerUnit.pickUpUpgrade(tPUS.mPickUp);
-			tPUS.pickUpReceived();
+			playerUnit.pickUpUpgrade(pickUp.mPickUp);
+			pickUp.pickUpReceived();
 			StartCoroutine(pickupBufferController());
 		}
 	}

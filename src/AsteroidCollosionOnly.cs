@@ -32,13 +32,13 @@ public class AsteroidCollosionOnly : MonoBehaviour
 
         // Enemy bullets and lasers pass through with no effect. A qualifying bullet is recycled on
         // every hit, including the killing one.
-        PlayerBullet player = colObject.gameObject.GetComponent<PlayerBullet>();
+        PlayerBullet bullet = colObject.gameObject.GetComponent<PlayerBullet>();
         //ignore the bullet if it is by enemy, we dont want any friendly fire
-        if (player != null && !player.isLaser && player.isPlayerBullet)
+        if (bullet != null && !bullet.isLaser && bullet.isPlayerBullet)
         {
             //recycle the bullet gameobject
             colObject.gameObject.GetComponent<PlayerBullet>().Recycle();
-			CurrentHealth -= player.DAMAGE;
+			CurrentHealth -= bullet.DAMAGE;
 			if (CurrentHealth <= 0)
 			{
 				// isDead keeps a second explosion from spawning. Death is handled only when
@@ -63,7 +63,7 @@ public class AsteroidCollosionOnly : MonoBehaviour
                 {
                     //instantiate animation
                     GameObject spawned;
-                    if(player.isSecondaryLazer)
+                    if(bullet.isSecondaryLazer)
                     {
                         spawned = ObjectPool.Spawn(hitAnimationPrefab, transform.position).gameObject;
                         // Secondary laser hits are parented to the asteroid so the effect follows

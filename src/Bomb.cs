@@ -48,8 +48,8 @@ public class Bomb : MonoBehaviour {
 	{
 
 		// Bombs spawn at the parent's local position, so this object needs a parent.
-		PlayerBomb Bullet = ObjectPool.Spawn(bulletPrefab, gameObject.transform.parent.localPosition);
-		Bullet.startRadiusShot();
+		PlayerBomb bomb = ObjectPool.Spawn(bulletPrefab, gameObject.transform.parent.localPosition);
+		bomb.startRadiusShot();
 
 		print ("******* Firing radius bomb");
 
@@ -59,8 +59,8 @@ public class Bomb : MonoBehaviour {
 	{
 		// Two shots at 90 and 270 degrees, opposite each other.
 		for (int i = 0; i < 2; i++) {
-			PlayerBomb Bullet = ObjectPool.Spawn(bulletPrefab, gameObject.transform.parent.localPosition);
-			Bullet.startLineShot(i*180+90);
+			PlayerBomb bomb = ObjectPool.Spawn(bulletPrefab, gameObject.transform.parent.localPosition);
+			bomb.startLineShot(i*180+90);
 
 			
 		}

@@ -60,9 +60,9 @@ public class Boss3RandomMovement : MonoBehaviour {
 				if(rotateWithPath){
 					float angle = Constant.getAngle(path[(int)(currentPathPercentage*(pathSize-1))].position, transform.position);
 					// Turns at most rotationTolerance degrees per second.
-					float angle2 = Mathf.MoveTowardsAngle(lastAngle, angle * Mathf.Rad2Deg, rotationTolerance * Time.deltaTime);
-					transform.localRotation = Quaternion.Euler(0,0,angle2 + rotationOffset);
-					lastAngle = angle2;
+					float heading = Mathf.MoveTowardsAngle(lastAngle, angle * Mathf.Rad2Deg, rotationTolerance * Time.deltaTime);
+					transform.localRotation = Quaternion.Euler(0,0,heading + rotationOffset);
+					lastAngle = heading;
 				}
 			}
 			else{
@@ -79,9 +79,9 @@ public class Boss3RandomMovement : MonoBehaviour {
 	
 	void calculateStartingRotation(){
 		float angle = Constant.getAngle(path[(int)(currentPathPercentage*(pathSize-1))].position, transform.position);
-		float angle2 = Mathf.Rad2Deg * angle;
-		transform.localRotation = Quaternion.Euler(0,0,angle2 + rotationOffset);
-		lastAngle = angle2;
+		float heading = Mathf.Rad2Deg * angle;
+		transform.localRotation = Quaternion.Euler(0,0,heading + rotationOffset);
+		lastAngle = heading;
 	}
 	
 	public void Move(){

@@ -37,10 +37,10 @@ public class Boss3Script : BaseBossScript
 
     private int totalParts;
     /// <summary>
-    /// i is the current switchStates step (1 to 8). CURRENT_FIREALLTIME is the wait in seconds
+    /// step is the current switchStates step (1 to 8). CURRENT_FIREALLTIME is the wait in seconds
     /// before the next fire-all volley.
     /// </summary>
-    private int i=1,CURRENT_FIREALLTIME=FIREALLCOUNT_MAX;
+    private int step=1,CURRENT_FIREALLTIME=FIREALLCOUNT_MAX;
 
     private string leftShiftCallback = "shiftComplete";
     private string rightShiftCallback = "shiftComplete";
@@ -143,7 +143,7 @@ public class Boss3Script : BaseBossScript
     /// </summary>
     void switchStates()
     {     
-        switch(i)
+        switch(step)
         {
             case 1:
                 playClawsAnimation(false);           
@@ -194,11 +194,11 @@ public class Boss3Script : BaseBossScript
                 setGunTrigger(TailGun, true);
                 ShiftRight();
                 delay = 3f;
-                // Setting i to 0 here lets the ++i below wrap the cycle back to step 1.
-                i = 0;
+                // Setting step to 0 here lets the ++step below wrap the cycle back to step 1.
+                step = 0;
                 break;
         }
-        ++i;
+        ++step;
     }    
     #region Difficulty settings
     void enableWeapons(int pLevelNumber)
@@ -282,25 +282,25 @@ public class Boss3Script : BaseBossScript
 
     void playLegsAnimation(bool flag)
     {
-        foreach(GameObject obj in ChildLegs)
+        foreach(GameObject leg in ChildLegs)
         {
-            obj.GetComponent<iTween>().isRunning = flag;
+            leg.GetComponent<iTween>().isRunning = flag;
         }
     }
 
     void playClawsAnimation(bool flag)
     {
-        foreach (GameObject obj in ChildClaws)
+        foreach (GameObject claw in ChildClaws)
         {
             if (flag)
             {
-                obj.animation.Play();
+                claw.animation.Play();
             }
             else
             {
                 // Rewinding before stopping leaves the claws on their first frame.
-                obj.animation.Rewind();
-                obj.animation.Stop();
+                claw.animation.Rewind();
+                claw.animation.Stop();
             }
         }
     }

@@ -102,9 +102,9 @@ public class Boss4Script : BaseBossScript{
     /// <summary>
     /// Only active cannons get their collider enabled. Inactive ones are left untouched.
     /// </summary>
-    public void setColliders(Cannon[] mGun)
+    public void setColliders(Cannon[] guns)
     {
-        foreach (Cannon cannon in mGun)
+        foreach (Cannon cannon in guns)
         {
             if (cannon.gameObject.activeSelf)
             {
@@ -113,9 +113,9 @@ public class Boss4Script : BaseBossScript{
         }
     }
 
-    public void setRateOfFires(Cannon[] mGun ,float rate)
+    public void setRateOfFires(Cannon[] guns ,float rate)
     {
-        foreach (Cannon cannon in mGun)
+        foreach (Cannon cannon in guns)
         {
             if (cannon.gameObject.activeSelf)
             {

@@ -60,10 +60,10 @@ public class Boss5CenterPartController : MonoBehaviour {
         if (!hasRetreated)
         {           
             hasRetreated = true;
-            RandomMovement junk = this.gameObject.GetComponent<RandomMovement>();
-            if (junk != null)
+            RandomMovement randomMovement = this.gameObject.GetComponent<RandomMovement>();
+            if (randomMovement != null)
             {
-                Destroy(junk);
+                Destroy(randomMovement);
             }
 
             Hashtable ht = new Hashtable();
@@ -99,13 +99,13 @@ public class Boss5CenterPartController : MonoBehaviour {
             collider.enabled = true;
         }
 
-        RandomMovement junk = this.gameObject.AddComponent<RandomMovement>();
-        junk.source = movementSource;
-        junk.overrideUpdateCallBack = true;
-        junk.loop = true;
-        junk.time = 1.0f;
-        junk.delay = 0f;
-        junk.startFromFirstPoint = false;
+        RandomMovement randomMovement = this.gameObject.AddComponent<RandomMovement>();
+        randomMovement.source = movementSource;
+        randomMovement.overrideUpdateCallBack = true;
+        randomMovement.loop = true;
+        randomMovement.time = 1.0f;
+        randomMovement.delay = 0f;
+        randomMovement.startFromFirstPoint = false;
 
         Hashtable ht = new Hashtable();
         ht.Add("position", new Vector3(0f,0f,0f));

@@ -101,8 +101,8 @@ public class Boss5PartCollosion : MonoBehaviour
         if (colObject.gameObject.tag.Equals(Constant.TAG_PLAYER))
         {
             Debug.Log("colliding with player TANK PARTTT");
-            PlayerCollisionScript script = colObject.gameObject.GetComponent<PlayerCollisionScript>();
-            script.damagePlayer(1);
+            PlayerCollisionScript player = colObject.gameObject.GetComponent<PlayerCollisionScript>();
+            player.damagePlayer(1);
         }
     }
 
@@ -115,15 +115,15 @@ public class Boss5PartCollosion : MonoBehaviour
         // Hits are processed only when this part has a rigidbody.
         if (this.gameObject.rigidbody != null)
         {     
-              PlayerBullet script = colObject.gameObject.GetComponent<PlayerBullet>();
+              PlayerBullet bullet = colObject.gameObject.GetComponent<PlayerBullet>();
 
-               if (script != null)
+               if (bullet != null)
                {
 
-                   if (script.isPlayerBullet)
+                   if (bullet.isPlayerBullet)
                    {
 
-                       if (!script.isLaser)
+                       if (!bullet.isLaser)
                        {
                            // Lasers are not recycled, so they keep hitting.
                            colObject.gameObject.GetComponent<PlayerBullet>().Recycle();
@@ -149,7 +149,7 @@ public class Boss5PartCollosion : MonoBehaviour
                        }
 
                        hitColorFlash();
-                       CurrentHealth -= script.DAMAGE;
+                       CurrentHealth -= bullet.DAMAGE;
 
                        // Bullets destroy the part only after it has retreated. Before that, any
                        // drop below half health, including to zero or below, triggers the retreat
@@ -164,13 +164,13 @@ public class Boss5PartCollosion : MonoBehaviour
                                anim.PlayFrom(0f);
                            }
                            isDestroyed = true;
-                           Cannon temp = gameObject.GetComponent<Cannon>();
-                           if (temp != null)
+                           Cannon cannon = gameObject.GetComponent<Cannon>();
+                           if (cannon != null)
                            {
-                               temp.triggerOff();
-                               if (temp.laserInstace != null)
+                               cannon.triggerOff();
+                               if (cannon.laserInstace != null)
                                {
-                                   temp.laserInstace.gameObject.SetActive(false);
+                                   cannon.laserInstace.gameObject.SetActive(false);
                                }
 
                            }
@@ -240,13 +240,13 @@ public class Boss5PartCollosion : MonoBehaviour
                 anim.PlayFrom(0f);
             }
             isDestroyed = true;
-            Cannon temp = gameObject.GetComponent<Cannon>();
-            if (temp != null)
+            Cannon cannon = gameObject.GetComponent<Cannon>();
+            if (cannon != null)
             {
-                temp.triggerOff();
-                if (temp.laserInstace != null)
+                cannon.triggerOff();
+                if (cannon.laserInstace != null)
                 {
-                    temp.laserInstace.gameObject.SetActive(false);
+                    cannon.laserInstace.gameObject.SetActive(false);
                 }
 
             }
@@ -315,10 +315,10 @@ public class Boss5PartCollosion : MonoBehaviour
         }
 
         // This runs on every clip event, so the Cannon is removed at the first one.
-        Cannon temp1 = gameObject.GetComponent<Cannon>();
-        if (temp1 != null)
+        Cannon cannon = gameObject.GetComponent<Cannon>();
+        if (cannon != null)
         {
-            Destroy(temp1);
+            Destroy(cannon);
         }
 
         GunRotationScript gs = gameObject.GetComponent<GunRotationScript>();

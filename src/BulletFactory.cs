@@ -28,12 +28,12 @@ public class BulletFactory : MonoBehaviour {
     public SecondryEmo getSecondryEmo(int bulletMetaId)
     {
         bulletInfoList = Constant.parseJsonToBulletsData(Constant.bullets);
-        SecondryEmo tempPlayerBullet = Instantiate(secondryEmo,
+        SecondryEmo emo = Instantiate(secondryEmo,
                                                     new Vector3(0f, 0f, 0f), Quaternion.identity) as SecondryEmo;
-        tempPlayerBullet.MetaInfo = bulletInfoList[bulletMetaId];
+        emo.MetaInfo = bulletInfoList[bulletMetaId];
         // MetaInfo.id indexes mAnimationsList, so that array needs an entry for every id used
         // here.
-        tempPlayerBullet.animation.AddClip(mAnimationsList[tempPlayerBullet.MetaInfo.id], "Default");
-        return tempPlayerBullet;
+        emo.animation.AddClip(mAnimationsList[emo.MetaInfo.id], "Default");
+        return emo;
     }
 }

@@ -54,12 +54,12 @@ public class CannonSecondryEmo : MonoBehaviour
             followFire();
         else
         {
-            SecondryEmo temp = ObjectPool.Spawn<SecondryEmo>(Emo, (gameObject.transform.parent.localPosition));
-            temp.transform.parent = leftCannon.transform;
-            temp.fire();
-            temp = ObjectPool.Spawn<SecondryEmo>(Emo, (gameObject.transform.parent.localPosition));
-            temp.transform.parent = RightCannon.transform;
-            temp.fire();
+            SecondryEmo shot = ObjectPool.Spawn<SecondryEmo>(Emo, (gameObject.transform.parent.localPosition));
+            shot.transform.parent = leftCannon.transform;
+            shot.fire();
+            shot = ObjectPool.Spawn<SecondryEmo>(Emo, (gameObject.transform.parent.localPosition));
+            shot.transform.parent = RightCannon.transform;
+            shot.fire();
         }
         // After triggerOff the current volley still fires, then no further one is scheduled.
         if (isTriggerOn)
@@ -71,8 +71,8 @@ public class CannonSecondryEmo : MonoBehaviour
 
     private void straightFire()
     {
-        SecondryEmo temp = ObjectPool.Spawn<SecondryEmo>(Emo, (gameObject.transform.parent.localPosition));
-        temp.setAngleAndShoot(10, 90.0f);
+        SecondryEmo shot = ObjectPool.Spawn<SecondryEmo>(Emo, (gameObject.transform.parent.localPosition));
+        shot.setAngleAndShoot(10, 90.0f);
     }
     private void circularFire()
     {
@@ -81,24 +81,24 @@ public class CannonSecondryEmo : MonoBehaviour
         float DTHETA = 360.0f / TOTAL_BULLET_COUNT;
         for (int i = 0; i < TOTAL_BULLET_COUNT; ++i)
         {
-            SecondryEmo temp = ObjectPool.Spawn<SecondryEmo>(Emo, (gameObject.transform.parent.localPosition));
-            temp.setAngleAndShoot(20, i * DTHETA);
+            SecondryEmo shot = ObjectPool.Spawn<SecondryEmo>(Emo, (gameObject.transform.parent.localPosition));
+            shot.setAngleAndShoot(20, i * DTHETA);
         }
     }
     private void followFire()
     {
         GameObject target = GameObject.FindGameObjectWithTag("enemy").gameObject;
-        SecondryEmo temp = ObjectPool.Spawn<SecondryEmo>(Emo, (gameObject.transform.parent.localPosition));
-        temp.startFollowShot(target);
+        SecondryEmo shot = ObjectPool.Spawn<SecondryEmo>(Emo, (gameObject.transform.parent.localPosition));
+        shot.startFollowShot(target);
     }
 
     private void straightDoubleFire()
     {
         Vector3 pos = gameObject.transform.parent.localPosition;
-        SecondryEmo temp = ObjectPool.Spawn<SecondryEmo>(Emo, new Vector3(pos.x - 10, pos.y, pos.z));
-        temp.setAngleAndShoot(10, 90);
+        SecondryEmo shot = ObjectPool.Spawn<SecondryEmo>(Emo, new Vector3(pos.x - 10, pos.y, pos.z));
+        shot.setAngleAndShoot(10, 90);
 
-        temp = ObjectPool.Spawn<SecondryEmo>(Emo, new Vector3(pos.x + 5, pos.y, pos.z));
-        temp.setAngleAndShoot(10, 90);
+        shot = ObjectPool.Spawn<SecondryEmo>(Emo, new Vector3(pos.x + 5, pos.y, pos.z));
+        shot.setAngleAndShoot(10, 90);
     }
 }

@@ -84,10 +84,10 @@ public class EnemyScript : MonoBehaviour {
 
 			if (gameObject.name.Contains("TrainPrefab")){						
 				GameObject cannonGameObj = gameObject.transform.GetChild(GUNCOMPONENT).gameObject;
-				Cannon c = cannonGameObj.GetComponent<Cannon>();
-				if(c!=null){
+				Cannon trainCannon = cannonGameObj.GetComponent<Cannon>();
+				if(trainCannon!=null){
 					print("train trigger off"); 
-					c.triggerOff();
+					trainCannon.triggerOff();
 				}
 				else{
 					print("train cannon is nul");
@@ -101,14 +101,14 @@ public class EnemyScript : MonoBehaviour {
 			
 			
 	
-			GameObject obj = null;
+			GameObject parentObject = null;
 			if(transform.parent != null)
-				  obj = transform.parent.gameObject;
+				  parentObject = transform.parent.gameObject;
 
 			//make sure that objs are destroyed
-			if(obj != null && obj.name.Equals("New Game Object")){
+			if(parentObject != null && parentObject.name.Equals("New Game Object")){
 				transform.parent=null;
-				Destroy(obj);
+				Destroy(parentObject);
 			}
 			
 			if(objPickManager != null){
@@ -180,32 +180,32 @@ public class EnemyScript : MonoBehaviour {
 		if(!collider.enabled)return;
 		
 		//is a bullet can change the values
-		BulletScript tBS = colObject.gameObject.GetComponent<BulletScript>();
-		if(tBS!=null){
+		BulletScript bullet = colObject.gameObject.GetComponent<BulletScript>();
+		if(bullet!=null){
 			
 
 			if (CurrentHealth > 0)
             {
 				// Kill bookkeeping runs only on the hit that takes health from above zero to zero
 				// or less, so one enemy counts once.
-				if (CurrentHealth - tBS.damage <= 0)
+				if (CurrentHealth - bullet.damage <= 0)
                 {
 					Constant.EnemyDeathCount++;
 					Constant.enemyDeathStreek++;
 					// Score grows with total health; under 1000 it is divided by 1.5 times
 					// MIN_ENEMY_HEALTH, otherwise by 400, so 2000 adds 5.
-					float h = BaseHealth+Constant.getEnemyHealth(Constant.CURRENT_LVL);
-					if (h < 1000)
+					float fullHealth = BaseHealth+Constant.getEnemyHealth(Constant.CURRENT_LVL);
+					if (fullHealth < 1000)
                     {
-						Constant.enemySurvivalScore += h / (Constant.MIN_ENEMY_HEALTH * 1.5f);
+						Constant.enemySurvivalScore += fullHealth / (Constant.MIN_ENEMY_HEALTH * 1.5f);
 					}
                     else 
                     {
-						Constant.enemySurvivalScore += h / 400;
+						Constant.enemySurvivalScore += fullHealth / 400;
 					}
 				}
 			}
-			currentHealth -= tBS.damage;
+			currentHealth -= bullet.damage;
 			
 			if(CurrentHealth>0){
 				// Health bar height is the remaining fraction, so 30 of 60 gives a scale of 0.5.
@@ -269,12 +269,12 @@ public class EnemyScript : MonoBehaviour {
 			if(CurrentHealth-damage<=0){
 				Constant.EnemyDeathCount++;
 				Constant.enemyDeathStreek++;
-				float h = BaseHealth+Constant.getEnemyHealth(Constant.CURRENT_LVL);
-				if(h<1000){
-					Constant.enemySurvivalScore+=h/(Constant.MIN_ENEMY_HEALTH*1.5f);
+				float fullHealth = BaseHealth+Constant.getEnemyHealth(Constant.CURRENT_LVL);
+				if(fullHealth<1000){
+					Constant.enemySurvivalScore+=fullHealth/(Constant.MIN_ENEMY_HEALTH*1.5f);
 				}
 				else {
-					Constant.enemySurvivalScore+=h/400;
+					Constant.enemySurvivalScore+=fullHealth/400;
 				}
 			}
 		}
@@ -306,8 +306,8 @@ public class EnemyScript : MonoBehaviour {
 		if(CurrentHealth > 0){
 			Constant.EnemyDeathCount++;
 			Constant.enemyDeathStreek++;
-			float h = BaseHealth+Constant.getEnemyHealth(Constant.CURRENT_LVL);
-			Constant.enemySurvivalScore += h < 1000 ? h/(Constant.MIN_ENEMY_HEALTH*1.5f) : h/400;
+			float fullHealth = BaseHealth+Constant.getEnemyHealth(Constant.CURRENT_LVL);
+			Constant.enemySurvivalScore += fullHealth < 1000 ? fullHealth/(Constant.MIN_ENEMY_HEALTH*1.5f) : fullHealth/400;
 			currentHealth = 0;
 		}
 		// Without a death animation, destruction is handed to an AnimationEnded receiver on this

@@ -28,9 +28,9 @@ public class SecondryEmo : Entity
     public void setAngleAndShoot(float pSpeed, float pAngle)
     {
         float angleToRadian = pAngle * Mathf.Deg2Rad;
-        float SpeedX = pSpeed * Mathf.Cos(angleToRadian);
-        float SpeedY = pSpeed * Mathf.Sin(angleToRadian);
-        StartCoroutine(shoot(SpeedX, SpeedY));
+        float stepX = pSpeed * Mathf.Cos(angleToRadian);
+        float stepY = pSpeed * Mathf.Sin(angleToRadian);
+        StartCoroutine(shoot(stepX, stepY));
     }
     public void startFollowShot(GameObject pTarget)
     {
