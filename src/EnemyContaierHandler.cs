@@ -113,10 +113,10 @@ public class EnemyContaierHandler : MonoBehaviour {
 		
 		print ("************ BossDestroyed ********************");
 		Constant.BossKilledCount++;
-		GameObject [] e = GameObject.FindGameObjectsWithTag("Boss");
-		for(int i=0;i<e.Length;i++){
-			e[i].gameObject.SetActive(false);
-			Destroy(e[i].gameObject);
+		GameObject [] bossObjects = GameObject.FindGameObjectsWithTag("Boss");
+		for(int i=0;i<bossObjects.Length;i++){
+			bossObjects[i].gameObject.SetActive(false);
+			Destroy(bossObjects[i].gameObject);
 		}
 
 		StartCoroutine(loadLevelFromFile (Constant.CURRENT_EP, Constant.CURRENT_LVL_SURVIVAL));
@@ -158,23 +158,23 @@ public class EnemyContaierHandler : MonoBehaviour {
 		
 		// Each newline-separated line is one wave; tab-separated columns 0 to 3 are air, 4 to 7
 		// ground, 8 and up sea.
-		string[] temp= content.Split(new char[]{'\n'});
-		for(int i=0;i<temp.Length;i++)
+		string[] lines= content.Split(new char[]{'\n'});
+		for(int i=0;i<lines.Length;i++)
 		{
 			
-			string[] temp2= temp[i].Split('\t');
-			for(int j=0;j<temp2.Length;j++){
-				if(temp2[j]==string.Empty)
+			string[] cells= lines[i].Split('\t');
+			for(int j=0;j<cells.Length;j++){
+				if(cells[j]==string.Empty)
 					continue;
 				if(j<4){
-					loadEnemyFromString(episode, level, temp2[j], Constant.EnemyLocation.AIR);
+					loadEnemyFromString(episode, level, cells[j], Constant.EnemyLocation.AIR);
 				}
 				else if(j<8){
-					loadEnemyFromString(episode,level,temp2[j],Constant.EnemyLocation.GROUND);
+					loadEnemyFromString(episode,level,cells[j],Constant.EnemyLocation.GROUND);
 					
 				}
 				else{
-					loadEnemyFromString(episode,level,temp2[j],Constant.EnemyLocation.SEA);
+					loadEnemyFromString(episode,level,cells[j],Constant.EnemyLocation.SEA);
 					
 				}
 			}
@@ -196,7 +196,7 @@ public class EnemyContaierHandler : MonoBehaviour {
             {
 				// Split leaves a last element after a trailing newline, so Length-2 is treated as
 				// the last real wave; episode 4 starts its boss there instead of after the loop.
-				if(i==temp.Length-2)
+				if(i==lines.Length-2)
 					startBossDuringLevel();
                     
             }
@@ -353,7 +353,7 @@ public class EnemyContaierHandler : MonoBehaviour {
 		pauseSpawning = false;
 	}
 	
-	private void loadEnemyFromString(int episode,int level, string data, Constant.EnemyLocation local){
+	private void loadEnemyFromString(int episode,int level, string data, Constant.EnemyLocation location){
 		
 		// A trailing carriage return from Windows line endings is skipped as an empty cell.
 		if (data == string.Empty || data == "\r")
@@ -363,9 +363,9 @@ public class EnemyContaierHandler : MonoBehaviour {
 		// Expected cell shape is "count:[definition]"; the first and last characters of the
 		// definition are stripped and the rest is split on "->" into properties and moves: the name
 		// of one of this location's enemy prefabs, and one of moveScripts' names.
-		string[] temp = data.Split (':');
-		int count = int.Parse (temp [0]);
-		string definationString = temp [1];
+		string[] parts = data.Split (':');
+		int count = int.Parse (parts [0]);
+		string definationString = parts [1];
 		definationString = definationString.Substring (1, definationString.Length - 2);
 		
 		String[] remainder = System.Text.RegularExpressions.Regex.Split(definationString, @"->");
@@ -373,16 +373,16 @@ public class EnemyContaierHandler : MonoBehaviour {
 		string movesPropertyString = remainder[1];
 		string enemyPropertriesString = remainder[0];
 
-		List<EnemyScript> prefabs = local == Constant.EnemyLocation.AIR ? airEnemyPrefabs : local == Constant.EnemyLocation.GROUND ? groundEnemyPrefabs : seaEnemyPrefabs;
+		List<EnemyScript> prefabs = location == Constant.EnemyLocation.AIR ? airEnemyPrefabs : location == Constant.EnemyLocation.GROUND ? groundEnemyPrefabs : seaEnemyPrefabs;
 		EnemyDefinition enemy = new EnemyDefinition();
 		enemy.count = count;
 		enemy.enemy = prefabs.Find(e => e.name == enemyPropertriesString);
 		enemy.delayBetweenEachSpawn = groupInternalDelta;
 		if (enemy.enemy == null || !moveScripts.TryGetValue(movesPropertyString, out enemy.moves) || (enemy.moves != null && enemy.enemy.GetComponent(enemy.moves) == null)) {
-			Debug.LogError("E" + episode + "L" + level + ": no " + local + " enemy " + enemyPropertriesString + " that moves " + movesPropertyString);
+			Debug.LogError("E" + episode + "L" + level + ": no " + location + " enemy " + enemyPropertriesString + " that moves " + movesPropertyString);
 			return;
 		}
-		(local == Constant.EnemyLocation.AIR ? airEnemies : local == Constant.EnemyLocation.GROUND ? groundEnemies : seaEnemies).Enqueue(enemy);
+		(location == Constant.EnemyLocation.AIR ? airEnemies : location == Constant.EnemyLocation.GROUND ? groundEnemies : seaEnemies).Enqueue(enemy);
 	}
 	
 	public void ActivateMiniBoss(){

@@ -138,10 +138,10 @@ public class EnvironmentControllerScript : MonoBehaviour
     {
         // The Resources path is the prefix plus the episode and postFix. For example, episode 3
         // with an empty postFix loads "EnvEpisode3". The prefab must carry an EnvironmentItem.
-        GameObject environmentPrefab = Instantiate(Resources.Load(PrefabPrefix + EpisodeNumber + postFix)) as GameObject;
-        environmentPrefab.transform.parent = gameObject.transform;
-        environmentPrefab.transform.localPosition = posVect;
-        return environmentPrefab.GetComponent<EnvironmentItem>();
+        GameObject environment = Instantiate(Resources.Load(PrefabPrefix + EpisodeNumber + postFix)) as GameObject;
+        environment.transform.parent = gameObject.transform;
+        environment.transform.localPosition = posVect;
+        return environment.GetComponent<EnvironmentItem>();
     }
 
     void Update()
@@ -195,11 +195,11 @@ public class EnvironmentControllerScript : MonoBehaviour
 
         for (int i = loopMax; i > 0; i--)
         {
-            EnemyDefinition Type1 = targetEnemy.Dequeue();
+            EnemyDefinition definition = targetEnemy.Dequeue();
             GameObject posPlace = findGOByName(pointList, "ground");
-            for (int n = 0; n < Type1.count && posPlace; n++, posPlace = findGOByName(pointList, "ground"))
+            for (int n = 0; n < definition.count && posPlace; n++, posPlace = findGOByName(pointList, "ground"))
             {
-                EnemySpawner.spawnUnit(Type1, posPlace.transform, new Vector3(0, 0, -1));
+                EnemySpawner.spawnUnit(definition, posPlace.transform, new Vector3(0, 0, -1));
                 Constant.GroundEnemyCount++;
             }
         }
@@ -225,12 +225,12 @@ public class EnvironmentControllerScript : MonoBehaviour
         if (!hasMissedInitialSpawning())
             return;
 
-        foreach (GameObject a in pointList)
+        foreach (GameObject point in pointList)
         {
-            if (a.name.Equals(Constant.TAG_CARRIER))
+            if (point.name.Equals(Constant.TAG_CARRIER))
             {
                 // An occupied carrier point ends the whole pass, not just that point.
-                if (a.transform.childCount != 0)
+                if (point.transform.childCount != 0)
                     return;
 
                 GameObject spawnObject = ObjectPool.Spawn<EnemyScript>(UnityEngine.Random.Range(0, 10) > 5 ? Carrier1Prefab : Carrier1Prefab).gameObject;
@@ -239,7 +239,7 @@ public class EnvironmentControllerScript : MonoBehaviour
                 spawnObject.collider.enabled = true;
                 spawnObject.GetComponent<EnemyScript>().deathAnimation.gameObject.SetActive(false);
                 spawnObject.renderer.enabled = true;
-                spawnObject.transform.parent = a.transform;
+                spawnObject.transform.parent = point.transform;
                 spawnObject.transform.localPosition = new Vector3(0, 0, -1);
                 // GroundEnemyCount rises by one for each ground unit placed here.
                 Constant.GroundEnemyCount++;
@@ -252,15 +252,15 @@ public class EnvironmentControllerScript : MonoBehaviour
         if (!hasMissedInitialSpawning())
             return;
 
-        foreach (GameObject a in pointList)
+        foreach (GameObject point in pointList)
         {
-            if (a.name.Equals(Constant.TAG_TOWER))
+            if (point.name.Equals(Constant.TAG_TOWER))
             {
-                if (a.transform.childCount != 0)
+                if (point.transform.childCount != 0)
                     return;
 
                 GameObject spawnObject = ObjectPool.Spawn<EnemyScript>(TowerPrefab).gameObject;
-                spawnObject.transform.parent = a.transform;
+                spawnObject.transform.parent = point.transform;
                 spawnObject.transform.localPosition = new Vector3(0, 0, -1);
                 Constant.GroundEnemyCount++;
             }

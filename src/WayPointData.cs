@@ -5,12 +5,12 @@ using UnityEngine;
 /// </summary>
 public class WayPointData
 {
-	public Vector2 Points;
+	public Vector2 Point;
 	public float Speed;
 
-	public WayPointData(Vector2 points, float speed)
+	public WayPointData(Vector2 point, float speed)
 	{
-		Points = points;
+		Point = point;
 		Speed = speed;
 	}
 }

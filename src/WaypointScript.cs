@@ -3,8 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// Flies through mList's points in order. Each point's Speed is a per-frame distance, and a point
-/// counts as reached by its y alone.
+/// Flies through customWayPoints' points in order. Each point's Speed is a per-frame distance,
+/// and a point counts as reached by its y alone.
 /// </summary>
 public class WaypointScript : Entity
 {
@@ -13,7 +13,7 @@ public class WaypointScript : Entity
     private const float SPEED = 3f;
     private const float DEFAULT_Z = 0f;
 
-    List<WayPointData> mList = new List<WayPointData> {
+    List<WayPointData> customWayPoints = new List<WayPointData> {
         new WayPointData(new Vector2(200f, 600f), 4f),
         new WayPointData(new Vector2(250f, 500f), 5f),
         new WayPointData(new Vector2(200f, 400f), 6f),
@@ -23,7 +23,7 @@ public class WaypointScript : Entity
 
     int TotalWayPoints;
     List<Vector2> WPList;
-    List<WayPointData> mDataList;
+    List<WayPointData> wayPointData;
     int counter;
 
     float pAngle;
@@ -44,13 +44,13 @@ public class WaypointScript : Entity
         WPList = new List<Vector2>();
 
         // Integer Random.Range gives 3 or 4, but while isCustomWayPoint is true the count becomes
-        // mList's 4 entries.
+        // customWayPoints' 4 entries.
         TotalWayPoints = Random.Range(MIN_WP, MAX_WP);
 
         if (isCustomWayPoint)
         {
-            mDataList = mList;
-            TotalWayPoints = mDataList.Count;
+            wayPointData = customWayPoints;
+            TotalWayPoints = wayPointData.Count;
         }
 
         calculateProjectile();
@@ -64,7 +64,7 @@ public class WaypointScript : Entity
             {
                 // A point counts as reached once floor(y) is at or below its y, so the points must
                 // descend in y, as 600, 500, 400, -285 do.
-                if (Mathf.Floor(getY()) <= mDataList[counter].Points.y)
+                if (Mathf.Floor(getY()) <= wayPointData[counter].Point.y)
                 {
                     counter += 1;
 
@@ -97,9 +97,9 @@ public class WaypointScript : Entity
     {
         // The heading is set only when a new point becomes the target, so the object flies
         // straight toward it. At Speed 4 it moves 4 units per frame.
-        pAngle = getAngle(mDataList[counter].Points, new Vector2(getX(), getY()));
-        SpeedX = (Mathf.Cos(pAngle) * mDataList[counter].Speed);
-        SpeedY = (Mathf.Sin(pAngle) * mDataList[counter].Speed);
+        pAngle = getAngle(wayPointData[counter].Point, new Vector2(getX(), getY()));
+        SpeedX = (Mathf.Cos(pAngle) * wayPointData[counter].Speed);
+        SpeedY = (Mathf.Sin(pAngle) * wayPointData[counter].Speed);
     }
 
     /// <summary>
