@@ -36,10 +36,10 @@ public class FuelPushServiceHandler : MonoBehaviour {
 
 		using(AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
 			using(AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity")){
-				AndroidJavaClass cls_TestPlugin = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
+				AndroidJavaClass fuelPushPlugin = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
 				// The delay is passed in milliseconds, along with a fixed second argument of
 				// 86400.
-				cls_TestPlugin.CallStatic("appExit" , timeToNotify, 86400);
+				fuelPushPlugin.CallStatic("appExit" , timeToNotify, 86400);
 			}
 		}
 
@@ -51,9 +51,9 @@ public class FuelPushServiceHandler : MonoBehaviour {
 
 		using(AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
 			using(AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity")){
-				AndroidJavaClass cls_TestPlugin = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
+				AndroidJavaClass fuelPushPlugin = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
 				// Coming back to the app cancels any pending reminder from the plugin.
-				cls_TestPlugin.CallStatic("StopService");
+				fuelPushPlugin.CallStatic("StopService");
 			}
 		}
 

@@ -272,21 +272,21 @@ public  class Methods {
 	{
 		for(int i = 0; i < array.Count - 1; i++)
 		{
-			int min;
-			int j = i;
-			min = i + 1;
-			for(; min < array.Count; min++)
+			int candidate;
+			int shortest = i;
+			candidate = i + 1;
+			for(; candidate < array.Count; candidate++)
 			{
-				if(array[min].Length < array[j].Length)
+				if(array[candidate].Length < array[shortest].Length)
 				{
-					j = min;
+					shortest = candidate;
 				}
 			}
 			string temp = array[i];
 			
-			array[i] = array[j];
+			array[i] = array[shortest];
 			
-			array[j] = temp;
+			array[shortest] = temp;
 			
 			
 		}
@@ -300,13 +300,13 @@ public  class Methods {
 	public static bool isFacing(Transform currentTransform, Transform targetTransform){
 
 		Vector3 deltaTransformDirectionAndPos = (targetTransform.position - currentTransform.position);
-		Vector3 targetTransformCurrentForwardDirection = currentTransform.forward;
+		Vector3 currentForwardDirection = currentTransform.forward;
 		Vector3 targetTransformForwardDirection = targetTransform.forward;
 
-		float aToBVector = Vector3.Angle(targetTransformCurrentForwardDirection,deltaTransformDirectionAndPos);
-		float aTobackVector = Vector3.Angle(targetTransformForwardDirection,- deltaTransformDirectionAndPos);
+		float currentToTargetAngle = Vector3.Angle(currentForwardDirection,deltaTransformDirectionAndPos);
+		float targetToCurrentAngle = Vector3.Angle(targetTransformForwardDirection,- deltaTransformDirectionAndPos);
 
-		if(aToBVector < 5f && aTobackVector < 5f)
+		if(currentToTargetAngle < 5f && targetToCurrentAngle < 5f)
 			return true;
 
 		return false;

@@ -105,14 +105,14 @@ public class ParallaxHandler : MonoBehaviour
 		// restored after it, so bullets, spawns and sources keep their place while the parent
 		// slides.
 		if (isSeprateBossBG) {
-			var temp = transform.FindChild ("BulletContainer").gameObject;
-			positionBulletContainer = new Vector3 (temp.transform.position.x, temp.transform.position.y, temp.transform.position.z);
+			var container = transform.FindChild ("BulletContainer").gameObject;
+			positionBulletContainer = new Vector3 (container.transform.position.x, container.transform.position.y, container.transform.position.z);
 
-			temp = transform.FindChild ("EnemySpawner").gameObject;
-			positionEnemySpawner = new Vector3 (temp.transform.position.x, temp.transform.position.y, temp.transform.position.z);
+			container = transform.FindChild ("EnemySpawner").gameObject;
+			positionEnemySpawner = new Vector3 (container.transform.position.x, container.transform.position.y, container.transform.position.z);
 
-			temp = transform.FindChild ("SourceContainer").gameObject;
-			positionSourceContainer = new Vector3 (temp.transform.position.x, temp.transform.position.y, temp.transform.position.z);
+			container = transform.FindChild ("SourceContainer").gameObject;
+			positionSourceContainer = new Vector3 (container.transform.position.x, container.transform.position.y, container.transform.position.z);
 
 			iTween.MoveTo (gameObject, new Vector3 (transform.position.x, transform.position.y - 1500, transform.position.z), 5f);
 			yield return new WaitForSeconds (5f);

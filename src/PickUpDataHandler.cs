@@ -44,9 +44,9 @@ public class PickUpDataHandler : MonoBehaviour {
 		//get all player variable for finding out the right pickup.
 		GameObject playerObj = GameObject.FindGameObjectWithTag(Constant.TAGS.PLAYER);
 		if(playerObj != null){
-			PlayerCollisionScript pColScript = playerObj.GetComponent<PlayerCollisionScript>();
+			PlayerCollisionScript playerCollision = playerObj.GetComponent<PlayerCollisionScript>();
 			// Compared in percent, so a threshold of 20 means 20% health.
-			float healthPercentage = (pColScript.getCurrentHealth()/ pColScript.getMaxHealth()) * 100;
+			float healthPercentage = (playerCollision.getCurrentHealth()/ playerCollision.getMaxHealth()) * 100;
 
 			if(checkIfPickUpExistInCurrentLevel(Constant.PICK_UP.Health)){
 				//Check if player health below threshold limit and is available in current level.

@@ -43,9 +43,9 @@ public class PickUpManager : MonoBehaviour {
         {
             // The tutorial step only runs when an object with the handler tag is present in the
             // scene.
-            GameObject obj = GameObject.FindGameObjectWithTag(Constant.TAGS.tutorialHandler);
-            if (obj != null)
-                StartCoroutine(obj.GetComponent<TutorialHandler>().PerformTutorialStep(GameData.TutorialStep.PICKUP_GET, pickup.gameObject, 0f));
+            GameObject tutorialHandlerObject = GameObject.FindGameObjectWithTag(Constant.TAGS.tutorialHandler);
+            if (tutorialHandlerObject != null)
+                StartCoroutine(tutorialHandlerObject.GetComponent<TutorialHandler>().PerformTutorialStep(GameData.TutorialStep.PICKUP_GET, pickup.gameObject, 0f));
         }
         
         // The pickup data has to be assigned before the sprite choice below reads it.

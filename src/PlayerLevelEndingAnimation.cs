@@ -10,9 +10,9 @@ public class PlayerLevelEndingAnimation : MonoBehaviour {
     public GameObject source;
 
 
-    public void playAnimation(BaseBossScript b)
+    public void playAnimation(BaseBossScript defeatedBoss)
     {
-        boss = b;
+        boss = defeatedBoss;
         // Collider off so nothing can hit the ship while it leaves.
         collider.enabled = false;
         GameObject.Find("Root").GetComponent<PlayerControlScript>().enabled = false;
@@ -36,23 +36,23 @@ public class PlayerLevelEndingAnimation : MonoBehaviour {
         yield return new WaitForSeconds(0.2f);
 
         time = 2f;
-        RandomMovement ran = this.gameObject.AddComponent<RandomMovement>();
-        ran.source = source; 
-        ran.delay = 0;
-        ran.time = time;
-        ran.useSourceAsPath = true;
-        ran.startFromFirstPoint = true;
-        ran.overrideUpdateCallBack = true;
+        RandomMovement exitMovement = this.gameObject.AddComponent<RandomMovement>();
+        exitMovement.source = source; 
+        exitMovement.delay = 0;
+        exitMovement.time = time;
+        exitMovement.useSourceAsPath = true;
+        exitMovement.startFromFirstPoint = true;
+        exitMovement.overrideUpdateCallBack = true;
 
         // Timings are fixed: about 0.2 + 1 + 0.25 + 0.5 seconds pass before the dialog, whatever
         // path time is set.
         yield return new WaitForSeconds(1f);
-        ran.time = 1f;
+        exitMovement.time = 1f;
         iTween.ScaleTo(thruster, size * 2f, 0.2f);
 
         yield return new WaitForSeconds(time / 8f);
 
-        ran.time = time / 2f;
+        exitMovement.time = time / 2f;
 
 
         yield return new WaitForSeconds(0.5f);

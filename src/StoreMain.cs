@@ -177,12 +177,12 @@ public class StoreMain : MonoBehaviour {
 	{
     	isAnimating=true;
 		iTween.Stop(WeaponView);
-		Vector3 leftposition = new Vector3(position.x-500,position.y,position.z);
-		Vector3 rightposition = new Vector3(position.x+500,position.y,position.z);
-		iTween.MoveTo(WeaponView, iTween.Hash("position", leftposition, "time", 0.3f ,"islocal",true, "easetype", iTween.EaseType.easeInOutExpo));
+		Vector3 exitPosition = new Vector3(position.x-500,position.y,position.z);
+		Vector3 entryPosition = new Vector3(position.x+500,position.y,position.z);
+		iTween.MoveTo(WeaponView, iTween.Hash("position", exitPosition, "time", 0.3f ,"islocal",true, "easetype", iTween.EaseType.easeInOutExpo));
 		yield return new WaitForSeconds(0.3f);
 		loadWeaponDetails();
-		WeaponView.transform.localPosition = rightposition;
+		WeaponView.transform.localPosition = entryPosition;
 		iTween.MoveTo(WeaponView, iTween.Hash("position", position , "time", 0.3f ,"islocal",true, "easetype", iTween.EaseType.easeInOutExpo));
 		
 		// Cleared as soon as the return tween starts, so input is blocked only during the first
@@ -197,12 +197,12 @@ public class StoreMain : MonoBehaviour {
 	{
       isAnimating=true;	
 	  iTween.Stop(WeaponView);
-	  Vector3 leftposition = new Vector3(position.x+500,position.y,position.z);
-      Vector3 rightposition = new Vector3(position.x-500,position.y,position.z);
-      iTween.MoveTo(WeaponView, iTween.Hash("position", leftposition, "time", 0.3f ,"islocal",true, "easetype", iTween.EaseType.easeInOutExpo));
+	  Vector3 exitPosition = new Vector3(position.x+500,position.y,position.z);
+      Vector3 entryPosition = new Vector3(position.x-500,position.y,position.z);
+      iTween.MoveTo(WeaponView, iTween.Hash("position", exitPosition, "time", 0.3f ,"islocal",true, "easetype", iTween.EaseType.easeInOutExpo));
       yield return new WaitForSeconds(0.3f);
 	  loadWeaponDetails();
-      WeaponView.transform.localPosition = rightposition;
+      WeaponView.transform.localPosition = entryPosition;
       iTween.MoveTo(WeaponView, iTween.Hash("position", position , "time", 0.3f ,"islocal",true, "easetype", iTween.EaseType.easeInOutExpo));
 		
 	  isAnimating = false;

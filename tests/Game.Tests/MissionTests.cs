@@ -30,16 +30,16 @@ public class MissionTests : GameTest
 		// a boss level played before leaves no boss level behind
 		Constant.IS_BOSS_LEVEL = true;
 		Mission(1, lvl);
-		LevelActivationScript a = Find<LevelActivationScript>();
+		LevelActivationScript activation = Find<LevelActivationScript>();
 		// the equipped helicopter flies
 		Assert.NotNull(Find<PlayerEntity>().transform.FindChild("Apache(Clone)"));
 		Assert.False(Constant.IS_BOSS_LEVEL);
-		Assert.Equal(1, a.CurrentLevel);
-		Assert.Equal(new[] { false, true }, a.Levels.Take(2).Select(l => l.gameObject.activeSelf));
-		Assert.Equal(new[] { false, true }, a.Spawners.Take(2).Select(s => s.gameObject.activeSelf));
-		Assert.Equal(new[] { false, true }, a.Turrets.Take(2).Select(t => t.activeSelf));
-		Assert.False(a.BossLevelManagers[1].activeSelf);
-		Assert.Same(a.Spawners[1], Find<EnemyContaierHandler>());
+		Assert.Equal(1, activation.CurrentLevel);
+		Assert.Equal(new[] { false, true }, activation.Levels.Take(2).Select(l => l.gameObject.activeSelf));
+		Assert.Equal(new[] { false, true }, activation.Spawners.Take(2).Select(s => s.gameObject.activeSelf));
+		Assert.Equal(new[] { false, true }, activation.Turrets.Take(2).Select(t => t.activeSelf));
+		Assert.False(activation.BossLevelManagers[1].activeSelf);
+		Assert.Same(activation.Spawners[1], Find<EnemyContaierHandler>());
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -50,12 +50,12 @@ public class MissionTests : GameTest
 		Constant.CURRENT_EP = 1;
 		Constant.CURRENT_LVL = 1;
 		Load("IntermediateScene");
-		LevelActivationScript a = Find<LevelActivationScript>();
-		a.IsBossLevel = true;
-		a.IsSeaLevel = true;
+		LevelActivationScript activation = Find<LevelActivationScript>();
+		activation.IsBossLevel = true;
+		activation.IsSeaLevel = true;
 		Run(0.2f);
-		Assert.True(a.Levels[0].gameObject.activeSelf && a.BossLevelManagers[0].activeSelf);
-		Assert.False(a.Spawners[0].gameObject.activeSelf || a.Turrets[0].activeSelf);
+		Assert.True(activation.Levels[0].gameObject.activeSelf && activation.BossLevelManagers[0].activeSelf);
+		Assert.False(activation.Spawners[0].gameObject.activeSelf || activation.Turrets[0].activeSelf);
 		Assert.True(Constant.IS_BOSS_LEVEL && Constant.IsSeaLevel);
 		Assert.Empty(Engine.Errors);
 	}
@@ -217,18 +217,18 @@ public class MissionTests : GameTest
 	{
 		Constant.CURRENT_EP = 1;
 		Load("TutorialScene");
-		TutorialHandler t = Find<TutorialHandler>();
+		TutorialHandler tutorial = Find<TutorialHandler>();
 		List<string> steps = new List<string>();
 		for (int f = 0; f < 30 * 120 && !PreferenceManager.getHasTutorialPlayed(); f++)
 		{
 			Run(Player.Frame);
-			if (t.getCurrentTutorialStep() == GameData.TutorialStep.NONE) continue;
-			Assert.True(Constant.isPaused() && t.TutorialTextPanel.activeSelf);
-			steps.Add(t.getCurrentTutorialStep().ToString());
-			if (t.OkButton.activeSelf) t.OkButton.GetComponent<tk2dUIItem>().SimulateClick();
-			else t.SendMessage(steps.Last() == "USE_BOMB" ? "BombButtonPressed" : "coinBombButtonPressed");
+			if (tutorial.getCurrentTutorialStep() == GameData.TutorialStep.NONE) continue;
+			Assert.True(Constant.isPaused() && tutorial.TutorialTextPanel.activeSelf);
+			steps.Add(tutorial.getCurrentTutorialStep().ToString());
+			if (tutorial.OkButton.activeSelf) tutorial.OkButton.GetComponent<tk2dUIItem>().SimulateClick();
+			else tutorial.SendMessage(steps.Last() == "USE_BOMB" ? "BombButtonPressed" : "coinBombButtonPressed");
 			Assert.False(Constant.isPaused());
-			if (steps.Count == 1) t.StartCoroutine(t.PerformTutorialStep(GameData.TutorialStep.PICKUP_GET, Scenes.Obj("pickup"), 0));
+			if (steps.Count == 1) tutorial.StartCoroutine(tutorial.PerformTutorialStep(GameData.TutorialStep.PICKUP_GET, Scenes.Obj("pickup"), 0));
 		}
 		Assert.Equal(new[] { "PLAYER_MOVE", "PICKUP_GET", "USE_COINBOMB", "USE_BOMB", "BOSS_COMING" }, steps);
 		Assert.False(Constant.IS_TUTORIAL_ACTIVE);
@@ -241,13 +241,13 @@ public class MissionTests : GameTest
 		Constant.CURRENT_LVL = 1;
 		Load("TutorialScene");
 		Scenes.OtherEpisodeBosses(Find<EnemyContaierHandler>());
-		TutorialHandler t = Find<TutorialHandler>();
+		TutorialHandler tutorial = Find<TutorialHandler>();
 		for (int f = 0; f < 30 * 90 && GameObject.Find("Boss1") == null; f++)
 		{
 			Run(Player.Frame);
-			GameData.TutorialStep step = t.getCurrentTutorialStep();
+			GameData.TutorialStep step = tutorial.getCurrentTutorialStep();
 			if (step != GameData.TutorialStep.NONE)
-				t.SendMessage(t.OkButton.activeSelf ? "onOkbuttonPressed" : step == GameData.TutorialStep.USE_BOMB ? "BombButtonPressed" : "coinBombButtonPressed");
+				tutorial.SendMessage(tutorial.OkButton.activeSelf ? "onOkbuttonPressed" : step == GameData.TutorialStep.USE_BOMB ? "BombButtonPressed" : "coinBombButtonPressed");
 		}
 		Assert.NotNull(GameObject.Find("Boss1"));
 		Assert.Empty(Engine.Errors);
