@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using DTO;
 using ExtentionMethods;
-using System;
 
 /// <summary>
 /// Owns two scrolling terrain patches and receives their spawn-point lists through
